@@ -563,7 +563,7 @@ namespace Layer
         /// <param name="strPin">Pin des personalisierten ELSTER-Zertifikates</param>
         /// <param name="blnInDatei">True: es soll eine zu speichernde Datei berechnet werden; False: es ist eine bestehende Datei, Verschlüsselung dann zurück</param>
         /// <returns>Gerechnete Pin für die Zertifikatsdatei</returns>
-        public static string ModZertPin(string strPin, bool blnInDatei)
+        public static string ModZertPin(string strPin, bool blnInDatei = false)
         {
             var strCvtPin = "";
             var strZeichen = "";

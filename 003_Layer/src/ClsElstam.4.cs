@@ -33,7 +33,7 @@ namespace Layer
 			strValue = strValue + "</Empfaenger>";
 			strValue = strValue + "<Hersteller>";
 			strValue = strValue + "<ProduktName>" + mstrProduceName + "</ProduktName>";
-			strValue = strValue + "<ProduktVersion>" + GlobalParam.ProducerVersion + "</ProduktVersion>";
+			strValue = strValue + "<ProduktVersion>" + OwnFunctions.GlobalParam.ProducerVersion + "</ProduktVersion>";
 			strValue = strValue + "</Hersteller>";
 			strValue = strValue + "<DatenLieferant>" + mstrDatenLieferant + "</DatenLieferant>";
 			strValue = strValue + "</NutzdatenHeader>";
@@ -77,7 +77,7 @@ namespace Layer
 			strValue = strValue + strErrorcode + "</Empfaenger>";
 			strValue = strValue + "<Hersteller>";
 			strValue = strValue + "<ProduktName>" + mstrProduceName + "</ProduktName>";
-			strValue = strValue + "<ProduktVersion>" + GlobalParam.ProducerVersion + "</ProduktVersion>"; ;
+			strValue = strValue + "<ProduktVersion>" + OwnFunctions.GlobalParam.ProducerVersion + "</ProduktVersion>"; ;
 			strValue = strValue + "</Hersteller>";
 			// The company name goes through XmlFormat with 30, unlike mstrProduceName, which is
 			// inserted as it is.
@@ -134,7 +134,7 @@ namespace Layer
 			strValue = strValue + strErrorcode + "</Empfaenger>";
 			strValue = strValue + "<Hersteller>";
 			strValue = strValue + "<ProduktName>" + mstrProduceName + "</ProduktName>";
-			strValue = strValue + "<ProduktVersion>" + GlobalParam.ProducerVersion + "</ProduktVersion>";
+			strValue = strValue + "<ProduktVersion>" + OwnFunctions.GlobalParam.ProducerVersion + "</ProduktVersion>";
 			strValue = strValue + "</Hersteller>";
 			strValue = strValue + "<DatenLieferant>" + ClsAllgLohnFunktionen.XmlFormat(mstrFirmenName, 30) + "</DatenLieferant>";
 			strValue = strValue + "</NutzdatenHeader>";
@@ -179,7 +179,7 @@ namespace Layer
 			strValue = strValue + strErrorcode + "</Empfaenger>";
 			strValue = strValue + "<Hersteller>";
 			strValue = strValue + "<ProduktName>" + mstrProduceName + "</ProduktName>";
-			strValue = strValue + "<ProduktVersion>" + GlobalParam.ProducerVersion + "</ProduktVersion>";
+			strValue = strValue + "<ProduktVersion>" + OwnFunctions.GlobalParam.ProducerVersion + "</ProduktVersion>";
 			strValue = strValue + "</Hersteller>";
 			strValue = strValue + "<DatenLieferant>" + ClsAllgLohnFunktionen.XmlFormat(mstrFirmenName, 30) + "</DatenLieferant>";
 			strValue = strValue + "</NutzdatenHeader>";
@@ -739,7 +739,7 @@ namespace Layer
 '' Prozedur   : AktualisiereInElstamID
 '' Beschreib. : Aktualisiert die Elsterdaten Löhne und Gehälter
 ''---------------------------------------------------------------------------------------*/
-		private void AktualisiereInElstamID(int intDienst, string strDatenAbholungId, string strAgCode, string strAgMessage, bool blnVerabeitetOK)
+		private void AktualisiereInElstamID(int intDienst, string strDatenAbholungId, string strAgCode = "", string strAgMessage = "", bool blnVerabeitetOK = false)
 		{
 			// intDienst selects the step: 1 resets the record for a new retrieval id, 2 marks the
 			// retrieval id as accepted and stores code and message cut to 160 characters, 3 stamps

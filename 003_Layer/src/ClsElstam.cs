@@ -471,7 +471,7 @@ namespace Layer
             Fart = new Font("Arial", 10);
             currentFont = new Font(Fart, FontStyle.Regular);
             T = 0.5f;
-            drCol.AddTextObjekt(currentFont, Brushes.Black, GlobalParam.FirmenName, 0.5f, T, "L");
+            drCol.AddTextObjekt(currentFont, Brushes.Black, OwnFunctions.GlobalParam.FirmenName, 0.5f, T, "L");
             drCol.AddTextObjekt(currentFont, Brushes.Black, "Seite: ", mdblRechterRand - 3.9f, T, "L");
             // "R" aligns the page number's right edge at the given position, so it ends 0.5 inside
             // the right margin.
@@ -564,7 +564,7 @@ namespace Layer
         /// number is raised before the header is drawn, so the header shows the new page, and T
         /// comes back below the header.
         /// </summary>
-        private void GenugPlatz(ref float T, float dblHöhe)
+        private void GenugPlatz(ref float T, float dblHöhe = 0.4f)
         {
             bool blnNeueSeite = false;
             blnNeueSeite = false;

@@ -124,9 +124,8 @@ namespace Layer
             dt.Rows.Add(dr);
             dr = null;
             DataSimple dsTmp = SocialInsuranceData.dsArbAgenturen;
-            // Copies records from index 1 upward; index 0 of dsArbAgenturen is never read, and row
-            // 0 here is the fixed "keine ArbAgentur" entry.
-            for (int i = 1; i < dsTmp.DataRecordCount(); i++)
+            // Row 0 here is the fixed "keine ArbAgentur" entry; every agency follows it.
+            for (int i = 0; i < dsTmp.DataRecordCount(); i++)
             {
                 dr = dt.NewRow();
                 dr["cboBoundColumn"] = dsTmp.GetDataFieldValue("AgNr", i);

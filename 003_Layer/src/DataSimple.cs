@@ -66,7 +66,7 @@ namespace Layer
         /// An empty view returns "" without a message. A DBNull field also gives "", since its
         /// ToString is empty. A bad position or field name shows a message and returns "".
         /// </summary>
-        public string GetDataFieldValue(string fieldName, int pos)
+        public string GetDataFieldValue(string fieldName, int pos = 0)
         {
             string strString;
             if (dv.Count > 0)
@@ -318,7 +318,7 @@ namespace Layer
         /// </summary>
         public void Open(string sql, string sortField = "", bool TransAction = false, bool mitBindung = false, string connString = "")
         {
-            sqlServer = GlobalParam.SqlServer;
+            sqlServer = DatenManager.GlobalParam.SqlServer;
 
             transAction = TransAction;
             if (!transAction)
@@ -349,7 +349,7 @@ namespace Layer
         {
             // In transaction mode no connection is opened here, so dmTrans must be set beforehand.
             // strTableName is used only on that path.
-            sqlServer = GlobalParam.SqlServer;
+            sqlServer = DatenManager.GlobalParam.SqlServer;
 
             transAction = TransAction;
             if (!transAction)

@@ -62,7 +62,7 @@ namespace Layer
         /// Fixed at type initialisation from the application path, so the file must lie next to the
         /// application.
         /// </summary>
-        private static string path = GlobalParam.ApplicationPath + "\\dbBsdKk.mdb";
+        private static string path = OwnFunctions.GlobalParam.ApplicationPath + "\\dbBsdKk.mdb";
         private static Boolean mblnOpenBnrDatei = false;
         public static Boolean OpenBnrDatei
         {

@@ -160,7 +160,7 @@ namespace Layer
         {
             clsPersElstam.Open("SELECT * FROM LoPersElstam ", "", false, false, "");
             PersonGeneralData.Open("SELECT MandNr,PersonalNr,Name,Vorname,ArbEintritt,ArbAustritt,ArbWiedereintritt,Gesperrt FROM LoPersAllgemein", "", false, false, "");
-            PersonProcessingData.Open("SELECT Sperre,MandNr,PersonalNr,Jahr,Monat,IdNr, Steuerklasse,Kinderfaktor,Faktor,Religion,FreibetragJahr,FreibetragMonat,HinzuRechBetrag,ElstamAn,ElstamAb,StKlWechsel,PvAnPlus,PkvKvZahlBetrag,PkvPvZahlBetrag,PkvBasisZBetrag " +
+            PersonProcessingData.Open("SELECT Sperre,MandNr,PersonalNr,Jahr,Monat,IdNr, Steuerklasse,Kinderfaktor,Faktor,Religion,FreibetragJahr,FreibetragMonat,HinzuRechBetrag,ElstamAn,ElstamAb,StKlWechsel,PvAnPlus,PkvKvZahlBetrag,PkvPvZahlBetrag,PkvBasisZBetrag,Verworfen " +
                       " FROM LoPersVerarbDaten " +
                       " WHERE LoPersVerarbDaten.Jahr = 0 AND LoPersVerarbDaten.Monat = 0", "", false, false, "");
         }

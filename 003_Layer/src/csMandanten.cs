@@ -85,7 +85,7 @@ namespace Layer
             if (dt.Rows.Count == 0)
             {
                 dt = null; // die Tabelle leeren
-                dt = dm.GetDataTable("SELECT TOP " + anzahl + " Sperre, MandNr,MandName,Start FROM LoMandanten ORDER By MandNr", false, "");
+                dt = dm.GetDataTable("SELECT TOP " + anzahl + " Sperre, MandNr,MandName,Start,SKR FROM LoMandanten ORDER By MandNr", false, "");
 
                 DataRow EingangDtrNew = dt.NewRow();
                 EingangDtrNew["Sperre"] = false;

@@ -356,6 +356,8 @@ namespace LorleLor
                 TbPdfName.Focus();
                 return;
             }
+            // The checked name is the one preview and send write and archive.
+            PdfDateiName = TbPdfName.Text;
 
             // In this step success is judged by FehlerText being empty, not by the returned code.
             BearbeiteVorgang(0);
@@ -429,7 +431,8 @@ namespace LorleLor
             }
             ericErstell.Vorgang          = "send-Auth";
             ericErstell.TestMerker       = mstrTestMerker;
-            ericErstell.DatenLieferant   = CsXmlFunktionen.XmlFormat(mstrDatenLieferant, 0);
+            // Already XmlFormat'ed when the property was set.
+            ericErstell.DatenLieferant   = mstrDatenLieferant;
             // ---- hier die Definition, welche Verarbeitung in der DLL durchgeführt werden soll -----
             if ( art == 0 )
             {

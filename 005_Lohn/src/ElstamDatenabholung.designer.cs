@@ -130,7 +130,7 @@ namespace Lohn
 		private  void ToolStripButton1_Click(object sender, System.EventArgs e)
 		{
 			if (MessageBox.Show("Wirklich den Bildschrimdruck auslösen?", "Bildschirmdruck", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes) {
-				ControlDrucken.PrintControl(this);
+				ControlDrucken.PrintControl(this, new System.Drawing.Printing.PrinterSettings());
 			}
 		}
 		private void LeseBerechtigungen()
@@ -400,7 +400,7 @@ namespace Lohn
 		void TStripScreenShot_Click(object sender, EventArgs e)
 		{
 			if (MessageBox.Show("Wirklich den Bildschrimdruck auslösen?", "Bildschirmdruck", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes) {
-				ControlDrucken.PrintControl(this);
+				ControlDrucken.PrintControl(this, new System.Drawing.Printing.PrinterSettings());
 			}
 		}
 		

@@ -64,6 +64,7 @@ namespace Lohn
       {
         GlobalParam.Dealer = 0;
       }
+      LohnParameter();
       ClsFunktionen.InitPdfDruckSettings();
 
       // The string is always built in Jet/OLE DB form, so it never contains "Initial Catalog=".

@@ -1,8 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Datenmanager;
-using Datenbankmanager;
+using DatenManager;
 
 namespace OwnFunctions
 {

@@ -1,0 +1,275 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Layer;
+using Mono.Data.Sqlite;
+using ReportProgram;
+using Xunit;
+
+// ClsElstam uses the shared database connection, EricErstell's static settings and ELSTER_SERVER_DIR.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Lohn.Tests
+{
+    /// <summary>
+    /// Issue 6: ClsElstam's send, answer readers and writers, on a database made from Lohn.sql and
+    /// against the ERiC/OTTO stand-ins, as the ELSTAM dialogs drive them.
+    /// </summary>
+    [Collection("Datenbank")]
+    public class LayerTests : IDisposable
+    {
+        private const string IDNR = "04456278312";
+        private const string STNR_AG = "2312034567890";     // "12 345 67890" in state 6
+        private readonly string mstrTemp = Path.Combine(Path.GetTempPath(), "LayerTests-" + Guid.NewGuid().ToString("N"));
+        private readonly DruckCollection drCol = new DruckCollection();
+
+        public LayerTests()
+        {
+            Directory.CreateDirectory(mstrTemp);
+            Environment.SetEnvironmentVariable("ELSTER_SERVER_DIR", Path.Combine(mstrTemp, "server"));
+            File.WriteAllText(Path.Combine(mstrTemp, "firma.pfx"), "Zertifikat");
+            string strDb = Path.Combine(mstrTemp, "Lohn.mdb");
+            using (SqliteConnection cnn = new SqliteConnection("Data Source=" + strDb))
+            {
+                cnn.Open();
+                using (SqliteCommand cmd = cnn.CreateCommand())
+                {
+                    cmd.CommandText = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lohn.sql")) +
+                        "INSERT INTO LoFirmenAllgemein (MandNr, Name, Strasse, Ort, Email, SteuerNr, SteuerNrAlt, Bundesland, BundeslandFi, ZertPath, ZertPin, MonatAbgerechnet, AbrechnungsJahr) VALUES" +
+                        " (101, 'Testfirma GmbH', 'Hauptstr. 1', '12345 Musterstadt', 'lohn@example.de', '12 345 67890', '', 6, 0, '" + Path.Combine(mstrTemp, "firma.pfx") + "', '4444', 11, 2026)," +
+                        " (102, 'Zweitfirma', 'Nebenstr. 2', '12345 Musterstadt', 'lohn@example.de', '12 345 67891', '', 6, 0, '', '', 11, 2026);" +
+                        "INSERT INTO LoPersVerarbDaten (MandNr, PersonalNr, Jahr, Monat, IdNr, Steuerklasse, ElstamAn, ElstamAb) VALUES (101, 1, 0, 0, '" + IDNR + "', 0, '', '');";
+                    cmd.ExecuteNonQuery();
+                }
+            }
+            OwnFunctions.GlobalParam.DataBasePfad = strDb;
+            OwnFunctions.GlobalParam.ApplicationPath = mstrTemp;
+            new Open().CloseConnection();
+            Assert.True(new Open().OpenDatei("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + strDb + ";"));
+            drCol.Init();
+        }
+
+        public void Dispose()
+        {
+            new Open().CloseConnection();
+            Environment.SetEnvironmentVariable("ELSTER_SERVER_DIR", null);
+            Directory.Delete(mstrTemp, true);
+        }
+
+        [Fact]
+        public void Anmeldung_Versand_SchreibtLoPersElstamVerarbDatenUndLoElstam()
+        {
+            string strTicket = Anmelden();
+
+            Assert.StartsWith("et", strTicket);
+            DataSimple ds = Lies("SELECT * FROM LoPersElstam");
+            Assert.Equal(1, ds.DataRecordCount());
+            Assert.Equal(IDNR, ds.GetDataFieldValue("IdNr", 0));
+            Assert.Equal(STNR_AG, ds.GetDataFieldValue("AgSteuerNr", 0));
+            Assert.Equal(strTicket, ds.GetDataFieldValue("TransferTicket", 0));
+            Assert.Equal("DUeAnmelden", ds.GetDataFieldValue("Datenart", 0));
+            Assert.False(ds.GetDataFieldBoolValue("Verarbeitet", 0));
+            Assert.Equal("2026/12/01", Lies("SELECT * FROM LoPersVerarbDaten").GetDataFieldValue("ElstamAn", 0));
+            ds = Lies("SELECT * FROM LoElstam");
+            Assert.Equal(1, ds.DataRecordCount());
+            Assert.Equal(strTicket, ds.GetDataFieldValue("TransferTicket", 0));
+            Assert.Equal(101, ds.GetDataFieldIntValue("MandNr", 0));
+            Assert.False(ds.GetDataFieldBoolValue("Verarbeitet", 0));
+        }
+
+        [Fact]
+        public void Datenabholung_HoltAenderungslisteUeberOtto_SchreibtElstamUndQuittiert()
+        {
+            string strTicket = Anmelden();
+            string strFehler = "";
+            ClsElstam elstam = new ClsElstam();
+            elstam.DrCollectionSet(drCol, 27f, 19f);
+            // wie ElstamDatenabholung.ElsterDatenabholung (Dienst 8)
+            elstam.InitDatenbankenAbholung();
+            elstam.Test = true;
+            elstam.InitDatenbanken(101);
+            elstam.verfahren = "ElsterDatenabholung";
+            elstam.Datenart = "ElsterLohn2Daten";
+            elstam.Plausi = false;
+            elstam.MockSystem = false;
+            elstam.DatenAbholungTransferTicket = "";
+            elstam.ElsterDatenAbholungsArt = "AnmeldeBestaetigungsListe";
+            elstam.Dienst = 8;
+            using (Dialoge dialoge = new Dialoge())
+            {
+                Assert.True(elstam.Elstam(ref strFehler));
+                // only VerarbeiteAlleID's "Starte verarbeite ID"
+                Assert.Equal(1, dialoge.Anzahl);
+            }
+
+            DataSimple ds = Lies("SELECT * FROM LoPersElstam");
+            Assert.True(ds.GetDataFieldBoolValue("ElstamWerte", 0));
+            Assert.Equal(1, ds.GetDataFieldIntValue("Steuerklasse", 0));
+            Assert.StartsWith("550000000 Anmeldung verarbeitet", ds.GetDataFieldValue("AnCodeUndMessage", 0));
+            Assert.Equal(strTicket, ds.GetDataFieldValue("DatenAbholungId", 0));
+            Assert.True(ds.GetDataFieldBoolValue("Verarbeitet", 0));
+            Assert.Equal(1, Lies("SELECT * FROM LoPersVerarbDaten").GetDataFieldIntValue("Steuerklasse", 0));
+            DataSimple elstamRow = Lies("SELECT * FROM LoElstam");
+            Assert.True(elstamRow.GetDataFieldBoolValue("Verarbeitet", 0));
+            ds = Lies("SELECT * FROM LoElstamId");
+            Assert.Equal(1, ds.DataRecordCount());
+            Assert.Equal(elstamRow.GetDataFieldValue("UnId", 0), ds.GetDataFieldValue("ElstamUnId", 0));
+            Assert.Equal(strTicket, ds.GetDataFieldValue("DatenAbholungId", 0));
+            Assert.True(ds.GetDataFieldBoolValue("Verarbeitet", 0));
+            // the entry was confirmed: the mailbox has nothing new for it any more
+            Assert.Contains(";abgeholt", File.ReadAllText(Path.Combine(mstrTemp, "server", "postfach.txt")));
+        }
+
+        [Fact]
+        public void Aenderungsliste_VerwerfenCodeAnDenArbeitgeber_VerwirftDieGanzeMeldung()
+        {
+            // a registration under ticket T1 as SchreibeInLoPersElstam leaves it, with its LoElstamId row
+            Sql("UPDATE LoPersVerarbDaten SET ElstamAn = '2026/12/01';" +
+                "INSERT INTO LoElstam (UnId, MandNr, DatenArt, AgSteuerNr, ErstelltDatenart, TransferTicket, DatenAbholungId, VerarbeitetAm, Verworfen) VALUES ('E1', 101, 'DUeAnmelden', '" + STNR_AG + "', '2026/12/01', 'T1', 'T1', '', '');" +
+                "INSERT INTO LoElstamId (UnId, ElstamUnId, DatenAbholungId, SendungVerarbeitet, AgCodeUndMessage) VALUES ('I1', 'E1', 'T1', '', '');" +
+                "INSERT INTO LoPersElstam (UnId, MandNr, PersonalNr, Name, IdNr, AgSteuerNr, Dienst, TransferTicket, Datenart, DatenAbholungId) VALUES ('P1', 101, 1, 'Muster, Max', '" + IDNR + "', '" + STNR_AG + "', 3, 'T1', 'DUeAnmelden', '');");
+            ClsElstam elstam = new ClsElstam();
+            elstam.DrCollectionSet(drCol, 27f, 19f);
+            elstam.InitDatenbankenAbholung();
+            elstam.InitDatenbanken(101);
+
+            // as ElstamDatenabholung reads a downloaded OTTO file ("aus OttoRm")
+            elstam.GetÄnderungsListenInhalt("<Aenderungsliste art=\"ANMELDEBESTAETIGUNGSLISTE\" anforderungsticket=\"T1\">" +
+                "<Arbeitgeber stnrAG=\"" + STNR_AG + "\"><AG-Verfahrenshinweis code=\"551000005\" message=\"Identifikationsnummer " + IDNR + " ungueltig\" type=\"ABLEHNUNG\"/>" +
+                "<Arbeitnehmer idnr=\"" + IDNR + "\" refDatumAG=\"20261201\" beschaeftigungsbeginn=\"20261201\"></Arbeitnehmer></Arbeitgeber></Aenderungsliste>", "", "");
+
+            Assert.Equal(0, Lies("SELECT * FROM LoPersElstam").DataRecordCount());
+            Assert.Equal(0, Lies("SELECT * FROM LoElstamId").DataRecordCount());
+            DataSimple ds = Lies("SELECT * FROM LoPersVerarbDaten");
+            Assert.Equal("", ds.GetDataFieldValue("ElstamAn", 0));
+            Assert.StartsWith("551000005", ds.GetDataFieldValue("Verworfen", 0));
+            Assert.StartsWith("551000005 Identifikationsnummer " + IDNR, Lies("SELECT * FROM LoElstam").GetDataFieldValue("Verworfen", 0));
+            Assert.StartsWith("Meldung verworfen: 551000005", elstam.ElstamHinweis);
+        }
+
+        [Fact]
+        public void Postfachantwort_EintraegeAndererArbeitgeber_ZeigtDieAnfrageMitMandantenNr()
+        {
+            ClsElstam elstam = new ClsElstam();
+            elstam.InitDatenbanken(101);
+            elstam.GetDatenAusPostfachAnfrage("<PostfachAnfrage anzahl=\"2\">" +
+                "<Bereitstellung><Id>1</Id><ReferenzId>R1</ReferenzId><LieferTicket></LieferTicket><Anforderungsticket>T1</Anforderungsticket><AgSteuerNr>" + STNR_AG + "</AgSteuerNr><KmArt>AenderungslisteDUe</KmArt></Bereitstellung>" +
+                "<Bereitstellung><Id>2</Id><ReferenzId>R2</ReferenzId><LieferTicket></LieferTicket><Anforderungsticket>T2</Anforderungsticket><AgSteuerNr>2312034567891</AgSteuerNr><KmArt>AenderungslisteDUe</KmArt></Bereitstellung>" +
+                "</PostfachAnfrage>");
+
+            ListBox lb = new ListBox();
+            Assert.True(elstam.PostfachAntwortAndereMandanten(lb));
+            Assert.Equal(new object[] { "Mandant: 102 2312034567891 Ticket:T2" }, lb.Items.Cast<object>().ToArray());
+        }
+
+        [Fact]
+        public void BenutzerVerw_ModAdminRecht_LiefertDasGespeicherteRechtDesMenuepunkts()
+        {
+            Sql("INSERT INTO LoAdminUser (Benutzer, BenutzerNr, MenuePunkt, Recht) VALUES ('Chef', 7, 'L.10', 15), ('Chef2', 7, 'L.5.3.1', 5);");
+            BenutzerVerw benutzer = new BenutzerVerw();
+            Assert.Equal(15, benutzer.ModAdminRecht(7, 101, "L.10", "LOHN"));
+            Assert.Equal(5, benutzer.ModAdminRecht(7, 101, "L.5.3.1", "LOHN"));
+            Assert.Equal(0, benutzer.ModAdminRecht(8, 101, "L.10", "LOHN"));
+        }
+
+        /// <summary>
+        /// Registration of employee 1 as ElstamAnAbmeldung.Elstam sends it (Dienst 3); returns the ticket.
+        /// </summary>
+        private string Anmelden()
+        {
+            DataSimple rs = new DataSimple();
+            rs.DataTableCreateIntField("MandNr");
+            rs.DataTableCreateIntField("PersonalNr");
+            rs.DataTableCreateStringField("Name");
+            rs.DataTableCreateStringField("IDNR");
+            rs.DataTableCreateIntField("Dienst");
+            rs.DataTableCreateStringField("GeburtsDatum");
+            rs.DataTableCreateStringField("ArbEintritt");
+            rs.DataTableCreateStringField("ArbAustritt");
+            rs.DataTableCreateStringField("RefGueltigAb");
+            rs.DataTableCreateBoolField("HauptArbgeber");
+            rs.DataViewSetFromTable();
+            int c = 0;
+            rs.DataViewAddNewRow(ref c);
+            rs.SetDataViewFieldIntValue("MandNr", c, 101);
+            rs.SetDataViewFieldIntValue("PersonalNr", c, 1);
+            rs.SetDataViewFieldValue("Name", c, "Muster, Max");
+            rs.SetDataViewFieldValue("IDNR", c, IDNR);
+            rs.SetDataViewFieldIntValue("Dienst", c, 3);
+            rs.SetDataViewFieldValue("GeburtsDatum", c, "1980/01/01");
+            rs.SetDataViewFieldValue("ArbEintritt", c, "2026/12/01");
+            rs.SetDataViewFieldValue("ArbAustritt", c, "");
+            rs.SetDataViewFieldValue("RefGueltigAb", c, "2026/12/01");
+            rs.SetDataViewFieldBoolValue("HauptArbgeber", c, true);
+
+            string strMsg = "";
+            ClsElstam elstam = new ClsElstam();
+            elstam.DrCollectionSet(drCol, 27f, 19f);
+            elstam.Test = true;
+            elstam.InitDatenbanken(101);
+            elstam.InitDatenbankenAbholung();
+            elstam.verfahren = "ElsterLohn2";
+            elstam.Datenart = "DUeAnmelden";
+            elstam.Dienst = 3;
+            elstam.MockSystem = false;
+            elstam.Plausi = false;
+            elstam.RsDatenteilSet = rs;
+            using (Dialoge dialoge = new Dialoge())
+            {
+                Assert.True(elstam.Elstam(ref strMsg), strMsg);
+                Assert.Equal(0, dialoge.Anzahl);
+            }
+            return elstam.TransferTicket;
+        }
+
+        private static void Sql(string strSql)
+        {
+            using (SqliteConnection cnn = new SqliteConnection("Data Source=" + OwnFunctions.GlobalParam.DataBasePfad))
+            {
+                cnn.Open();
+                using (SqliteCommand cmd = cnn.CreateCommand())
+                {
+                    cmd.CommandText = strSql;
+                    cmd.ExecuteNonQuery();
+                }
+            }
+        }
+
+        private static DataSimple Lies(string strSql)
+        {
+            DataSimple ds = new DataSimple();
+            ds.Open(strSql, "", false, false, "");
+            return ds;
+        }
+
+        /// <summary>
+        /// Answers every modal dialog this thread opens while it lives (OK) and counts them.
+        /// </summary>
+        private sealed class Dialoge : IDisposable
+        {
+            private readonly Timer mTimer = new Timer { Interval = 100 };
+            public int Anzahl;
+
+            public Dialoge()
+            {
+                mTimer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms)
+                    {
+                        if (!f.Modal || f.DialogResult != DialogResult.None) continue;
+                        Anzahl++;
+                        f.DialogResult = DialogResult.OK;
+                        return;
+                    }
+                };
+                mTimer.Start();
+            }
+
+            public void Dispose()
+            {
+                mTimer.Dispose();
+            }
+        }
+    }
+}
