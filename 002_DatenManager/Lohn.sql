@@ -1,6 +1,7 @@
--- Schema of the main database (Lohn.ini [DBPATH] DatenbankPfad), created empty as an SQLite file by
--- build/jet.targets. Yes/No columns are BOOLEAN NOT NULL DEFAULT 0, dates are 'yyyy/MM/dd' TEXT,
--- UnId keys are GUID TEXT; INT reads back as Int32, CURRENCY and DECIMAL as Decimal.
+-- Schema of the main database (Lohn.ini [DBPATH] DatenbankPfad), made into an SQLite file by
+-- build/jet.targets; it holds no data but the TVersion row. Yes/No columns are BOOLEAN NOT NULL
+-- DEFAULT 0, dates are 'yyyy/MM/dd' TEXT, UnId keys are GUID TEXT; INT reads back as Int32,
+-- CURRENCY and DECIMAL as Decimal.
 
 CREATE TABLE LoMandanten (
   MandNr INT PRIMARY KEY, MandName TEXT,
@@ -78,6 +79,8 @@ CREATE TABLE LoLstBeschErg (
 CREATE TABLE TVersion (
   UnId TEXT PRIMARY KEY, Abgeschlossen BOOLEAN NOT NULL DEFAULT 0,
   AbschlGrund TEXT, AbschlUser TEXT, OpenUser TEXT);
+-- Open.DatenbankIstAbgeschlossen and DatenbankAbschliessen keep the lock state in the first row.
+INSERT INTO TVersion (UnId, Abgeschlossen) VALUES ('{00000000-0000-0000-0000-000000000001}', 0);
 
 CREATE TABLE LoAdminUser (BenutzerNr INT, Benutzer TEXT, MenuePunkt TEXT, Recht INT);
 CREATE TABLE LbArbeitsZeit (MandNr INT, AztTabNr INT, MonatsStd DOUBLE);

@@ -10,8 +10,8 @@ using Xunit;
 namespace Lohn.Tests
 {
     /// <summary>
-    /// The dialogs of issue 7: Datenverzeichnis (Start's database-failure path) and
-    /// ElstamManuelleErg (ElstamAnAbmeldung's "Sonderfall: manuelle Aufnahme").
+    /// The dialogs of issue 7: Datenverzeichnis (Start's database-failure path), ElstamManuelleErg
+    /// (ElstamAnAbmeldung's "Sonderfall: manuelle Aufnahme") and ElstamMock (ELSTERMOCK).
     /// </summary>
     [Collection("Lohn.ini")]
     public class FormsTests : IDisposable
@@ -26,6 +26,7 @@ namespace Lohn.Tests
 
         public void Dispose()
         {
+            new Open().CloseConnection();
             Directory.Delete(mstrTemp, true);
         }
 
@@ -34,6 +35,7 @@ namespace Lohn.Tests
         {
             string strDb = Path.Combine(mstrTemp, "Neu.mdb");
             IniFiles.Write("DBPATH", "DatenbankPfad", "/fehlt/Lohn.mdb");
+            IniFiles.Write("DBPROVIDER", "DatenProvider", "Microsoft.Jet.OLEDB.4.0");
             using (CommonForms.Datenverzeichnis frm = new CommonForms.Datenverzeichnis())
             {
                 frm.Show();
@@ -43,7 +45,7 @@ namespace Lohn.Tests
                 Feld<Button>(frm, "BtOk").PerformClick();
             }
             Assert.Equal(strDb, IniFiles.GetSetting("DBPATH", "DatenbankPfad", ""));
-            Assert.StartsWith("Provider=Microsoft.Jet.OLEDB.4.0;User ID=Admin;Data Source=" + strDb + ";", GlobalParam.ConnectionString);
+            Assert.StartsWith("Provider=Microsoft.Jet.OLEDB.4.0;User ID=Admin;Data Source=" + strDb + ";Mode=Share Deny None;", GlobalParam.ConnectionString);
         }
 
         [Fact]
@@ -109,11 +111,66 @@ namespace Lohn.Tests
             Assert.False(rs.GetDataFieldBoolValue("HauptArbgeber", 0));
         }
 
+        [Fact]
+        public void ElstamMock_Plausi_PrueftDieTestanfrageMitDemTestzertifikatUndGibtDenVersandFrei()
+        {
+            string strDb = Datenbank("INSERT INTO LoMandanten (MandNr, MandName) VALUES (101, 'Testfirma GmbH');" +
+                "INSERT INTO LoFirmenAllgemein (MandNr, Name, Strasse, Ort, Email) VALUES (101, 'Testfirma GmbH', 'Hauptstr. 1', '12345 Musterstadt', 'lohn@example.de');");
+            string strZert = Path.Combine(mstrTemp, "test.pfx");
+            File.WriteAllText(strZert, "Zertifikat");
+            string strDataBasePfad = GlobalParam.DataBasePfad;
+            string strApplicationPath = GlobalParam.ApplicationPath;
+            GlobalParam.DataBasePfad = strDb;
+            GlobalParam.ApplicationPath = mstrTemp;
+            Environment.SetEnvironmentVariable("ELSTER_SERVER_DIR", Path.Combine(mstrTemp, "server"));
+            csMandanten.OpenMandanten(GlobalParam.CodeMandanten);
+            GlobalParam.MandNr = 101;
+            try
+            {
+                using (ElstamMock frm = new ElstamMock())
+                {
+                    frm.Show();
+                    Assert.False(Feld<Button>(frm, "BtVersenden").Enabled);
+                    Feld<TextBox>(frm, "TbZertPfad").Text = strZert;
+                    Feld<ComboBox>(frm, "CbMockRequest").Text = "02256378497";
+                    using (JobsTests.Dialoge dialoge = new JobsTests.Dialoge(DialogResult.OK))
+                    {
+                        Feld<Button>(frm, "BtPlausi").PerformClick();
+                        Assert.Contains("Überprüfung", dialoge.Titel);
+                    }
+                    Assert.True(Feld<Button>(frm, "BtVersenden").Enabled);
+                    Assert.Contains("MockRequest 02256378497 gestartet", ListItems(Feld<ListBox>(frm, "ListBox1")));
+                }
+            }
+            finally
+            {
+                GlobalParam.DataBasePfad = strDataBasePfad;
+                GlobalParam.ApplicationPath = strApplicationPath;
+                Environment.SetEnvironmentVariable("ELSTER_SERVER_DIR", null);
+            }
+        }
+
         /// <summary>
         /// An empty mRs of ElstamAnAbmeldung after its RsCreate, on a database of client 101 with
         /// employees 1, 2 and 4 and client 102 with employee 3.
         /// </summary>
         private DataSimple RsWieElstamAnAbmeldung()
+        {
+            Datenbank("INSERT INTO LoPersAllgemein (MandNr, PersonalNr, Name, Vorname, GeburtsDatum, ArbEintritt, ArbAustritt) VALUES" +
+                        " (101, 1, 'Eins', 'Erika', '1970/01/01', '2020/01/01', ''), (101, 2, 'Muster', 'Max', '1980/05/17', '2026/03/01', '')," +
+                        " (102, 3, 'Fremd', 'Fritz', '1990/01/01', '2021/01/01', ''), (101, 4, 'Teil', 'Tina', '1985/07/07', '2025/02/01', '2026/06/30');" +
+                        "INSERT INTO LoPersVerarbDaten (MandNr, PersonalNr, Jahr, Monat, IdNr, Steuerklasse, ElstamAn) VALUES" +
+                        " (101, 1, 0, 0, '11111111111', 100, ''), (101, 2, 0, 0, '12345678901', 100, '')," +
+                " (102, 3, 0, 0, '33333333333', 100, ''), (101, 4, 0, 0, '44444444444', 600, '2025/02/01');");
+            ElstamAnAbmeldung anm = new ElstamAnAbmeldung();
+            typeof(ElstamAnAbmeldung).GetMethod("RsCreate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(anm, null);
+            return (DataSimple)typeof(ElstamAnAbmeldung).GetField("mRs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(anm);
+        }
+
+        /// <summary>
+        /// A new database from Lohn.sql with the given rows, opened as the program's connection.
+        /// </summary>
+        private string Datenbank(string strSql)
         {
             string strDb = Path.Combine(mstrTemp, "Lohn.mdb");
             using (SqliteConnection cnn = new SqliteConnection("Data Source=" + strDb))
@@ -121,23 +178,14 @@ namespace Lohn.Tests
                 cnn.Open();
                 using (SqliteCommand cmd = cnn.CreateCommand())
                 {
-                    cmd.CommandText = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lohn.sql")) +
-                        "INSERT INTO LoPersAllgemein (MandNr, PersonalNr, Name, Vorname, GeburtsDatum, ArbEintritt, ArbAustritt) VALUES" +
-                        " (101, 1, 'Eins', 'Erika', '1970/01/01', '2020/01/01', ''), (101, 2, 'Muster', 'Max', '1980/05/17', '2026/03/01', '')," +
-                        " (102, 3, 'Fremd', 'Fritz', '1990/01/01', '2021/01/01', ''), (101, 4, 'Teil', 'Tina', '1985/07/07', '2025/02/01', '2026/06/30');" +
-                        "INSERT INTO LoPersVerarbDaten (MandNr, PersonalNr, Jahr, Monat, IdNr, Steuerklasse, ElstamAn) VALUES" +
-                        " (101, 1, 0, 0, '11111111111', 100, ''), (101, 2, 0, 0, '12345678901', 100, '')," +
-                        " (102, 3, 0, 0, '33333333333', 100, ''), (101, 4, 0, 0, '44444444444', 600, '2025/02/01');";
+                    cmd.CommandText = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lohn.sql")) + strSql;
                     cmd.ExecuteNonQuery();
                 }
             }
             // CloseConnection leaves no connection object behind; OpenDatei makes a new one.
             new Open().CloseConnection();
             Assert.True(new Open().OpenDatei("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + strDb + ";"));
-
-            ElstamAnAbmeldung anm = new ElstamAnAbmeldung();
-            typeof(ElstamAnAbmeldung).GetMethod("RsCreate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(anm, null);
-            return (DataSimple)typeof(ElstamAnAbmeldung).GetField("mRs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(anm);
+            return strDb;
         }
 
         private static T Feld<T>(Form frm, string strName) where T : Control

@@ -19,9 +19,9 @@ namespace Lohn.Tests
     public class JetTests
     {
         /// <summary>
-        /// A new database from the schema, as the build makes Lohn.mdb; strDaten is run after it.
+        /// A new database from a schema file (as the build makes Lohn.mdb); strDaten is run after it.
         /// </summary>
-        private static string NeueDatenbank(string strDaten = "")
+        internal static string NeueDatenbank(string strDaten = "", string strSchema = "Lohn.sql")
         {
             string strDb = Path.Combine(Path.GetTempPath(), "jet-" + Guid.NewGuid().ToString("N") + ".mdb");
             ProcessStartInfo psi = new ProcessStartInfo("sqlite3", "\"" + strDb + "\"")
@@ -31,7 +31,7 @@ namespace Lohn.Tests
             };
             using (Process p = Process.Start(psi))
             {
-                p.StandardInput.Write(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lohn.sql")) + strDaten);
+                p.StandardInput.Write(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, strSchema)) + strDaten);
                 p.StandardInput.Close();
                 p.WaitForExit();
                 Assert.Equal(0, p.ExitCode);
@@ -42,7 +42,7 @@ namespace Lohn.Tests
         /// <summary>
         /// The Jet connection string exactly as Start builds it from Lohn.ini.
         /// </summary>
-        private static string ConnString(string strDb)
+        internal static string ConnString(string strDb)
         {
             MethodInfo mi = Type.GetType("Lohn.Start, Lohn").GetMethod("ConnectionString", BindingFlags.NonPublic | BindingFlags.Static);
             return (string)mi.Invoke(null, new object[] { "Microsoft.Jet.OLEDB.4.0", strDb });
@@ -52,7 +52,7 @@ namespace Lohn.Tests
         /// Opens the main connection as Start does. A failure would show a message box, so the work
         /// runs with a time limit instead of hanging the run.
         /// </summary>
-        private static void MitDatenbank(string strDb, Action a)
+        internal static void MitDatenbank(string strDb, Action a)
         {
             Task t = Task.Run(() =>
             {

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
-using System.Threading.Tasks;
 using DatenManager;
 using Layer;
 using LorleLor;
@@ -25,8 +24,9 @@ namespace Lohn.Tests
         [Fact]
         public void Open_DatenbankAbschliessen_SperrtUndDieAbfrageGibtAufWunschFrei()
         {
-            string strDb = NeueDatenbank("INSERT INTO TVersion (UnId, Abgeschlossen) VALUES ('{5B0D8A57-3C47-4C27-9E1B-1F8E0C3B7A11}', 0);");
-            MitDatenbank(strDb, () =>
+            // The shipped database holds one TVersion row, unlocked.
+            string strDb = JetTests.NeueDatenbank();
+            JetTests.MitDatenbank(strDb, () =>
             {
                 Open open = new Open();
                 bool blnGeoeffnet = true;
@@ -59,17 +59,17 @@ namespace Lohn.Tests
         {
             string strVerz = Path.Combine(Path.GetTempPath(), "jobs-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(strVerz);
-            File.Move(NeueDatenbank(
+            File.Move(JetTests.NeueDatenbank(
                 "INSERT INTO LoBvBetriebsNummern VALUES (1234567, 'AOK Test', '10,30', '0815');" +
                 "INSERT INTO LoKkBetriebsNummern VALUES ('01234567', '87654321', 'AOK');" +
                 "INSERT INTO LoArbeitsagenturen VALUES ('101', 'Aachen'), ('102', 'Bonn');", "dbBsdKk.sql"),
                 Path.Combine(strVerz, "dbBsdKk.mdb"));
-            string strDb = NeueDatenbank(
+            string strDb = JetTests.NeueDatenbank(
                 "INSERT INTO LoDsbdRechtsForm VALUES ('gmbh,mbh', 'GMBH', '01', 'J', 'die Firmierung muss eine Angabe zur Rechtsform enthalten');");
-            MitDatenbank(strDb, () =>
+            // The file is looked for next to the program, fixed when the class is first used.
+            OwnFunctions.GlobalParam.ApplicationPath = strVerz;
+            JetTests.MitDatenbank(strDb, () =>
             {
-                // The file is looked for next to the program, fixed when the class is first used.
-                OwnFunctions.GlobalParam.ApplicationPath = strVerz;
                 string strFehler = "";
                 Assert.True(SocialInsuranceData.OpenBsdKkMdb(ref strFehler), strFehler);
                 Assert.True(SocialInsuranceData.OpenBnrDatei);
@@ -91,7 +91,19 @@ namespace Lohn.Tests
                 CsDataCombo combo = new CsDataCombo();
                 combo.Class_Init_ArbAgenturen();
                 Assert.Equal(new[] { "  - keine ArbAgentur", "Aachen - 101", "Bonn - 102" }, Spalte(combo.GetDataView(), "cboListField"));
+                // A changed insurer row is saved into dbBsdKk.mdb with the commit.
+                SocialInsuranceData.KkBnrDataSet.SetDataViewFieldValue("KassenArt", 0, "BKK");
+                using (Dialoge dlg = new Dialoge(DialogResult.OK))
+                {
+                    Assert.True(SocialInsuranceData.UpdateDtKkBnr());
+                    Assert.Empty(dlg.Titel);
+                }
                 SocialInsuranceData.CommitTrans();
+                using (Mono.Data.Sqlite.SqliteConnection cnn = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(strVerz, "dbBsdKk.mdb")))
+                {
+                    cnn.Open();
+                    Assert.Equal("BKK", new Mono.Data.Sqlite.SqliteCommand("SELECT KassenArt FROM LoKkBetriebsNummern", cnn).ExecuteScalar());
+                }
 
                 // The legal form check reads the main database.
                 string strHinweis = "", strRf = "", strRfErg = "";
@@ -111,9 +123,9 @@ namespace Lohn.Tests
         [Fact]
         public void CsDataCombo_ListenAusDerDatenbankUndFesteListen()
         {
-            string strDb = NeueDatenbank(
+            string strDb = JetTests.NeueDatenbank(
                 "INSERT INTO LoKrankenkassen VALUES (1, 0, 12, 'BKK', 1, 0), (1, 0, 10, 'AOK', 0, 12), (1, 3, 11, 'Monat 3', 0, 0), (2, 0, 20, 'Anderer Mandant', 0, 0);");
-            MitDatenbank(strDb, () =>
+            JetTests.MitDatenbank(strDb, () =>
             {
                 CsDataCombo combo = new CsDataCombo();
                 Assert.True(combo.Class_Init_Kk(1));
@@ -134,8 +146,8 @@ namespace Lohn.Tests
         [Fact]
         public void CsDefaultValue_NeueZeileUndEinfuegeVorlage()
         {
-            string strDb = NeueDatenbank();
-            MitDatenbank(strDb, () =>
+            string strDb = JetTests.NeueDatenbank();
+            JetTests.MitDatenbank(strDb, () =>
             {
                 // A new row gets its defaults as DataSimple.SetDefaultValue hands it over.
                 DataSimple ds = new DataSimple();
@@ -174,42 +186,6 @@ namespace Lohn.Tests
             return lst.ToArray();
         }
 
-        // TEMP until JetTests' helpers are internal: copies of JetTests.NeueDatenbank/ConnString/MitDatenbank.
-        private static string NeueDatenbank(string strDaten = "", string strSchema = "Lohn.sql")
-        {
-            string strDb = Path.Combine(Path.GetTempPath(), "jet-" + Guid.NewGuid().ToString("N") + ".mdb");
-            System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo("sqlite3", "\"" + strDb + "\"")
-            {
-                RedirectStandardInput = true,
-                UseShellExecute = false
-            };
-            using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(psi))
-            {
-                p.StandardInput.Write(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, strSchema)) + strDaten);
-                p.StandardInput.Close();
-                p.WaitForExit();
-                Assert.Equal(0, p.ExitCode);
-            }
-            return strDb;
-        }
-
-        private static string ConnString(string strDb)
-        {
-            MethodInfo mi = Type.GetType("Lohn.Start, Lohn").GetMethod("ConnectionString", BindingFlags.NonPublic | BindingFlags.Static);
-            return (string)mi.Invoke(null, new object[] { "Microsoft.Jet.OLEDB.4.0", strDb });
-        }
-
-        private static void MitDatenbank(string strDb, Action a)
-        {
-            Task t = Task.Run(() =>
-            {
-                OpenDataBase.CloseConnection();
-                Assert.True(new Open().OpenDatei(ConnString(strDb)));
-                a();
-            });
-            Assert.True(t.Wait(TimeSpan.FromSeconds(60)), "Zeitüberschreitung (Meldungsfenster?)");
-        }
-
         /// <summary>
         /// A private control of a form, as the designer names it.
         /// </summary>
@@ -233,7 +209,7 @@ namespace Lohn.Tests
                 {
                     foreach (Form f in Application.OpenForms)
                     {
-                        if (!f.Modal || f.DialogResult != DialogResult.None) continue;
+                        if (!f.Modal || f.InvokeRequired || f.DialogResult != DialogResult.None) continue;
                         Titel.Add(f.Text);
                         Button bt = null;
                         foreach (Control c in f.Controls)

@@ -7,9 +7,6 @@ using Mono.Data.Sqlite;
 using ReportProgram;
 using Xunit;
 
-// ClsElstam uses the shared database connection, EricErstell's static settings and ELSTER_SERVER_DIR.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Lohn.Tests
 {
     /// <summary>
@@ -23,6 +20,8 @@ namespace Lohn.Tests
         private const string STNR_AG = "2312034567890";     // "12 345 67890" in state 6
         private readonly string mstrTemp = Path.Combine(Path.GetTempPath(), "LayerTests-" + Guid.NewGuid().ToString("N"));
         private readonly DruckCollection drCol = new DruckCollection();
+        private readonly string mstrDataBasePfad = OwnFunctions.GlobalParam.DataBasePfad;
+        private readonly string mstrApplicationPath = OwnFunctions.GlobalParam.ApplicationPath;
 
         public LayerTests()
         {
@@ -53,6 +52,8 @@ namespace Lohn.Tests
         public void Dispose()
         {
             new Open().CloseConnection();
+            OwnFunctions.GlobalParam.DataBasePfad = mstrDataBasePfad;
+            OwnFunctions.GlobalParam.ApplicationPath = mstrApplicationPath;
             Environment.SetEnvironmentVariable("ELSTER_SERVER_DIR", null);
             Directory.Delete(mstrTemp, true);
         }
@@ -149,14 +150,17 @@ namespace Lohn.Tests
         }
 
         [Fact]
-        public void Postfachantwort_EintraegeAndererArbeitgeber_ZeigtDieAnfrageMitMandantenNr()
+        public void PostfachantwortAusLogDatei_EintraegeAndererArbeitgeber_ZeigtDieAnfrageMitMandantenNr()
         {
+            // as ElstamDatenabholung's "aus Logdatei": ElstamSend logs each mailbox answer
+            string strLog = Path.Combine(mstrTemp, "log.txt");
+            File.WriteAllText(strLog, "Bereitstellungen im Postfach: 2\n<PostfachAnfrage anzahl=\"2\">\n" +
+                "<Bereitstellung><Id>1</Id><ReferenzId>R1</ReferenzId><LieferTicket></LieferTicket><Anforderungsticket>T1</Anforderungsticket><AgSteuerNr>" + STNR_AG + "</AgSteuerNr><KmArt>AenderungslisteDUe</KmArt></Bereitstellung>\n" +
+                "<Bereitstellung><Id>2</Id><ReferenzId>R2</ReferenzId><LieferTicket></LieferTicket><Anforderungsticket>T2</Anforderungsticket><AgSteuerNr>2312034567891</AgSteuerNr><KmArt>AenderungslisteDUe</KmArt></Bereitstellung>\n" +
+                "</PostfachAnfrage>\n");
             ClsElstam elstam = new ClsElstam();
             elstam.InitDatenbanken(101);
-            elstam.GetDatenAusPostfachAnfrage("<PostfachAnfrage anzahl=\"2\">" +
-                "<Bereitstellung><Id>1</Id><ReferenzId>R1</ReferenzId><LieferTicket></LieferTicket><Anforderungsticket>T1</Anforderungsticket><AgSteuerNr>" + STNR_AG + "</AgSteuerNr><KmArt>AenderungslisteDUe</KmArt></Bereitstellung>" +
-                "<Bereitstellung><Id>2</Id><ReferenzId>R2</ReferenzId><LieferTicket></LieferTicket><Anforderungsticket>T2</Anforderungsticket><AgSteuerNr>2312034567891</AgSteuerNr><KmArt>AenderungslisteDUe</KmArt></Bereitstellung>" +
-                "</PostfachAnfrage>");
+            elstam.LeseDatenAusLogDatei(strLog);
 
             ListBox lb = new ListBox();
             Assert.True(elstam.PostfachAntwortAndereMandanten(lb));

@@ -21,7 +21,7 @@ namespace Lohn.Tests
             drCol.PageCollectionAddAndNewArrayList();
             Assert.Equal(2, drCol.PageColCount());
             Assert.Equal(2, ((ArrayList)drCol.PageCol()[0]).Count);
-            Assert.Equal(1, ((ArrayList)drCol.PageCol()[1]).Count);
+            Assert.Single((ArrayList)drCol.PageCol()[1]);
         }
     }
 }

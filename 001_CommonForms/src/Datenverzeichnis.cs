@@ -70,7 +70,8 @@ namespace CommonForms
             }
 
             IniFiles.Write("DBPATH", "DatenbankPfad", strPfad);
-            OwnFunctions.GlobalParam.ConnectionString = new DatenManager.OpenTmpDataBase().GetConnStringFromPath(strPfad);
+            // Wie Start ihn beim nächsten Programmstart aus der Lohn.ini bildet.
+            OwnFunctions.GlobalParam.ConnectionString = Lohn.Start.ConnectionString(IniFiles.GetSetting("DBPROVIDER", "DatenProvider", null), strPfad);
             this.Close();
         }
 

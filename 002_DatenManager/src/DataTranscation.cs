@@ -579,10 +579,10 @@ namespace DatenManager
                     {
                         if (ds.Tables[j].TableName == tableName)
                         {
-                            var scb = new OleDbCommandBuilder(lDa[j]);
-                            lDa[j].UpdateCommand = scb.GetUpdateCommand();
+                            var scb = new OleDbCommandBuilder(da);
+                            da.UpdateCommand = scb.GetUpdateCommand();
                             var dt = ds.Tables[j];
-                            lDa[j].Update(dt);
+                            da.Update(dt);
                             break;
                         }
                     }

@@ -96,7 +96,7 @@ namespace Layer
                 strEricRueck = mstrEricRueckgabeXml;
                 return true;
             }
-            strEricRueck = ericErstell.ElsterServerantwort;
+            strEricRueck = KuerzeRueckgabeXML(ericErstell.ElsterServerantwort);
             if (string.IsNullOrEmpty(strEricRueck))
             {
                 strEricRueck = mstrEricRueckgabeXml;

@@ -148,7 +148,7 @@ namespace Lohn
 				// Setting SelectedValue can throw; the first client is then used.
 				try
 				{
-					ToolStripComboBox1.ComboBox.SelectedValue = OwnFunctions.GlobalParam.MandNr.ToString();
+					ToolStripComboBox1.ComboBox.SelectedValue = OwnFunctions.GlobalParam.MandNr;
 				}
 				catch
 				{

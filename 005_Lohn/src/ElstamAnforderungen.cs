@@ -201,7 +201,7 @@ namespace Lohn
                 {
                     // If assigning the global client number throws, the first client is selected
                     // instead.
-                    ToolStripComboBox1.ComboBox.SelectedValue = OwnFunctions.GlobalParam.MandNr.ToString();
+                    ToolStripComboBox1.ComboBox.SelectedValue = OwnFunctions.GlobalParam.MandNr;
                 }
                 catch
                 {

@@ -118,7 +118,7 @@ namespace Lohn
 			
 			if(ToolStripComboBox1.ComboBox.Items.Count > 0){
 				try{
-					ToolStripComboBox1.ComboBox.SelectedValue = GlobalParam.MandNr.ToString();
+					ToolStripComboBox1.ComboBox.SelectedValue = GlobalParam.MandNr;
 				}
 				catch {
 					ToolStripComboBox1.ComboBox.SelectedIndex = 0;

@@ -191,7 +191,7 @@ namespace Lohn
                 // selected instead.
                 try
                 {
-                    ToolStripComboBox1.ComboBox.SelectedValue = OwnFunctions.GlobalParam.MandNr.ToString();
+                    ToolStripComboBox1.ComboBox.SelectedValue = OwnFunctions.GlobalParam.MandNr;
                 }
                 catch
                 {

@@ -372,7 +372,7 @@ namespace Lohn
         GlobalParam.SteuerVersionAb20220601 = true;
 
         }
-        private static string ConnectionString(string strDbProvider, string strDbPath)
+        internal static string ConnectionString(string strDbProvider, string strDbPath)
     {
       // The provider and path are inserted unquoted, so a ';' in either one would split the
       // connection string. Engine Type 5 selects the Jet 4.0 database format.

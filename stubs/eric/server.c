@@ -9,7 +9,7 @@ typedef struct {
     char stnrAG[64], refWurzel[64], einschraenkung[16], bereitstellung[64];
     int max, anfrage, bestaetigung;
     char idnr[64], refDatumAG[64], beginn[64], haupt[16], gebdat[64], abmeldung[64];
-    puffer_t liste, ids;
+    puffer_t liste, ids, agHinweis;
     int bloecke, bloeckeFehler;
     char ordnung[64], ndt[64], blockIdnr[64];
     puffer_t prot;
@@ -72,15 +72,15 @@ static void arbeitnehmer(anfrage_t *a)
         if (*werte[i] && !istDatum(werte[i])) snprintf(meldung, sizeof meldung, "%s %s ist kein gueltiges Datum", namen[i], werte[i]);
     if (!*meldung && (strcmp(ref, "20130101") < 0 || strcmp(ref, a->heute) > 0))
         snprintf(meldung, sizeof meldung, "refDatumAG %s liegt nicht zwischen 20130101 und heute", ref);
-    if (!istIdNr(a->idnr))
-        anh(&a->liste, "<AN-Verfahrenshinweis code=\"551000005\" message=\"Identifikationsnummer %s ungueltig (Pruefziffer)\" type=\"ABLEHNUNG\"/>\n", a->idnr);
+    if (!istIdNr(a->idnr))   /* a discard code: the employer's hint, so the whole transfer is discarded */
+        anh(&a->agHinweis, "<AG-Verfahrenshinweis code=\"551000005\" message=\"Identifikationsnummer %s ungueltig (Pruefziffer)\" type=\"ABLEHNUNG\"/>\n", a->idnr);
     else if (*meldung)
-        anh(&a->liste, "<AN-Verfahrenshinweis code=\"551000006\" message=\"%s\" type=\"ABLEHNUNG\"/>\n", meldung);
+        anh(&a->liste, "<AN-Verfahrenshinweis code=\"552020301\" message=\"%s\" type=\"ABLEHNUNG\"/>\n", meldung);
     else {
         if (typ != 1)
-            anh(&a->liste, "<ELStAM gueltigAb=\"%s\" steuerklasse=\"%d\" faktor=\"0\" kinderfreibetrag=\"0\" kirchensteuerAN=\"--\" "
+            anh(&a->liste, "<ELStAM gueltigAb=\"%.4s-%.2s-%.2s\" steuerklasse=\"%d\" faktor=\"0\" kinderfreibetrag=\"0\" kirchensteuerAN=\"--\" "
                 "kirchensteuerEhegatte=\"--\" freibetragJahr=\"0\" freibetragMonat=\"0\" hinzurechnungJahr=\"0\" hinzurechnungMonat=\"0\"/>\n",
-                ref, steuerklasse(a, typ == 0));
+                ref, ref + 4, ref + 6, steuerklasse(a, typ == 0));
         anh(&a->liste, "<AN-Verfahrenshinweis code=\"550000000\" message=\"%s verarbeitet\" type=\"INFORMATION\"/>\n",
             typ == 0 ? "Anmeldung" : typ == 1 ? "Abmeldung" : "Ummeldung");
     }
@@ -217,7 +217,8 @@ static int empfange(const char *xml, uint32_t *transferHandle, puffer_t *rueckga
     if (!strncmp(a.datenart, "DUe", 3)) {
         const char *art = strstr(a.datenart, "Abmelden") ? "ABMELDEBESTAETIGUNGSLISTE" : strstr(a.datenart, "Ummelden") ? "UMMELDEBESTAETIGUNGSLISTE" : "ANMELDEBESTAETIGUNGSLISTE";
         anh(&inhalt, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<Aenderungsliste art=\"%s\" anforderungsticket=\"%s\" erstellt=\"%s\">\n"
-            "<Arbeitgeber stnrAG=\"%s\">\n%s</Arbeitgeber>\n</Aenderungsliste>\n", art, ticket, a.heute, a.stnrAG, a.liste.s ? a.liste.s : "");
+            "<Arbeitgeber stnrAG=\"%s\">\n%s%s</Arbeitgeber>\n</Aenderungsliste>\n", art, ticket, a.heute, a.stnrAG,
+            a.agHinweis.s ? a.agHinweis.s : "", a.liste.s ? a.liste.s : "");
         neuerEintrag(&a, "", ticket, "AenderungslisteDUe", "AenderungslisteDUe", inhalt.s);
     }
     else if (!strcmp(a.datenart, "LStB") || !strcmp(a.datenart, "LSTMitteilung")) {
@@ -235,6 +236,6 @@ static int empfange(const char *xml, uint32_t *transferHandle, puffer_t *rueckga
     anh(antwort, "<HerstellerID>%s</HerstellerID><RC><Rueckgabe><Code>0</Code><Text>Daten wurden erfolgreich angenommen.</Text></Rueckgabe></RC>"
         "</TransferHeader><DatenTeil>%s</DatenTeil></Elster>", a.hersteller, teil.s ? teil.s : "");
     protokoll("Server: %s %s -> %s", a.verfahren, a.datenart, ticket);
-    free(teil.s); free(inhalt.s); free(a.liste.s); free(a.ids.s); free(a.prot.s);
+    free(teil.s); free(inhalt.s); free(a.liste.s); free(a.agHinweis.s); free(a.ids.s); free(a.prot.s);
     return OK;
 }
