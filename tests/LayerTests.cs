@@ -97,11 +97,11 @@ namespace Lohn.Tests
             elstam.DatenAbholungTransferTicket = "";
             elstam.ElsterDatenAbholungsArt = "AnmeldeBestaetigungsListe";
             elstam.Dienst = 8;
-            using (Dialoge dialoge = new Dialoge())
+            using (JobsTests.Dialoge dialoge = new JobsTests.Dialoge(DialogResult.OK))
             {
                 Assert.True(elstam.Elstam(ref strFehler));
                 // only VerarbeiteAlleID's "Starte verarbeite ID"
-                Assert.Equal(1, dialoge.Anzahl);
+                Assert.Single(dialoge.Titel);
             }
 
             DataSimple ds = Lies("SELECT * FROM LoPersElstam");
@@ -219,10 +219,10 @@ namespace Lohn.Tests
             elstam.MockSystem = false;
             elstam.Plausi = false;
             elstam.RsDatenteilSet = rs;
-            using (Dialoge dialoge = new Dialoge())
+            using (JobsTests.Dialoge dialoge = new JobsTests.Dialoge(DialogResult.OK))
             {
                 Assert.True(elstam.Elstam(ref strMsg), strMsg);
-                Assert.Equal(0, dialoge.Anzahl);
+                Assert.Empty(dialoge.Titel);
             }
             return elstam.TransferTicket;
         }
@@ -245,35 +245,6 @@ namespace Lohn.Tests
             DataSimple ds = new DataSimple();
             ds.Open(strSql, "", false, false, "");
             return ds;
-        }
-
-        /// <summary>
-        /// Answers every modal dialog this thread opens while it lives (OK) and counts them.
-        /// </summary>
-        private sealed class Dialoge : IDisposable
-        {
-            private readonly Timer mTimer = new Timer { Interval = 100 };
-            public int Anzahl;
-
-            public Dialoge()
-            {
-                mTimer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms)
-                    {
-                        if (!f.Modal || f.DialogResult != DialogResult.None) continue;
-                        Anzahl++;
-                        f.DialogResult = DialogResult.OK;
-                        return;
-                    }
-                };
-                mTimer.Start();
-            }
-
-            public void Dispose()
-            {
-                mTimer.Dispose();
-            }
         }
     }
 }

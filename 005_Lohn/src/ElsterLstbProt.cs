@@ -635,7 +635,7 @@ namespace Lohn
                             {
                                 strWert = "LSTB_Bescheinigung";
                             }
-                            strWert = OwnFunctions.ClsFunktionen.ModGetPdfClipBordtext("Krankenkassenliste",
+                            strWert = OwnFunctions.ClsFunktionen.ModGetPdfClipBordtext(strWert,
                                 mstrMandantenName,
                                 mintMandNr,
                                 "", 0, 0, "", "",
