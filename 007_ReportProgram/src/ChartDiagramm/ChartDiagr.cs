@@ -99,7 +99,7 @@ namespace ChartDiagramm
            
             for (int i = 0; i< visibleInLegend.Count();i++)
             {
-                chartDiagramm.Series[2].IsVisibleInLegend = visibleInLegend[i];
+                chartDiagramm.Series[i].IsVisibleInLegend = visibleInLegend[i];
             }
           
 }
