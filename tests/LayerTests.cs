@@ -16,8 +16,8 @@ namespace Lohn.Tests
     [Collection("Datenbank")]
     public class LayerTests : IDisposable
     {
-        private const string IDNR = "04456278312";
-        private const string STNR_AG = "2312034567890";     // "12 345 67890" in state 6
+        internal const string IDNR = "04456278312";
+        internal const string STNR_AG = "2312034567890";     // "12 345 67890" in state 6
         private readonly string mstrTemp = Path.Combine(Path.GetTempPath(), "LayerTests-" + Guid.NewGuid().ToString("N"));
         private readonly DruckCollection drCol = new DruckCollection();
         private readonly string mstrDataBasePfad = OwnFunctions.GlobalParam.DataBasePfad;
@@ -180,7 +180,7 @@ namespace Lohn.Tests
         /// <summary>
         /// Registration of employee 1 as ElstamAnAbmeldung.Elstam sends it (Dienst 3); returns the ticket.
         /// </summary>
-        private string Anmelden()
+        internal string Anmelden()
         {
             DataSimple rs = new DataSimple();
             rs.DataTableCreateIntField("MandNr");
@@ -227,7 +227,7 @@ namespace Lohn.Tests
             return elstam.TransferTicket;
         }
 
-        private static void Sql(string strSql)
+        internal static void Sql(string strSql)
         {
             using (SqliteConnection cnn = new SqliteConnection("Data Source=" + OwnFunctions.GlobalParam.DataBasePfad))
             {
@@ -240,7 +240,7 @@ namespace Lohn.Tests
             }
         }
 
-        private static DataSimple Lies(string strSql)
+        internal static DataSimple Lies(string strSql)
         {
             DataSimple ds = new DataSimple();
             ds.Open(strSql, "", false, false, "");

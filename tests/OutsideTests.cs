@@ -168,6 +168,8 @@ c.stop()
         {
             int intBisZeichen = -1;
             int intLaenge = 0;
+            FieldInfo gConn = typeof(DatenManager.OpenDataBase).GetField("gConn");   // as at the program's start
+            gConn.SetValue(null, gConn.GetValue(null) ?? Activator.CreateInstance(gConn.FieldType));
             ImThread(() =>
             {
                 CommonForms.OpenHandbuch frm = new CommonForms.OpenHandbuch();
@@ -191,7 +193,7 @@ c.stop()
             string strAlt = File.Exists(strIni) ? File.ReadAllText(strIni) : null;
             string strDb = "[DBPATH]\r\nDatenbankPfad=" + Path.Combine(mstrTemp, "fehlt.mdb") + "\r\n[DBPROVIDER]\r\nDatenProvider=Microsoft.Jet.OLEDB.4.0\r\n";
             MethodInfo main = typeof(OwnFunctions.CsFax).Assembly.GetType("Lohn.Start").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
-            DatenManager.OpenDataBase.gConn.Close();   // an earlier test's shared connection
+            DatenManager.OpenDataBase.CloseConnection();   // an earlier test's shared connection
             try
             {
                 File.WriteAllText(strIni, strDb + "[Settings]\r\nAktiveAn=1\r\nDakotaStartCheck=1\r\nF1Hinweis=0\r\n");

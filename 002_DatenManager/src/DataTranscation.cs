@@ -162,7 +162,7 @@ namespace DatenManager
             return strResult;
         }
 
-        private int InStr(string strSearchIn, string strSearchValue,
+        internal static int InStr(string strSearchIn, string strSearchValue,
             int startPos = 0, bool caseSensitive = true)
         {
 

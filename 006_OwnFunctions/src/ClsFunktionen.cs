@@ -63,29 +63,11 @@ namespace OwnFunctions
 
         /// <summary>
         /// 1-basierte Position von strSearchValue in strSearchIn, 0 wenn nicht gefunden; startPos ist
-        /// 0-basiert (gleicher Vertrag wie DatenManager.DataTranscation.InStr).
+        /// 0-basiert (DatenManager.DataTranscation.InStr).
         /// </summary>
         public static int InStr(string strSearchIn, string strSearchValue, int startPos = 0, bool caseSensitive = true)
         {
-            if (string.IsNullOrEmpty(strSearchIn) || string.IsNullOrEmpty(strSearchValue))
-            {
-                return 0;
-            }
-            if (caseSensitive == false)
-            {
-                strSearchIn = strSearchIn.ToLower();
-                strSearchValue = strSearchValue.ToLower();
-            }
-            if (startPos > strSearchIn.Length)
-            {
-                return 0;
-            }
-            int pos = strSearchIn.IndexOf(strSearchValue, startPos);
-            if (pos >= 0)
-            {
-                return pos + 1;
-            }
-            return 0;
+            return DatenManager.DataTranscation.InStr(strSearchIn, strSearchValue, startPos, caseSensitive);
         }
 
         /// <summary>

@@ -26,7 +26,12 @@ namespace OwnFunctions
         public static string gstrProdId { get; set; } = "";
         public static string gstrModId { get; set; } = "";
         public static string ApplicationPath { get; set; } = "";
-        public static string ConnectionString { get; set; } = "";
+        /// <summary>Dieselbe Verbindung wie DatenManager.GlobalParam.ConnectionString.</summary>
+        public static string ConnectionString
+        {
+            get => DatenManager.GlobalParam.ConnectionString;
+            set => DatenManager.GlobalParam.ConnectionString = value;
+        }
         public static string UserName { get; set; } = "";
         public static string FirmenName { get; set; } = "";
         public static int Dealer { get; set; } = 0;

@@ -1,0 +1,124 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Layer;
+using Xunit;
+
+namespace Lohn.Tests
+{
+    /// <summary>
+    /// Abmeldung (J3), Ummeldung (J4) and Monats-/Bruttoliste (J7) through their dialogs' own
+    /// methods (the forms created, not shown) against the ERiC/OTTO stand-ins, on LayerTests' setup.
+    /// </summary>
+    [Collection("Datenbank")]
+    public class DiensteTests : IDisposable
+    {
+        private readonly LayerTests mLayer = new LayerTests();
+
+        public void Dispose()
+        {
+            mLayer.Dispose();
+        }
+
+        [Fact]
+        public void Abmeldung_Dienst4_MeldetDenAusgetretenenAbUndSchreibtElstamAb()
+        {
+            LayerTests.Sql("INSERT INTO LoPersAllgemein (MandNr, PersonalNr, Name, Vorname, GeburtsDatum, ArbEintritt, ArbAustritt) VALUES (101, 1, 'Muster', 'Max', '1980/01/01', '2026/12/01', '2026/12/10');" +
+                "UPDATE LoPersVerarbDaten SET Steuerklasse = 100, AbrechnungsArt = 1;");
+            mLayer.Anmelden();
+            using (ElstamAnAbmeldung frm = new ElstamAnAbmeldung { MandNr = 101, Dienst = 4 })
+            using (JobsTests.Dialoge dialoge = new JobsTests.Dialoge(DialogResult.OK))
+            {
+                Aufruf(frm, "OpenCls");
+                Assert.True((bool)Aufruf(frm, "Elstam", false));
+                Assert.Empty(dialoge.Titel);
+            }
+
+            // the registration's row now holds the deregistration
+            DataSimple ds = LayerTests.Lies("SELECT * FROM LoPersElstam");
+            Assert.Equal(1, ds.DataRecordCount());
+            Assert.Equal(4, ds.GetDataFieldIntValue("Dienst", 0));
+            Assert.Equal("DUeAbmelden", ds.GetDataFieldValue("Datenart", 0));
+            Assert.Equal("2026/12/10", ds.GetDataFieldValue("ArbAustritt", 0));
+            Assert.Equal("2026/12/01", ds.GetDataFieldValue("RefGueltigAb", 0));
+            string strTicket = ds.GetDataFieldValue("TransferTicket", 0);
+            Assert.Equal("2026/12/10", LayerTests.Lies("SELECT * FROM LoPersVerarbDaten").GetDataFieldValue("ElstamAb", 0));
+            Assert.Equal(1, LayerTests.Lies("SELECT * FROM LoElstam WHERE DatenArt = 'DUeAbmelden' AND TransferTicket = '" + strTicket + "'").DataRecordCount());
+            Assert.Contains("<ArbeitnehmerAb abmeldeDatum=\"20261210\" refDatumAG=\"20261201\" gebdat=\"19800101\" idnr=\"" + LayerTests.IDNR + "\" />", Eingang(strTicket));
+        }
+
+        [Fact]
+        public void Ummeldung_Art0_StelltZumNaechstenAbrechnungsmonatBereitUndSchreibtElstamAn()
+        {
+            LayerTests.Sql("INSERT INTO LoPersAllgemein (MandNr, PersonalNr, Name, Vorname, GeburtsDatum, ArbEintritt, ArbAustritt) VALUES (101, 1, 'Muster', 'Max', '1980/01/01', '2020/03/15', '');" +
+                "UPDATE LoPersVerarbDaten SET Steuerklasse = 100, AbrechnungsArt = 1;");
+            using (ElstamAnAbmeldung frm = new ElstamAnAbmeldung { MandNr = 101, Dienst = 2, ElstamUmmeldungArt = 0 })
+            using (JobsTests.Dialoge dialoge = new JobsTests.Dialoge(DialogResult.OK))
+            {
+                Aufruf(frm, "OpenCls");
+                Aufruf(frm, "BtBereitstellen_Click", null, EventArgs.Empty);
+                Assert.True((bool)Aufruf(frm, "Elstam", false));
+                Assert.Empty(dialoge.Titel);
+            }
+
+            // reference date: the day after the last settled month (11/2026), later than the entry
+            DataSimple ds = LayerTests.Lies("SELECT * FROM LoPersElstam");
+            Assert.Equal(1, ds.DataRecordCount());
+            Assert.Equal(2, ds.GetDataFieldIntValue("Dienst", 0));
+            Assert.Equal("DUeUmmelden", ds.GetDataFieldValue("Datenart", 0));
+            Assert.Equal("2026/12/01", ds.GetDataFieldValue("RefGueltigAb", 0));
+            Assert.Equal("2026/12/01", LayerTests.Lies("SELECT * FROM LoPersVerarbDaten").GetDataFieldValue("ElstamAn", 0));
+            string strEingang = Eingang(ds.GetDataFieldValue("TransferTicket", 0));
+            Assert.Contains("refDatumAG=\"20261201\" stnrAG=\"" + LayerTests.STNR_AG + "\">", strEingang);
+            Assert.Contains("<ArbeitnehmerUm gebdat=\"19800101\"  idnr=\"" + LayerTests.IDNR + "\" />", strEingang);
+        }
+
+        [Fact]
+        public void BruttoUndMonatsliste_HolenAlleBzwNeueAenderungslisten_NurDieMonatslisteVermerktDenAbruf()
+        {
+            LayerTests.Sql("UPDATE LoFirmenAllgemein SET ElstamErstAnmeldung = '2026/12/01', ElstamMonatsliste = '';");
+            string strTicket = mLayer.Anmelden();
+
+            // Bruttoliste ("alle"): the registration's change list is taken over and confirmed
+            Assert.Equal(new[] { "Print", "", "ELSTAM", "Drucken Elstam-Protokoll", "DruckVorschau" }, Anfordern(6));
+            DataSimple ds = LayerTests.Lies("SELECT * FROM LoPersElstam");
+            Assert.Equal(1, ds.GetDataFieldIntValue("Steuerklasse", 0));
+            Assert.True(ds.GetDataFieldBoolValue("Verarbeitet", 0));
+            Assert.True(LayerTests.Lies("SELECT * FROM LoElstam WHERE TransferTicket = '" + strTicket + "'").GetDataFieldBoolValue("Verarbeitet", 0));
+            Assert.Contains(";abgeholt", File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("ELSTER_SERVER_DIR"), "postfach.txt")));
+            Assert.Equal("", LayerTests.Lies("SELECT * FROM LoFirmenAllgemein WHERE MandNr = 101").GetDataFieldValue("ElstamMonatsliste", 0));
+
+            // Monatsliste ("neue"): nothing new, which counts as done; the day of the call is noted
+            Assert.Equal(new[] { "Print", "", "ELSTAM-Versand", "ELSTAM" }, Anfordern(5));
+            Assert.Equal(OwnFunctions.ClsFunktionen.DtosToday(false), LayerTests.Lies("SELECT * FROM LoFirmenAllgemein WHERE MandNr = 101").GetDataFieldValue("ElstamMonatsliste", 0));
+        }
+
+        /// <summary>
+        /// ElstamAnforderungen's "Versenden" for Dienst 5 or 6; returns the titles of the dialogs seen.
+        /// </summary>
+        private static string[] Anfordern(int intDienst)
+        {
+            using (ElstamAnforderungen frm = new ElstamAnforderungen { MandNr = 101, Dienst = intDienst })
+            using (JobsTests.Dialoge dialoge = new JobsTests.Dialoge(DialogResult.OK))
+            {
+                Aufruf(frm, "OpenCls");
+                Aufruf(frm, "BtVersenden_Click", null, EventArgs.Empty);
+                return dialoge.Titel.ToArray();
+            }
+        }
+
+        private static object Aufruf(Form frm, string strMethode, params object[] args)
+        {
+            return frm.GetType().GetMethod(strMethode, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, args);
+        }
+
+        /// <summary>
+        /// The Elster XML the stand-in received under the ticket.
+        /// </summary>
+        private static string Eingang(string strTicket)
+        {
+            return File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("ELSTER_SERVER_DIR"), "eingang", strTicket + ".xml"));
+        }
+    }
+}
