@@ -108,7 +108,7 @@ namespace Lohn.Tests
             }
         }
 
-        private static object Aufruf(Form frm, string strMethode, params object[] args)
+        internal static object Aufruf(Form frm, string strMethode, params object[] args)
         {
             return frm.GetType().GetMethod(strMethode, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, args);
         }

@@ -15,70 +15,49 @@ namespace Lohn.Tests
     [Collection("Datenbank")]
     public class LstbTests : IDisposable
     {
-        private readonly string mstrTemp = Path.Combine(Path.GetTempPath(), "LstbTests-" + Guid.NewGuid().ToString("N"));
-        private readonly string mstrDataBasePfad = OwnFunctions.GlobalParam.DataBasePfad;
-        private readonly string mstrApplicationPath = OwnFunctions.GlobalParam.ApplicationPath;
-
-        public LstbTests()
-        {
-            Directory.CreateDirectory(mstrTemp);
-            Environment.SetEnvironmentVariable("ELSTER_SERVER_DIR", Path.Combine(mstrTemp, "server"));
-            File.WriteAllText(Path.Combine(mstrTemp, "firma.pfx"), "Zertifikat");
-        }
+        private readonly LayerTests mLayer = new LayerTests();
 
         public void Dispose()
         {
-            new Open().CloseConnection();
-            OwnFunctions.GlobalParam.DataBasePfad = mstrDataBasePfad;
-            OwnFunctions.GlobalParam.ApplicationPath = mstrApplicationPath;
-            Environment.SetEnvironmentVariable("ELSTER_SERVER_DIR", null);
-            Directory.Delete(mstrTemp, true);
+            mLayer.Dispose();
         }
 
         [Fact]
         public void Protokollanforderung_TeilweiseVerarbeitet_EntferntAbgewieseneUndSetztDasDatum()
         {
-            string strDb = Path.Combine(mstrTemp, "Lohn.mdb");
-            File.Move(JetTests.NeueDatenbank(
-                "INSERT INTO LoFirmenAllgemein (MandNr, Name, Strasse, Ort, Email, SteuerNr, SteuerNrAlt, Bundesland, BundeslandFi, ZertPath, ZertPin, TestMerker, MonatAbgerechnet, AbrechnungsJahr) VALUES" +
-                " (101, 'Testfirma GmbH', 'Hauptstr. 1', '12345 Musterstadt', 'lohn@example.de', '12 345 67890', '', 6, 0, '" + Path.Combine(mstrTemp, "firma.pfx") + "', '4444', '', 11, 2026);" +
-                "INSERT INTO LoPersVerarbDaten (MandNr, PersonalNr, Jahr, Monat, LstBeschDatum) VALUES (101, 1, 0, 0, ''), (101, 2, 0, 0, '');"), strDb);
-            OwnFunctions.GlobalParam.DataBasePfad = strDb;
-            OwnFunctions.GlobalParam.ApplicationPath = mstrTemp;
-            JetTests.MitDatenbank(strDb, () =>
+            // LayerTests' client 101 has employee 1; employee 2 joins the batch
+            Assert.True(new DataSimple().SQL_Command("INSERT INTO LoPersVerarbDaten (MandNr, PersonalNr, Jahr, Monat, LstBeschDatum) VALUES (101, 2, 0, 0, '');", false));
+            // The batch goes out as ClsElstam sends Datenart LStB; employee 2's IdNr fails the check digit.
+            string strFehler = "";
+            ClsElstam elstam = new ClsElstam();
+            elstam.DrCollectionSet(new DruckCollection(), 27f, 19f);
+            elstam.Datenart = "LStB";
+            elstam.InitDatenbanken(101);
+            elstam.verfahren = "ElsterLohn";
+            elstam.MockSystem = false;
+            elstam.Plausi = false;
+            elstam.LstbDatenteil = "<DatenTeil>" + Block(1, "04456278312") + Block(2, "04456278313") + "</DatenTeil>";
+            elstam.Elstam(ref strFehler);
+            // Elstam() keeps no ticket for LStB; ERiC's answer carries it
+            string strTicket = clsElstamFunc.ModGetTransferTicket(elstam.EricRueckgabeXml);
+            Assert.StartsWith("et", strTicket);
+            elstam.AktualisiereTransferTicker(strTicket);
+            Assert.True(new DataSimple().SQL_Command("INSERT INTO LoLstBescheinigung (UnId, MandNr, PersonalNr, Jahr, TransferTicket, EndeDatum) VALUES" +
+                " ('L1', 101, 1, 2025, '" + strTicket + "', '2025/12/31'), ('L2', 101, 2, 2025, '" + strTicket + "', '2025/06/30');", false));
+
+            using (ElsterLstbProt frm = new ElsterLstbProt())
+            using (JobsTests.Dialoge dlg = new JobsTests.Dialoge(DialogResult.OK))
             {
-                // The batch goes out as ClsElstam sends Datenart LStB; employee 2's IdNr fails the check digit.
-                string strFehler = "";
-                ClsElstam elstam = new ClsElstam();
-                elstam.DrCollectionSet(new DruckCollection(), 27f, 19f);
-                elstam.Datenart = "LStB";
-                elstam.InitDatenbanken(101);
-                elstam.verfahren = "ElsterLohn";
-                elstam.MockSystem = false;
-                elstam.Plausi = false;
-                elstam.LstbDatenteil = "<DatenTeil>" + Block(1, "04456278312") + Block(2, "04456278313") + "</DatenTeil>";
-                elstam.Elstam(ref strFehler);
-                // Elstam() keeps no ticket for LStB; ERiC's answer carries it
-                string strTicket = clsElstamFunc.ModGetTransferTicket(elstam.EricRueckgabeXml);
-                Assert.StartsWith("et", strTicket);
-                elstam.AktualisiereTransferTicker(strTicket);
-                Assert.True(new DataSimple().SQL_Command("INSERT INTO LoLstBescheinigung (UnId, MandNr, PersonalNr, Jahr, TransferTicket, EndeDatum) VALUES" +
-                    " ('L1', 101, 1, 2025, '" + strTicket + "', '2025/12/31'), ('L2', 101, 2, 2025, '" + strTicket + "', '2025/06/30');", false));
+                frm.MandNr = 101;
+                DiensteTests.Aufruf(frm, "OpenCls");
+                DiensteTests.Aufruf(frm, "GetEricProtokoll");
+                // VerarbeiteID's untitled "Starte verarbeite ID", then the RC 1 notice
+                Assert.Equal(new[] { "", "Unvollständige Übertragung" }, dlg.Titel);
 
-                using (ElsterLstbProt frm = new ElsterLstbProt())
-                using (JobsTests.Dialoge dlg = new JobsTests.Dialoge(DialogResult.OK))
-                {
-                    frm.MandNr = 101;
-                    Aufruf(frm, "OpenCls");
-                    Aufruf(frm, "GetEricProtokoll");
-                    // VerarbeiteID's untitled "Starte verarbeite ID", then the RC 1 notice
-                    Assert.Equal(new[] { "", "Unvollständige Übertragung" }, dlg.Titel);
-
-                    ClsElstam clsElstam = (ClsElstam)typeof(ElsterLstbProt).GetField("clsElstam", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
-                    Assert.Equal(1, clsElstam.LstProtRc);
-                    Assert.Contains("<NdSFehler ordnungsMerkmal=\"2\"", clsElstam.ElstamProtXml);
-                }
-            });
+                ClsElstam clsElstam = (ClsElstam)typeof(ElsterLstbProt).GetField("clsElstam", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
+                Assert.Equal(1, clsElstam.LstProtRc);
+                Assert.Contains("<NdSFehler ordnungsMerkmal=\"2\"", clsElstam.ElstamProtXml);
+            }
 
             DataSimple ds = LayerTests.Lies("SELECT * FROM LoLstBescheinigung");
             Assert.Equal(1, ds.DataRecordCount());
@@ -86,20 +65,15 @@ namespace Lohn.Tests
             ds = LayerTests.Lies("SELECT * FROM LoPersVerarbDaten ORDER BY PersonalNr");
             Assert.Equal("2025/12/31", ds.GetDataFieldValue("LstBeschDatum", 0));
             Assert.Equal("", ds.GetDataFieldValue("LstBeschDatum", 1));
-            Assert.Equal("", LayerTests.Lies("SELECT TransferTicket FROM LoFirmenAllgemein").GetDataFieldValue("TransferTicket", 0));
+            Assert.Equal("", LayerTests.Lies("SELECT TransferTicket FROM LoFirmenAllgemein WHERE MandNr = 101").GetDataFieldValue("TransferTicket", 0));
             // the protocol was confirmed in the mailbox
-            Assert.Contains(";LStB;Protokoll;abgeholt", File.ReadAllText(Path.Combine(mstrTemp, "server", "postfach.txt")));
+            Assert.Contains(";LStB;Protokoll;abgeholt", File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("ELSTER_SERVER_DIR"), "postfach.txt")));
         }
 
         private static string Block(int intPersNr, string strIdNr)
         {
             return "<Nutzdatenblock><NutzdatenHeader version=\"11\"><NutzdatenTicket>" + intPersNr + "</NutzdatenTicket></NutzdatenHeader>" +
                 "<Nutzdaten><Lohnsteuerbescheinigung><OrdnungsMerkmal>" + intPersNr + "</OrdnungsMerkmal><IdNr>" + strIdNr + "</IdNr></Lohnsteuerbescheinigung></Nutzdaten></Nutzdatenblock>";
-        }
-
-        private static void Aufruf(Form frm, string strMethode)
-        {
-            frm.GetType().GetMethod(strMethode, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, null);
         }
     }
 }
