@@ -336,7 +336,7 @@ namespace Layer
                     PersonProcessingData.DataViewFilter("MandNr = " + clsPersElstam.GetDataFieldIntValue("MandNr", 0) + " AND PersonalNr = " + intPersNr);
                     if (PersonProcessingData.DataRecordCount() > 0)
                     {
-                        PersonProcessingData.SetDataViewFieldIntValue("Steuerklasse", 0, intStKl);
+                        PersonProcessingData.SetDataViewFieldIntValue("Steuerklasse", 0, intStKl * 100);
                         PersonProcessingData.SetDataViewFieldDecValue("Kinderfaktor", 0, decKiFaktor);
                         PersonProcessingData.SetDataViewFieldDecValue("Faktor", 0, decFaktor);
                         PersonProcessingData.SetDataViewFieldValue("Religion", 0, GetXmlTagDetailInhalt(strElstam, "kirchensteuerAN="));
