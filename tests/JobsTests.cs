@@ -426,7 +426,10 @@ namespace Lohn.Tests
 
                         JobsTests.Knopf(frm, "BtSendenUndDrucken").PerformClick();
                         Assert.True(frm.SendenOk);
-                        Assert.Single(Directory.GetFiles(Path.Combine(strOrdner, "ElsterArchiv"), "Lst_*.pdf"));
+                        // the send itself prints its protocol (not the preview's) and the form names the archived file
+                        string strArchiv = Assert.Single(Directory.GetFiles(Path.Combine(strOrdner, "ElsterArchiv"), "Lst_*.pdf"));
+                        Assert.Contains("(ELSTER-Protokoll) Tj", File.ReadAllText(strArchiv));
+                        Assert.EndsWith(Path.GetFileName(strArchiv), ((TextBox)frm.GetType().GetField("TbPlausiErgebnis", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm)).Text);
                         string strEingang = File.ReadAllText(Assert.Single(Directory.GetFiles(Path.Combine(strOrdner, "server", "eingang"))));
                         Assert.Contains("<DatenArt>LStA</DatenArt>", strEingang);
                         Assert.Contains("<DatenLieferant>Muster &amp; Sohn;Weg 1;12345;Ort</DatenLieferant>", strEingang);

@@ -172,12 +172,12 @@ namespace LorleLor {
 				druckVorschau = 1;
 			eric_druck_parameter druckParameter = HoleDruckeinstellungen(pdfDateiName, druckVorschau);
 
-			// 2 is always set, 4 when sending, 32 when printing during validation: validate only
-			// gives 2, validate with print gives 34, and a send gives 6.
+			// 2 is always set, 4 when sending, 32 when printing: validate only gives 2, validate
+			// with print gives 34, a send gives 6, and a send with print gives 38.
 			uint bearbeiteFlags = 2;
 			if(sende) {
 				bearbeiteFlags |= 4;
-				if(druckVorschau > 0)
+				if(drucken)
 					bearbeiteFlags |= 32;
 			}
 			else if(drucken) {

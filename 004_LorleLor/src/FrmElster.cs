@@ -294,7 +294,7 @@ namespace LorleLor
                         // Overwrite is on, so an archive file with the same name is replaced
                         // without asking.
                         File.Copy(fileName, target, true);
-                        TbPlausiErgebnis.Text = "alles gesendet und gedruckt - Anmeldung wurde als Druck gesichert unter " + mstrVerzElsterArchiv + "\\" + mstrPdfDateiName;
+                        TbPlausiErgebnis.Text = "alles gesendet und gedruckt - Anmeldung wurde als Druck gesichert unter " + target;
                     }
                     else
                     {
