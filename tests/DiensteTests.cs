@@ -22,6 +22,24 @@ namespace Lohn.Tests
         }
 
         [Fact]
+        public void Anmeldung_Dienst3_NeuerMandantOhneAbgerechnetenMonat_WirdGesendet()
+        {
+            LayerTests.Sql("UPDATE LoFirmenAllgemein SET MonatAbgerechnet = 0, AbrechnungsJahr = 0, ElstamErstAnmeldung = '';" +
+                "INSERT INTO LoPersAllgemein (MandNr, PersonalNr, Name, Vorname, GeburtsDatum, ArbEintritt, ArbAustritt) VALUES (101, 1, 'Muster', 'Max', '1980/01/01', '2026/12/01', '');" +
+                "UPDATE LoPersVerarbDaten SET Steuerklasse = 100, AbrechnungsArt = 1;");
+            using (ElstamAnAbmeldung frm = new ElstamAnAbmeldung { MandNr = 101, Dienst = 3 })
+            using (JobsTests.Dialoge dialoge = new JobsTests.Dialoge(DialogResult.OK))
+            {
+                Aufruf(frm, "OpenCls");
+                Assert.True((bool)Aufruf(frm, "Elstam", false));
+                Assert.Empty(dialoge.Titel);
+            }
+            DataSimple ds = LayerTests.Lies("SELECT * FROM LoPersElstam");
+            Assert.Equal("DUeAnmelden", ds.GetDataFieldValue("Datenart", 0));
+            Assert.Contains("istHauptarbeitgeber=\"true\"", Eingang(ds.GetDataFieldValue("TransferTicket", 0)));
+        }
+
+        [Fact]
         public void Abmeldung_Dienst4_MeldetDenAusgetretenenAbUndSchreibtElstamAb()
         {
             LayerTests.Sql("INSERT INTO LoPersAllgemein (MandNr, PersonalNr, Name, Vorname, GeburtsDatum, ArbEintritt, ArbAustritt) VALUES (101, 1, 'Muster', 'Max', '1980/01/01', '2026/12/01', '2026/12/10');" +

@@ -82,6 +82,7 @@ namespace Lohn.Tests
         [Fact]
         public void Datenabholung_HoltAenderungslisteUeberOtto_SchreibtElstamUndQuittiert()
         {
+            string strErstes = Anmelden();
             string strTicket = Anmelden();
             string strFehler = "";
             ClsElstam elstam = new ClsElstam();
@@ -110,14 +111,18 @@ namespace Lohn.Tests
             Assert.StartsWith("550000000 Anmeldung verarbeitet", ds.GetDataFieldValue("AnCodeUndMessage", 0));
             Assert.Equal(strTicket, ds.GetDataFieldValue("DatenAbholungId", 0));
             Assert.True(ds.GetDataFieldBoolValue("Verarbeitet", 0));
-            Assert.Equal(1, Lies("SELECT * FROM LoPersVerarbDaten").GetDataFieldIntValue("Steuerklasse", 0));
-            DataSimple elstamRow = Lies("SELECT * FROM LoElstam");
-            Assert.True(elstamRow.GetDataFieldBoolValue("Verarbeitet", 0));
-            ds = Lies("SELECT * FROM LoElstamId");
-            Assert.Equal(1, ds.DataRecordCount());
-            Assert.Equal(elstamRow.GetDataFieldValue("UnId", 0), ds.GetDataFieldValue("ElstamUnId", 0));
-            Assert.Equal(strTicket, ds.GetDataFieldValue("DatenAbholungId", 0));
-            Assert.True(ds.GetDataFieldBoolValue("Verarbeitet", 0));
+            // LoPersVerarbDaten keeps the class times 100
+            Assert.Equal(100, Lies("SELECT * FROM LoPersVerarbDaten").GetDataFieldIntValue("Steuerklasse", 0));
+            // each confirmed ticket closes its own request and its own LoElstamId row
+            foreach (string strId in new[] { strErstes, strTicket })
+            {
+                DataSimple elstamRow = Lies("SELECT * FROM LoElstam WHERE TransferTicket = '" + strId + "'");
+                Assert.True(elstamRow.GetDataFieldBoolValue("Verarbeitet", 0));
+                ds = Lies("SELECT * FROM LoElstamId WHERE DatenAbholungId = '" + strId + "'");
+                Assert.Equal(1, ds.DataRecordCount());
+                Assert.Equal(elstamRow.GetDataFieldValue("UnId", 0), ds.GetDataFieldValue("ElstamUnId", 0));
+                Assert.True(ds.GetDataFieldBoolValue("Verarbeitet", 0));
+            }
             // the entry was confirmed: the mailbox has nothing new for it any more
             Assert.Contains(";abgeholt", File.ReadAllText(Path.Combine(mstrTemp, "server", "postfach.txt")));
         }

@@ -666,6 +666,7 @@ namespace Layer
                                 if(ListPostfachAnfrage[i].Id != "")
                                 {
                                     AktualisiereInElstamID(3, mstrElsterDatenAbholungID, "", "", true);
+                                    AktualisiereAnfrageNachIDinElstam(true, false);
                                 }
 
                                 mstrDescribeStatus = "Senden Bestätigung vom Finanzamt quittiert";

@@ -202,10 +202,11 @@ namespace OwnFunctions
         }
 
         /// <summary>
-        /// Letzter Tag des Monats als yyyy/MM/dd.
+        /// Letzter Tag des Monats als yyyy/MM/dd; "" bei Monat/Jahr, die kein Datum ergeben.
         /// </summary>
         public static string ModEOM(int intMonat, int intJahr)
         {
+            if (intMonat < 1 || intMonat > 12 || intJahr < 1 || intJahr > 9999) return "";
             return new DateTime(intJahr, intMonat, DateTime.DaysInMonth(intJahr, intMonat)).ToString(DTOS_FORMAT, CultureInfo.InvariantCulture);
         }
 
