@@ -1,6 +1,8 @@
 using System;
+using System.Drawing.Printing;
 using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Layer;
 using Xunit;
@@ -37,6 +39,41 @@ namespace Lohn.Tests
             DataSimple ds = LayerTests.Lies("SELECT * FROM LoPersElstam");
             Assert.Equal("DUeAnmelden", ds.GetDataFieldValue("Datenart", 0));
             Assert.Contains("istHauptarbeitgeber=\"true\"", Eingang(ds.GetDataFieldValue("TransferTicket", 0)));
+        }
+
+        [Fact]
+        public void Anmeldung_Versenden_DrucktDasProtokollNachDerVorschauAufDerSeitengroesseDesDruckers()
+        {
+            LayerTests.Sql("INSERT INTO LoPersAllgemein (MandNr, PersonalNr, Name, Vorname, GeburtsDatum, ArbEintritt, ArbAustritt) VALUES (101, 1, 'Muster', 'Max', '1980/01/01', '2026/12/01', '');" +
+                "UPDATE LoPersVerarbDaten SET Steuerklasse = 100, AbrechnungsArt = 1;");
+            string strDruck = Path.Combine(Path.GetTempPath(), "druck-" + Guid.NewGuid().ToString("N") + ".ps");
+            try
+            {
+                using (ElstamAnAbmeldung frm = new ElstamAnAbmeldung { MandNr = 101, Dienst = 3 })
+                {
+                    Aufruf(frm, "OpenCls");
+                    // the print after the preview goes into strDruck
+                    PrintDocument dokument = (PrintDocument)typeof(ElstamAnAbmeldung).GetField("printDocument1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
+                    dokument.BeginPrint += (s, e) =>
+                    {
+                        if (Application.OpenForms["DruckVorschau"] != null) return;
+                        dokument.PrinterSettings.PrintToFile = true;
+                        dokument.PrinterSettings.PrintFileName = strDruck;
+                    };
+                    // the preview's "Drucken", then "OK" for the page range and every other question
+                    using (JobsTests.Dialoge dialoge = new JobsTests.Dialoge(DialogResult.OK, "Drucken", "OK"))
+                    {
+                        Aufruf(frm, "BtVersenden_Click", null, EventArgs.Empty);
+                        Assert.Contains("DruckVorschau", dialoge.Titel);
+                    }
+                }
+                // the protocol's few lines reach the printer, on one page
+                Assert.Single(Regex.Matches(File.ReadAllText(strDruck), "^%%Page:", RegexOptions.Multiline));
+            }
+            finally
+            {
+                File.Delete(strDruck);
+            }
         }
 
         [Fact]

@@ -202,21 +202,27 @@ namespace Lohn.Tests
         {
             private readonly Timer mTimer = new Timer { Interval = 100 };
             public readonly List<string> Titel = new List<string>();
+            private readonly List<Form> mGeklickt = new List<Form>();
 
-            public Dialoge(DialogResult antwort, string strKnopf = null)
+            public Dialoge(DialogResult antwort, params string[] knoepfe)
             {
                 mTimer.Tick += (s, e) =>
                 {
                     foreach (Form f in Application.OpenForms)
                     {
-                        if (!f.Modal || f.InvokeRequired || f.DialogResult != DialogResult.None) continue;
+                        if (!f.Modal || f.InvokeRequired || f.DialogResult != DialogResult.None || mGeklickt.Contains(f)) continue;
                         Titel.Add(f.Text);
                         Button bt = null;
+                        ToolStripItem ti = null;
                         foreach (Control c in f.Controls)
                         {
-                            if (strKnopf != null && c is Button && c.Text == strKnopf) bt = (Button)c;
+                            if (c is Button && Array.IndexOf(knoepfe, c.Text) >= 0) bt = (Button)c;
+                            if (c is ToolStrip) foreach (ToolStripItem t in ((ToolStrip)c).Items) if (Array.IndexOf(knoepfe, t.Text) >= 0) ti = t;
                         }
-                        if (bt != null) bt.PerformClick();
+                        // a click may open the next dialog: it runs after this tick, so the timer goes on
+                        if (bt != null || ti != null) mGeklickt.Add(f);
+                        if (bt != null) f.BeginInvoke((Action)bt.PerformClick);
+                        else if (ti != null) f.BeginInvoke((Action)ti.PerformClick);
                         else f.DialogResult = antwort;
                         return;
                     }

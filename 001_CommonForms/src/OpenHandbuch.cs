@@ -262,6 +262,7 @@ namespace CommonForms
                 // PrintDocument1 zuweisen
                 printDocument1.PrinterSettings = printDialog1.PrinterSettings;
                 System.Drawing.RectangleF rectBounds = printDocument1.DefaultPageSettings.PrintableArea;
+                if (rectBounds.IsEmpty) rectBounds.Size = new System.Drawing.SizeF(printDocument1.PrinterSettings.DefaultPageSettings.PaperSize.Width, printDocument1.PrinterSettings.DefaultPageSettings.PaperSize.Height);
                 landScape = drSetting.LandScape;
                 pageLeft = Einstellungen.ConvPixelInCm(float.Parse(rectBounds.Left.ToString()));
                 pageTop = Einstellungen.ConvPixelInCm(float.Parse(rectBounds.Top.ToString()));

@@ -540,6 +540,7 @@ namespace Lohn
 			printDocument1.PrinterSettings = printDialog1.PrinterSettings;
 
 			System.Drawing.RectangleF marg = printDocument1.DefaultPageSettings.PrintableArea;
+			if (marg.IsEmpty) marg.Size = new SizeF(printDocument1.PrinterSettings.DefaultPageSettings.PaperSize.Width, printDocument1.PrinterSettings.DefaultPageSettings.PaperSize.Height);
 			landScape = this.drSetting.LandScape;
 			pageLeft = ReportProgram.Einstellungen.ConvPixelInCm(float.Parse(marg.Left.ToString()));
 			pageTop = ReportProgram.Einstellungen.ConvPixelInCm(float.Parse(marg.Top.ToString()));

@@ -598,6 +598,7 @@ namespace Lohn
             landScape = drSetting.LandScape;
 
             RectangleF ra = this.printDocument1.DefaultPageSettings.PrintableArea;
+            if (ra.IsEmpty) ra.Size = new SizeF(this.printDocument1.PrinterSettings.DefaultPageSettings.PaperSize.Width, this.printDocument1.PrinterSettings.DefaultPageSettings.PaperSize.Height);
             pageLeft = ReportProgram.Einstellungen.ConvPixelInCm(float.Parse(ra.Left.ToString()));
             pageTop = ReportProgram.Einstellungen.ConvPixelInCm(float.Parse(ra.Top.ToString()));
             // In landscape the width and height of the printable area are swapped, so pageWidth

@@ -331,6 +331,7 @@ namespace Lohn
 				drSetting.GetPrinterDialogDefaultValue(printDialog1);
 				printDocument1.PrinterSettings = printDialog1.PrinterSettings;
 				System.Drawing.RectangleF rect = printDocument1.DefaultPageSettings.PrintableArea;
+				if (rect.IsEmpty) rect.Size = new System.Drawing.SizeF(printDocument1.PrinterSettings.DefaultPageSettings.PaperSize.Width, printDocument1.PrinterSettings.DefaultPageSettings.PaperSize.Height);
 				
 				
 				landScape = drSetting.LandScape;
@@ -735,6 +736,7 @@ namespace Lohn
 			drSetting.GetPrinterDialogDefaultValue(printDialog1);
 			printDocument1.PrinterSettings = printDialog1.PrinterSettings;
 			System.Drawing.RectangleF rect = printDocument1.DefaultPageSettings.PrintableArea;
+			if (rect.IsEmpty) rect.Size = new System.Drawing.SizeF(printDocument1.PrinterSettings.DefaultPageSettings.PaperSize.Width, printDocument1.PrinterSettings.DefaultPageSettings.PaperSize.Height);
 			
 			
 			landScape = drSetting.LandScape;

@@ -231,6 +231,7 @@ namespace Lohn
             landScape = drSetting.LandScape;
 
             RectangleF ra = this.printDocument1.DefaultPageSettings.PrintableArea;
+            if (ra.IsEmpty) ra.Size = new SizeF(this.printDocument1.PrinterSettings.DefaultPageSettings.PaperSize.Width, this.printDocument1.PrinterSettings.DefaultPageSettings.PaperSize.Height);
             if (landScape == true)
             {
                 pageHeight = ReportProgram.Einstellungen.ConvPixelInCm(float.Parse(ra.Width.ToString()));

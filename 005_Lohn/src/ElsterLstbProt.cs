@@ -545,6 +545,7 @@ namespace Lohn
                 printDocument1.PrinterSettings = printDialog1.PrinterSettings;
 
                 RectangleF rect = printDocument1.DefaultPageSettings.PrintableArea;
+                if (rect.IsEmpty) rect.Size = new SizeF(printDocument1.PrinterSettings.DefaultPageSettings.PaperSize.Width, printDocument1.PrinterSettings.DefaultPageSettings.PaperSize.Height);
                 landScape = drSetting.LandScape;
                 // PrintableArea is given in hundredths of an inch. pageWidth and pageHeight are
                 // the layout size used by all print positions; with landScape they take the
@@ -580,6 +581,7 @@ namespace Lohn
                 printDocument1.PrinterSettings = printDialog1.PrinterSettings;
 
                 RectangleF rect = printDocument1.DefaultPageSettings.PrintableArea;
+                if (rect.IsEmpty) rect.Size = new SizeF(printDocument1.PrinterSettings.DefaultPageSettings.PaperSize.Width, printDocument1.PrinterSettings.DefaultPageSettings.PaperSize.Height);
                 landScape = drSetting.LandScape;
                 pageLeft = ReportProgram.Einstellungen.ConvPixelInCm(float.Parse(rect.Left.ToString()));
                 pageTop = ReportProgram.Einstellungen.ConvPixelInCm(float.Parse(rect.Top.ToString()));

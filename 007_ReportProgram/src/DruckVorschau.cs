@@ -127,7 +127,8 @@ namespace ReportProgram
         //------------------------------------------------------------
         private void DruckVorschau_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
-
+            // The caller's Print() after the preview goes to the printer, not into the preview.
+            printDocument1.PrintController = new StandardPrintController();
         }
 
         //------------------------------------------------------------
