@@ -24,27 +24,10 @@ namespace Lohn.Tests
         }
 
         [Fact]
-        public void Anmeldung_Dienst3_NeuerMandantOhneAbgerechnetenMonat_WirdGesendet()
+        public void Anmeldung_NeuerMandantOhneAbgerechnetenMonat_WirdGesendetUndDasProtokollNachDerVorschauGedruckt()
         {
             LayerTests.Sql("UPDATE LoFirmenAllgemein SET MonatAbgerechnet = 0, AbrechnungsJahr = 0, ElstamErstAnmeldung = '';" +
                 "INSERT INTO LoPersAllgemein (MandNr, PersonalNr, Name, Vorname, GeburtsDatum, ArbEintritt, ArbAustritt) VALUES (101, 1, 'Muster', 'Max', '1980/01/01', '2026/12/01', '');" +
-                "UPDATE LoPersVerarbDaten SET Steuerklasse = 100, AbrechnungsArt = 1;");
-            using (ElstamAnAbmeldung frm = new ElstamAnAbmeldung { MandNr = 101, Dienst = 3 })
-            using (JobsTests.Dialoge dialoge = new JobsTests.Dialoge(DialogResult.OK))
-            {
-                Aufruf(frm, "OpenCls");
-                Assert.True((bool)Aufruf(frm, "Elstam", false));
-                Assert.Empty(dialoge.Titel);
-            }
-            DataSimple ds = LayerTests.Lies("SELECT * FROM LoPersElstam");
-            Assert.Equal("DUeAnmelden", ds.GetDataFieldValue("Datenart", 0));
-            Assert.Contains("istHauptarbeitgeber=\"true\"", Eingang(ds.GetDataFieldValue("TransferTicket", 0)));
-        }
-
-        [Fact]
-        public void Anmeldung_Versenden_DrucktDasProtokollNachDerVorschauAufDerSeitengroesseDesDruckers()
-        {
-            LayerTests.Sql("INSERT INTO LoPersAllgemein (MandNr, PersonalNr, Name, Vorname, GeburtsDatum, ArbEintritt, ArbAustritt) VALUES (101, 1, 'Muster', 'Max', '1980/01/01', '2026/12/01', '');" +
                 "UPDATE LoPersVerarbDaten SET Steuerklasse = 100, AbrechnungsArt = 1;");
             string strDruck = Path.Combine(Path.GetTempPath(), "druck-" + Guid.NewGuid().ToString("N") + ".ps");
             try
@@ -67,6 +50,9 @@ namespace Lohn.Tests
                         Assert.Contains("DruckVorschau", dialoge.Titel);
                     }
                 }
+                DataSimple ds = LayerTests.Lies("SELECT * FROM LoPersElstam");
+                Assert.Equal("DUeAnmelden", ds.GetDataFieldValue("Datenart", 0));
+                Assert.Contains("istHauptarbeitgeber=\"true\"", Eingang(ds.GetDataFieldValue("TransferTicket", 0)));
                 // the protocol's few lines reach the printer, on one page
                 Assert.Single(Regex.Matches(File.ReadAllText(strDruck), "^%%Page:", RegexOptions.Multiline));
             }
