@@ -59,8 +59,8 @@ namespace DatenManager
                         command = OpenDataBase.OpenOleDbCmdCommand(SQL);
                     else
                         command = new OleDbCommand(SQL, OpenDataBase.gConn);
-                    if (command.ExecuteNonQuery() >= 0)
-                        return true;
+                    command.ExecuteNonQuery();
+                    return true;
                 }
                 else
                 {
@@ -69,10 +69,8 @@ namespace DatenManager
                         command = OpenDataBase.OpenSqlCmdCommand(SQL);
                     else
                         command = new SqlCommand(SQL, OpenDataBase.gConnSQL);
-                    if (command.ExecuteNonQuery() >= 0)
-                    {
-                        return true;
-                    }
+                    command.ExecuteNonQuery();
+                    return true;
                 }
             }
             catch (Exception e)
@@ -91,8 +89,12 @@ namespace DatenManager
             {
                 try
                 {
-                    SqlCommand command = new SqlCommand(SQL, OpenDataBase.gConnSQL);
-                    retVal = Convert.ToInt32(command.ExecuteScalar());
+                    SqlCommand command;
+                    if (transActionActivate)
+                        command = OpenDataBase.OpenSqlCmdCommand(SQL);
+                    else
+                        command = new SqlCommand(SQL, OpenDataBase.gConnSQL);
+                    retVal = Convert.ToInt64(command.ExecuteScalar());
                 }
                 catch
                 {
@@ -108,7 +110,7 @@ namespace DatenManager
                         command = OpenDataBase.OpenOleDbCmdCommand(SQL);
                     else
                         command = new OleDbCommand(SQL, OpenDataBase.gConn);
-                    retVal = Convert.ToInt32(command.ExecuteScalar());
+                    retVal = Convert.ToInt64(command.ExecuteScalar());
                 }
                 catch
                 {
@@ -125,7 +127,11 @@ namespace DatenManager
             {
                 try
                 {
-                    SqlCommand command = new SqlCommand(SQL, OpenDataBase.gConnSQL);
+                    SqlCommand command;
+                    if (transActionActivate)
+                        command = OpenDataBase.OpenSqlCmdCommand(SQL);
+                    else
+                        command = new SqlCommand(SQL, OpenDataBase.gConnSQL);
                     retVal = Convert.ToInt32(command.ExecuteScalar());
                 }
                 catch
@@ -189,7 +195,7 @@ namespace DatenManager
                 try
                 {
                     SqlCommand cmd = new SqlCommand(SQL, OpenDataBase.gConnSQL);
-                    SqlDataReader dr = cmd.ExecuteReader();
+                    using (SqlDataReader dr = cmd.ExecuteReader())
                     while (dr.Read())
                     {
                         return dr[0].ToString();
@@ -207,7 +213,7 @@ namespace DatenManager
                 {
                     if (transActionActivate)
                     {
-                        OleDbDataReader dr = OpenDataBase.OpenOleDbCmdCommand(SQL).ExecuteReader();
+                        using (OleDbDataReader dr = OpenDataBase.OpenOleDbCmdCommand(SQL).ExecuteReader())
                         while (dr.Read())
                         {
                             return dr[0].ToString();
@@ -217,7 +223,7 @@ namespace DatenManager
                     else
                     {
                         OleDbCommand cmd = new OleDbCommand(SQL, OpenDataBase.gConn);
-                        OleDbDataReader dr = cmd.ExecuteReader();
+                        using (OleDbDataReader dr = cmd.ExecuteReader())
                         while (dr.Read())
                         {
                             return dr[0].ToString();
@@ -430,6 +436,7 @@ namespace DatenManager
                 OleDbCommand command = new OleDbCommand(SQL, OpenDataBase.gConn);
                 OleDbDataReader reader = command.ExecuteReader(CommandBehavior.SchemaOnly);
                 DataTable tabSchema = reader.GetSchemaTable();
+                reader.Close();
                 return tabSchema;
             }
         }
@@ -595,17 +602,17 @@ namespace DatenManager
             if (GlobalParam.gblnSQLServer)
             {
                 if (transActionActivate)
-                    ret = Convert.ToInt32(OpenDataBase.OpenSqlCmdCommand(SQL).ExecuteScalar());
+                    ret = ToIntOrZero(OpenDataBase.OpenSqlCmdCommand(SQL).ExecuteScalar());
                 else
                 {
-                    ret = Convert.ToInt32(new SqlCommand(SQL, OpenDataBase.gConnSQL).ExecuteScalar());
+                    ret = ToIntOrZero(new SqlCommand(SQL, OpenDataBase.gConnSQL).ExecuteScalar());
                 }
                 
             }
             else
             {
                 if (transActionActivate)
-                    ret = Convert.ToInt32(OpenDataBase.OpenOleDbCmdCommand(SQL).ExecuteScalar());
+                    ret = ToIntOrZero(OpenDataBase.OpenOleDbCmdCommand(SQL).ExecuteScalar());
                 else
                 {
                     OleDbCommand myCommand = new OleDbCommand(SQL, OpenDataBase.gConn);
@@ -618,6 +625,11 @@ namespace DatenManager
                 }                
             }
             return ret;
+        }
+
+        internal static int ToIntOrZero(object value)
+        {
+            return value == DBNull.Value ? 0 : Convert.ToInt32(value);
         }
 
         public bool UpdateDaTable(DataTable dt, bool withoutMessage = false)
