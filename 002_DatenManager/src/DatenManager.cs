@@ -186,7 +186,7 @@ namespace DatenManager
 
         public static void BeginTransaction()
         {
-            if (mblnBeginTransaktion == false)
+            if (mblnBeginTransaktion == true)
                 return;
 
             if (GlobalParam.SqlServer)
@@ -241,10 +241,16 @@ namespace DatenManager
             }
             if (GlobalParam.SqlServer)
             {
-                gConnSQL.BeginTransaction();
+                transactionSQL = gConnSQL.BeginTransaction();
+                commandSQL.Connection = gConnSQL;
+                commandSQL.Transaction = transactionSQL;
+                mblnBeginTransaktion = true;
                 return;
             }
-            gConn.BeginTransaction();
+            transactionOleDb = gConn.BeginTransaction();
+            commandOleDb.Connection = gConn;
+            commandOleDb.Transaction = transactionOleDb;
+            mblnBeginTransaktion = true;
         }
 
         public static bool OpenConnection(string connectionString)
@@ -253,12 +259,12 @@ namespace DatenManager
             //Wenn es sich um einen SQL Server handelt
             if (GlobalParam.gblnSQLServer)
             {
-                gConnSQL.ConnectionString = connectionString;
                 try
                 {
                     if (gConnSQL.State == ConnectionState.Open) return false;
                     else
                     {
+                        gConnSQL.ConnectionString = connectionString;
                         gConnSQL.Open();
                         return true;
                     };
@@ -275,6 +281,7 @@ namespace DatenManager
                 if (gConn == null)
                 {
                     gConn = new OleDbConnection();
+                    commandOleDb = gConn.CreateCommand();
                 }
                 gConn.ConnectionString = connectionString;
                 try
