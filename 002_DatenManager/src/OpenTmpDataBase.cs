@@ -143,12 +143,12 @@ public class OpenTmpDataBase
 	}
 
 	/// <summary>
-	/// The branch depends on GlobalParam.SqlServer rather than accesMdb or gblnSQLServer, so it
+	/// The branch depends on accesMdb and GlobalParam.SqlServer rather than gblnSQLServer, so it
 	/// must agree with the provider chosen in BeginTransaction.
 	/// </summary>
 	public void CommitTransaktion()
 	{
-		if (GlobalParam.SqlServer)
+		if (GlobalParam.SqlServer && !accesMdb)
 		{
 			transactionSQL.Commit();
 			return;
@@ -160,12 +160,13 @@ public class OpenTmpDataBase
 		catch (Exception ex)
 		{
 			ex.ToString();
+			throw;
 		}
 	}
 
 	public void RollBackTransaktion()
 	{
-		if (GlobalParam.SqlServer)
+		if (GlobalParam.SqlServer && !accesMdb)
 		{
 			transactionSQL.Rollback();
 			return;
@@ -193,7 +194,6 @@ public class OpenTmpDataBase
 		{
 			if (GlobalParam.gblnSQLServer)
 			{
-				tmpConnSQL.ConnectionString = connString;
 				try
 				{
 					// An open SQL connection is closed first, so the new connection string takes
@@ -202,6 +202,7 @@ public class OpenTmpDataBase
 					{
 						tmpConnSQL.Close();
 					}
+					tmpConnSQL.ConnectionString = connString;
 					if (tmpConnSQL.State != ConnectionState.Open)
 					{
 						tmpConnSQL.Open();
@@ -214,13 +215,13 @@ public class OpenTmpDataBase
 					return false;
 				}
 			}
-			tmpConn.ConnectionString = connString;
 			try
 			{
-				if (tmpConn.State != ConnectionState.Open)
+				if (tmpConn.State == ConnectionState.Open)
 				{
 					tmpConn.Close();
 				}
+				tmpConn.ConnectionString = connString;
 				if (tmpConn.State != ConnectionState.Open)
 				{
 					tmpConn.Open();
@@ -304,8 +305,11 @@ public class OpenTmpDataBase
 
 	public string DataBasePfad()
 	{
-		_ = GlobalParam.SqlServer;
-		return tmpConnSQL.DataSource.ToString();
+		if (GlobalParam.SqlServer && !accesMdb)
+		{
+			return tmpConnSQL.DataSource.ToString();
+		}
+		return tmpConn.DataSource.ToString();
 	}
 
 	public void CloseConnection()
