@@ -210,7 +210,7 @@ namespace Layer
 			intE = (int)ClsFunktionen.InStr(strValue, "</Elster>", 0, true);
 			if (intE > 0)
 			{
-				return ClsFunktionen.Left(strValue, intE + 9, true);
+				return ClsFunktionen.Left(strValue, intE + 8, true);
 			}
 			else
 			{
