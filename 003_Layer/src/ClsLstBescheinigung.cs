@@ -703,7 +703,7 @@ namespace Layer
                     strValue = strSplit[a];
                     if (strValue != "")
                     {
-                        for (int b = 1; b <= strValue.Length; b = b + 45)
+                        for (int b = 1; b <= strSplit[a].Length; b = b + 45)
                         {
                             strValue = ClsFunktionen.Mid(strSplit[a], b, 45);
                             T = T + 0.4f;
@@ -1695,7 +1695,7 @@ namespace Layer
                     if (strValue != "")
                     {
                         intI = 1;
-                        while (intI <= strValue.Length)
+                        while (intI <= strSplit[a].Length)
                         {
                             strValue = ClsFunktionen.Mid(strSplit[a], intI, 45);
                             dblReturnValue = dblReturnValue + (float)0.4;
