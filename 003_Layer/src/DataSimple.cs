@@ -686,12 +686,12 @@ namespace Layer
                 expression = string.Format("" + strSearchField + " >= '" + escapedText + "'");
             }
 
-            int intI = 0;
+            int intI = -1;
             try
             {
                 var row = dt.Select(expression, strSearchField);
 
-                if(row != null)
+                if(row != null && row.Length > 0)
                 {
                     // Find matches on dv's sort key, so dv must be sorted by strSearchField. It
                     // returns -1 when the value is not in the view, e.g. when a filter hides it.
@@ -1079,8 +1079,8 @@ namespace Layer
         }
 
         /// <summary>
-        /// Any exception from the commit is discarded, so the caller gets no sign of the outcome.
-        /// RollBackTransaktion lets its exceptions through.
+        /// A set on which no separate transaction was begun has nothing to commit. Any other
+        /// exception from the commit reaches the caller, as with RollBackTransaktion.
         /// </summary>
         public void CommitTransaktion()
         {
@@ -1090,7 +1090,8 @@ namespace Layer
             }
             catch
             {
-                // ignored
+                if (tmpDb != null)
+                    throw;
             }
         }
 
@@ -1133,8 +1134,7 @@ namespace Layer
 
             SetDataViewFieldBoolValue("Sperre", c, true);
             DataViewEndEdit(c);
-            Update();
-            return true;
+            return Update();
         }
 
         public bool SetSperrKzFalse(int c)
