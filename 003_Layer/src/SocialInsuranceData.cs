@@ -507,6 +507,12 @@ namespace Layer
                                 {
                                     strHinweis = "Hinweis: ";
                                     blnResult = true;
+                                    dvRechtsForm2.Dispose();
+                                    return blnResult;
+                                }
+                                else
+                                {
+                                    strHinweis = "Es müssen mindestens zwei Zeichenketten von jeweils mindestens zwei Buchstaben im Namen enthalten sein";
                                     blnResult = false;
                                     dvRechtsForm2.Dispose();
                                     return blnResult;
