@@ -398,7 +398,7 @@ namespace Layer
             T = T + "<ProduktName>" + mstrProduceName + "</ProduktName>";
             T = T + "<ProduktVersion>" + OwnFunctions.GlobalParam.ProducerVersion + "</ProduktVersion>";
             T = T + "</Hersteller>";
-            T = T + "<DatenLieferant>" + ClsAllgLohnFunktionen.XmlFormat(mstrDatenLieferant, 0) + "</DatenLieferant>";
+            T = T + "<DatenLieferant>" + mstrDatenLieferant + "</DatenLieferant>";
             T = T + "</NutzdatenHeader>";
             T = T + "<Nutzdaten>";
             T = T + "<ArbeitnehmerAnmeldenRequest" + NS + ClsFunktionen.Chr(34) + " stnrAG=" + ClsFunktionen.Chr(34) + taxNumber + ClsFunktionen.Chr(34) + ">";
