@@ -290,6 +290,7 @@ namespace Layer
             lngSuchStart = ClsFunktionen.InStr(strTransferXML, "<Code>");
             if (lngSuchStart > 0)
             {
+                lngSuchStart += "<Code>".Length;
                 lngSuchEnde = ClsFunktionen.InStr(strTransferXML, "</Code>", lngSuchStart);
                 if (lngSuchEnde > 0)
                 {
@@ -694,6 +695,7 @@ namespace Layer
             // 16 is the length of "<NdBStatus code=". The first increment in the loop steps over
             // the opening quote.
             lngPos = lngStart + 16;
+            strReturn = "";
 
             while (true)
             {
@@ -708,7 +710,7 @@ namespace Layer
             }
 
             strSuchVar = "NDT";
-            return strSuchVar;
+            return strReturn;
         }
 
         /// <summary>
