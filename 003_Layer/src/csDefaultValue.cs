@@ -240,8 +240,8 @@ namespace Layer
             dtv[currentRow]["ZeIntErfolgt"] = false;
             dtv[currentRow]["ZaSt"] = false;
             dtv[currentRow]["AuftragsNr"] = false;
-            dtv[currentRow]["VerrDatum"] = false;
-            dtv[currentRow]["ErfDatum"] = false;
+            dtv[currentRow]["VerrDatum"] = "";
+            dtv[currentRow]["ErfDatum"] = "";
             dtv[currentRow]["Storno"] = false;
             dtv[currentRow]["MahnStufe"] = 0;
             dtv[currentRow]["ZahlungsArt"] = 0;
@@ -541,7 +541,7 @@ namespace Layer
                     else
                     {
                         test = "strFieldsAuflistung += " + c;
-                        test2 = "strSqlValue += ";
+                        test2 = "strSqlValue += " + c;
                     }
                     if (colname.ToLower() == "unid")  // Wird vom Server beim Insert verwaltet
                     {
@@ -551,7 +551,7 @@ namespace Layer
                         {
                             {
                                 fieldList = test + dataCol.ColumnName + ichBins + c;
-                                sqlValueList = test2 + c + "0," + c;
+                                sqlValueList = test2 + "0," + c;
                             }
                         }
                         else
@@ -562,7 +562,12 @@ namespace Layer
                                     // The GUID is created once, while the template is built, so
                                     // every statement made from this template carries the same
                                     // value.
-                                    sqlValueList = test2 + c + "'" + ClsFunktionen.GuidNew() + "'" + ichBins + c;
+                                    sqlValueList = test2 + "'" + ClsFunktionen.GuidNew() + "'" + ichBins + c;
+                            }
+                            else
+                            {
+                                fieldList = "";
+                                sqlValueList = "";
                             }
                         }
                     }
@@ -616,28 +621,28 @@ namespace Layer
                         {
                             if (!Zahlenfolge && !Boolean)
                             {
-                                sqlValueList = test2 + c + "'')" + c;
+                                sqlValueList = test2 + "'')" + c;
                             }
                             else if (Boolean)
                             {
-                                sqlValueList = test2 + c + "0)" + c;
+                                sqlValueList = test2 + "0)" + c;
 
                             }
                             else
-                                sqlValueList = test2 + c + "0)" + c;
+                                sqlValueList = test2 + "0)" + c;
                         }
                         else
                         {
                             if (!Zahlenfolge && !Boolean)
                             {
-                                sqlValueList = test2 + c + "''," + c;
+                                sqlValueList = test2 + "''," + c;
                             }
                             else if(Boolean)
                             {
-                                sqlValueList = test2 + c + "0," + c;
+                                sqlValueList = test2 + "0," + c;
                             }
                             else
-                               sqlValueList = test2 + c + "0," + c;
+                               sqlValueList = test2 + "0," + c;
                         }
 
                     }
@@ -697,7 +702,7 @@ namespace Layer
                 else
                 {
                     test = "strFieldsAuflistung += " + c;
-                    test2 = "strSqlValue += ";
+                    test2 = "strSqlValue += " + c;
                 }
                 if (colname.ToLower() == "unid")  // Wird vom Server beim Insert verwaltet
                 {
@@ -707,7 +712,7 @@ namespace Layer
                     {
                         {
                             fieldList = test + dataCol.ColumnName + ichBins + c;
-                            sqlValueList = test2 + c + "0," + c;
+                            sqlValueList = test2 + "0," + c;
                         }
                     }
                     else
@@ -715,7 +720,12 @@ namespace Layer
                         if (!genericUnId)
                         {
                             fieldList = test + dataCol.ColumnName + ichBins + c;
-                            sqlValueList = test2 + c + "'" + ClsFunktionen.GuidNew() + "'" + ichBins + c;
+                            sqlValueList = test2 + "'" + ClsFunktionen.GuidNew() + "'" + ichBins + c;
+                        }
+                        else
+                        {
+                            fieldList = "";
+                            sqlValueList = "";
                         }
                     }
                     
@@ -767,28 +777,28 @@ namespace Layer
                     {
                         if (!Zahlenfolge && !Boolean)
                         {
-                            sqlValueList = test2 + c + "'')" + c;
+                            sqlValueList = test2 + "'')" + c;
                         }
                         else if (Boolean)
                         {
-                            sqlValueList = test2 + c + "0)" + c;
+                            sqlValueList = test2 + "0)" + c;
 
                         }
                         else
-                            sqlValueList = test2 + c + "0)" + c;
+                            sqlValueList = test2 + "0)" + c;
                     }
                     else
                     {
                         if (!Zahlenfolge && !Boolean)
                         {
-                            sqlValueList = test2 + c + "''," + c;
+                            sqlValueList = test2 + "''," + c;
                         }
                         else if (Boolean)
                         {
-                            sqlValueList = test2 + c + "0," + c;
+                            sqlValueList = test2 + "0," + c;
                         }
                         else
-                            sqlValueList = test2 + c + "0," + c;
+                            sqlValueList = test2 + "0," + c;
                     }
                     
                 }
