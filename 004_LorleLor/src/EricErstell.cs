@@ -438,11 +438,18 @@ namespace LorleLor
             zert.version = 1;
             // Any result other than no error is reported only as false; the error code itself is
             // not kept.
-            if (eric.CreateKey(pin, pfad, zert) != eric_fehlercode.ERIC_GLOBAL_NO_ERROR)
+            try
             {
-                return false;
+                if (eric.CreateKey(pin, pfad, zert) != eric_fehlercode.ERIC_GLOBAL_NO_ERROR)
+                {
+                    return false;
+                }
+                return true;
             }
-            return true;
+            finally
+            {
+                eric.Beende();
+            }
 
         }
         #region Private Hilfsfunktionen
@@ -674,9 +681,7 @@ namespace LorleLor
                     {
                         strFehler = ericRueckgabe.ToString();
                     }
-                    // Beende runs only on this failure path; the success and exception paths
-                    // return without it.
-                    if (eric != null) eric.Beende();
+                    // Beende runs in the finally block below on every path.
                     return false;
                 }
                 return true;
@@ -687,6 +692,10 @@ namespace LorleLor
                 // strFehler.
                 strFehler = "Fehler beim Dekodieren: " + ex;
                 return false;
+            }
+            finally
+            {
+                if (eric != null) eric.Beende();
             }
         }
         #endregion
