@@ -83,6 +83,8 @@ CREATE TABLE TVersion (
 INSERT INTO TVersion (UnId, Abgeschlossen) VALUES ('{00000000-0000-0000-0000-000000000001}', 0);
 
 CREATE TABLE LoAdminUser (BenutzerNr INT, Benutzer TEXT, MenuePunkt TEXT, Recht INT);
+-- The start sets no user, so user 0 works; right 15 on L.10 lets it check and send ELStAM data.
+INSERT INTO LoAdminUser (BenutzerNr, Benutzer, MenuePunkt, Recht) VALUES (0, 'Admin', 'L.10', 15);
 CREATE TABLE LbArbeitsZeit (MandNr INT, AztTabNr INT, MonatsStd DOUBLE);
 CREATE TABLE LoNamenszusatz (Namenszusatz TEXT);
 CREATE TABLE LoVorsatzwort (Vorsatzwort TEXT);

@@ -31,6 +31,8 @@ namespace Lohn
 		/// </summary>
 		int mintUmmeldungArt;
 		bool mblnAusAbmAusSteuerDaten;
+		bool mblnPlausiRecht;
+		bool mblnDruckAbgebrochen;
 
 		PrintDialog printDialog1 = new PrintDialog();
 		System.Drawing.Printing.PrintDocument printDocument1 = new System.Drawing.Printing.PrintDocument();
@@ -169,6 +171,7 @@ namespace Lohn
 			BenutzerVerw cls = new BenutzerVerw();
 			int intRecht = 0;
 			intRecht = cls.ModAdminRecht(OwnFunctions.GlobalParam.glngzertifikat, mintMandNr, "L.10", OwnFunctions.GlobalParam.CodeProduktName);
+			mblnPlausiRecht = intRecht == 15;
 			// Only a right value of 15 enables the check.
 			if (intRecht == 15)
 			{
@@ -311,8 +314,15 @@ namespace Lohn
 			mclsElstam.DescribeProgress += Elstam_DescribeProgress;
 
 			BindeToolStripComboBox();
-			// Replaces any MandNr the caller set with the value selected after binding.
-			mintMandNr = Convert.ToInt32(ToolStripComboBox1.ComboBox.SelectedValue);
+			// A MandNr set by the caller stays and is shown in the locked combo box.
+			if (mintMandNr != 0)
+			{
+				ToolStripComboBox1.ComboBox.SelectedValue = mintMandNr;
+			}
+			else
+			{
+				mintMandNr = Convert.ToInt32(ToolStripComboBox1.ComboBox.SelectedValue);
+			}
 			LeseBerechtigungen();
 			OpenCls();
 
@@ -431,7 +441,10 @@ namespace Lohn
 
 		private void ToolStripComboBox1_TextChanged(object sender, EventArgs e)
 		{
-			MandantChangeEreignis();
+			if (ToolStripComboBox1.ComboBox.DropDownStyle != ComboBoxStyle.DropDownList)
+			{
+				MandantChangeEreignis();
+			}
 		}
 
 		private void ToolStripComboBox1_SelectedIndexChanged(object sender, EventArgs e)
@@ -528,9 +541,10 @@ namespace Lohn
 			}
 
 			result = printDialog1.ShowDialog();
+			mblnDruckAbgebrochen = result == DialogResult.Cancel;
 			if (result == DialogResult.Cancel)
 			{
-				// After a cancel the page sizes from an earlier choice stay in effect.
+				// After a cancel the caller neither sends nor prints.
 				MessageBox.Show("Sie haben die Routine für die Druckervoreinstellung abgebrochen" + ClsFunktionen.VbCrLf() + "So kann kein Druck erfolgen. Die Kennzeichnung wird zurückgenommen", "Validierung", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}
@@ -681,6 +695,8 @@ namespace Lohn
 			// send.
 			ListBox1.Items.Clear();
 			ShowPrintDialog();
+			if (mblnDruckAbgebrochen)
+				return;
 
 			if (Elstam(false) == true)
 			{
@@ -789,6 +805,7 @@ namespace Lohn
 			mRs.SetDataViewFieldDecValue("FreiBetragTag", ACount, 0, true);
 			mRs.SetDataViewFieldDecValue("HinzuBetrag", ACount, 0, true);
 			mRs.SetDataViewFieldBoolValue("HauptArbgeber", ACount, clsPersElstam.GetDataFieldBoolValue("HauptArbGeber", c2), true);
+			mRs.DataViewEndEdit(ACount);
 			mRs.Update(false);
 			switch (mintDienst)
 			{
@@ -805,7 +822,7 @@ namespace Lohn
 					break;
 			}
 			BtBereitstellen.Enabled = false;
-			BtPlausi.Enabled = true;
+			BtPlausi.Enabled = mblnPlausiRecht;
 
 		}
 
@@ -889,7 +906,7 @@ namespace Lohn
 			else
 			{
 				BtBereitstellen.Enabled = false;
-				BtPlausi.Enabled = true;
+				BtPlausi.Enabled = mblnPlausiRecht;
 			}
 		}
 
@@ -1098,7 +1115,7 @@ namespace Lohn
 			else
 			{
 				BtBereitstellen.Enabled = false;
-				BtPlausi.Enabled = true;
+				BtPlausi.Enabled = mblnPlausiRecht;
 			}
 		}
 
@@ -1221,7 +1238,7 @@ namespace Lohn
 			if (elstamManuelleErg.ListAdd != "")
 			{
 				FillListBox();
-				BtPlausi.Enabled = true;
+				BtPlausi.Enabled = mblnPlausiRecht;
 			}
 		}
 
@@ -1232,7 +1249,7 @@ namespace Lohn
 			StelleAlleAktivenBereit();
 			if (CheckedListBox1.CheckedItems.Count > 0)
 			{
-				BtPlausi.Enabled = true;
+				BtPlausi.Enabled = mblnPlausiRecht;
 			}
 			else
 			{
