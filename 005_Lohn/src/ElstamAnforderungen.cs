@@ -39,6 +39,7 @@ namespace Lohn
         /// does not run MandantChangeEreignis.
         /// </summary>
         private bool mblnAktion;
+        private bool mblnDruckAbgebrochen;
 
         private int mintMandNr;
         private int mintDienst;
@@ -353,7 +354,14 @@ namespace Lohn
             mclsElstam.DescribeProgress += Elstam_DescribeProgress;
 
             this.BindeToolStripComboBox();
-            mintMandNr = System.Convert.ToInt32(ToolStripComboBox1.ComboBox.SelectedValue);
+            if (mintMandNr != 0)
+            {
+                ToolStripComboBox1.ComboBox.SelectedValue = mintMandNr;
+            }
+            else
+            {
+                mintMandNr = System.Convert.ToInt32(ToolStripComboBox1.ComboBox.SelectedValue);
+            }
             this.LeseBerechtigungen();
 
 
@@ -375,7 +383,6 @@ namespace Lohn
             // client has to pass the plausibility check again before sending.
             mstrMandantenName = Layer.ClsAllgLohnFunktionen.ModMandantName(mintMandNr, true);
 
-            BtPlausi.Enabled = true;
             BtVersenden.Enabled = false;
 
 
@@ -468,7 +475,10 @@ namespace Lohn
         private void ToolStripComboBox1_TextChanged(System.Object eventSender, System.EventArgs eventArgs)
         {
             //Selektieren des Mandanten, wenn die Texteingabe sich verändert
-            this.MandantChangeEreignis();
+            if (ToolStripComboBox1.ComboBox.DropDownStyle != ComboBoxStyle.DropDownList)
+            {
+                this.MandantChangeEreignis();
+            }
         }
 
         private void ToolStripComboBox1_SelectedIndexChanged(System.Object eventSender, System.EventArgs eventArgs)
@@ -582,7 +592,8 @@ namespace Lohn
             }
 
 
-            if (printDialog1.ShowDialog() == DialogResult.Cancel)
+            mblnDruckAbgebrochen = printDialog1.ShowDialog() == DialogResult.Cancel;
+            if (mblnDruckAbgebrochen)
             {
                 MessageBox.Show("Sie haben die Routine für die Druckervoreinstellung abgebrochen" + OwnFunctions.ClsFunktionen.VbCrLf() + "So kann kein Druck erfolgen. Die Kennzeichnung wird zurückgenommen", "Validierung", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -808,6 +819,8 @@ namespace Lohn
             // The printer and page size are chosen before sending, because ElsterDatenabholung
             // passes pageHeight and pageWidth to the print collection.
             ShowPrintDialog();
+            if (mblnDruckAbgebrochen)
+                return;
 
             if (this.ElsterDatenabholung(false) == true)
             {
