@@ -17,6 +17,7 @@ namespace Lohn
 		private float fontSize = 10f;
 		private string fontName = "Arial";
 		private bool mblnAktion = false;
+		private bool mblnDruckAbgebrochen;
 		private bool mblnPwOk = false;
 		private bool mblnDruckerAuwahl = false;
 		
@@ -203,7 +204,9 @@ namespace Lohn
 			
 			BindeToolStripComboBox();
 			
-			mintMandNr = Convert.ToInt32(ToolStripComboBox1.ComboBox.SelectedValue);
+			if(mintMandNr == 0){
+				mintMandNr = Convert.ToInt32(ToolStripComboBox1.ComboBox.SelectedValue);
+			}
 			LeseBerechtigungen();
 			
 			OpenCls();
@@ -218,9 +221,10 @@ namespace Lohn
 		{
 			mstrMandantenName = ClsAllgLohnFunktionen.ModMandantName(mintMandNr, true);
 			
-			BtPlausi.Enabled = true;
+			bool blnRecht = BtPlausi.Enabled;
 			BtVersenden.Enabled = false;
 			GetOffeneElstamMeldungen();
+			BtPlausi.Enabled = BtPlausi.Enabled && blnRecht;
 
 		}
 		private  void Form_Paint(object sender, PaintEventArgs e) {
@@ -248,7 +252,9 @@ namespace Lohn
 	
 		private  void ToolStripComboBox1_TextChanged(System.Object sender, System.EventArgs e)
 		{
-			MandantChangeEreignis();
+			if(ToolStripComboBox1.ComboBox.DropDownStyle != ComboBoxStyle.DropDownList) {
+				MandantChangeEreignis();
+			}
 		}
 		
 		private  void ToolStripComboBox1_SelectedIndexChanged(System.Object sender, System.EventArgs e)
@@ -637,6 +643,9 @@ namespace Lohn
 			
 			drCol.Init();
 			ShowPrintDialog();
+			if(mblnDruckAbgebrochen) {
+				return;
+			}
 
 			if(ChkLogDatei.Checked){
 				mclsElstam.InitDatenbanken(mintMandNr);
@@ -728,7 +737,8 @@ namespace Lohn
 				drSetting.SetPrinterDialogDefaultValue(printDialog1);
 			}
 			
-			if(printDialog1.ShowDialog() == DialogResult.Cancel){
+			mblnDruckAbgebrochen = printDialog1.ShowDialog() == DialogResult.Cancel;
+			if(mblnDruckAbgebrochen){
 				MessageBox.Show("Sie haben die Routine für die Druckervoreinstellung abgebrochen" + ClsFunktionen.VbCrLf(1) + "So kann kein Druck erfolgen. Die Kennzeichnung wird zurückgenommen", "Validierung" , MessageBoxButtons.OK, MessageBoxIcon.Information);
 				return;
 			}
