@@ -282,7 +282,14 @@ namespace Lohn
             clsElstam.DescribeStatus += new System.EventHandler(Elstam_DescribeStatus);
             clsElstam.DescribeProgress += new System.EventHandler(Elstam_DescribeProgress);
             BindeToolStripComboBox();
-            mintMandNr = Convert.ToInt32(ToolStripComboBox1.ComboBox.SelectedValue);
+            if (mintMandNr != 0)
+            {
+                ToolStripComboBox1.ComboBox.SelectedValue = mintMandNr;
+            }
+            else
+            {
+                mintMandNr = Convert.ToInt32(ToolStripComboBox1.ComboBox.SelectedValue);
+            }
             LeseBerechtigungen();
             OpenCls();
             ToolStripComboBox1.Focus();
@@ -437,7 +444,10 @@ namespace Lohn
         /// </summary>
 		private void ToolStripComboBox1_TextChanged(object sender, EventArgs e)
         {
-            MandantChangeEreignis();
+            if (ToolStripComboBox1.ComboBox.DropDownStyle != ComboBoxStyle.DropDownList)
+            {
+                MandantChangeEreignis();
+            }
         }
         /// <summary>
         /// Änderung anhand des Indexes
@@ -1343,7 +1353,6 @@ namespace Lohn
             {
                 clsLstBesch.Korrektur = false;
             }
-            clsLstBesch.Korrektur = false;
             clsLstBesch.Storno = clsLst.GetDataFieldBoolValue("Storno", c);
             clsLstBesch.DruckenLstBeschElektrAb2016();
             if (clsLst.GetDataFieldIntValue("AnzahlU", c) > 0)
