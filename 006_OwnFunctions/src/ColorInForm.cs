@@ -640,9 +640,9 @@ namespace OwnFunctions
                     {
                         v = (obj.Font.Size * n);
                         vB = Convert.ToByte(v);
-                        // The size is rounded to a byte and reduced by 1, e.g. 8.25 * 1.05 = 8.66
-                        // -> 9 -> 8; sizes over 255 throw and are skipped by the catch.
-                        obj.Font = new Font(obj.Font.Name, vB - 1, obj.Font.Style);
+                        // The scaled size is used as is, e.g. 8.25 * 1.05 = 8.66; sizes over 255
+                        // throw and are skipped by the catch.
+                        obj.Font = new Font(obj.Font.Name, v, obj.Font.Style);
                     }
                     catch
                     {
@@ -682,10 +682,12 @@ namespace OwnFunctions
                 }
                 try
                 {
-                    // When shrinking, the width is divided regardless of anchoring, unlike the
-                    // growth branch.
-                    v = (obj.Width / n);
-                    obj.Width = Convert.ToInt32(v);
+                    // As in the growth branch, controls anchored left and right keep their width.
+                    if (!(obj.Anchor.HasFlag(AnchorStyles.Left) && obj.Anchor.HasFlag(AnchorStyles.Right)))
+                    {
+                        v = (obj.Width / n);
+                        obj.Width = Convert.ToInt32(v);
+                    }
                 }
                 catch
                 {
@@ -694,7 +696,7 @@ namespace OwnFunctions
                 {
                     v = (obj.Font.Size / n);
                     vB = Convert.ToByte(v);
-                    obj.Font = new Font(obj.Font.Name, vB - 1, obj.Font.Style);
+                    obj.Font = new Font(obj.Font.Name, v, obj.Font.Style);
                 }
                 catch
                 {
