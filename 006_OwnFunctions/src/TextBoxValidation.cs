@@ -198,10 +198,11 @@ namespace OwnFunctions
                 // exist.
                 if (datumsWert.Length == 10)
                 {
-                    int tag = Int32.Parse(datumsWert.Substring(0, 2));
-                    int monat = Int32.Parse(datumsWert.Substring(3, 2));
-                    int jahr = Int32.Parse(datumsWert.Substring(6, 4));
-                    if (IsDateLegal(jahr, monat, tag))
+                    int tag, monat, jahr;
+                    if (Int32.TryParse(datumsWert.Substring(0, 2), out tag)
+                        && Int32.TryParse(datumsWert.Substring(3, 2), out monat)
+                        && Int32.TryParse(datumsWert.Substring(6, 4), out jahr)
+                        && IsDateLegal(jahr, monat, tag))
                     {
                         blnretval = true;
                     }
@@ -268,7 +269,7 @@ namespace OwnFunctions
             // skipped so the user can delete a separator without it being added again.
             if (e.KeyCode != Keys.Back)
             {
-                if (tb.Text.Length == 2 || tb.SelectionStart == 5)
+                if (tb.Text.Length == 2 || (tb.SelectionStart == 5 && tb.Text.Length == 5))
                 {
                     tb.Text = tb.Text + ".";
 
@@ -562,7 +563,7 @@ namespace OwnFunctions
             }
             else
             {
-                decValue = decimal.Parse(textVar);
+                decimal.TryParse(textVar, out decValue);
                 return decValue.ToString("#,##0.00");
             }
         }
@@ -618,7 +619,7 @@ namespace OwnFunctions
             {
                 if (iDP == 1)
                 {
-                    textVar = "00" + textVar;
+                    textVar = "0" + textVar;
                 }
                 else if (iDP == 2)
                 {
