@@ -162,6 +162,10 @@ namespace ReportProgram
         private void TbMoveLast_Click(object sender, EventArgs e)
         {
             // Zero-based index of the last page.
+            if (maxPage < 1)
+            {
+                return;
+            }
             this.mintCount = maxPage - 1;
             this.toolStripTBFirst.Text = string.Format("{0:d}", this.mintCount + 1);
             printPreviewControl1.StartPage = this.mintCount;
