@@ -229,7 +229,7 @@ namespace ReportProgram
             printArt = FILLCIRCLEOBJEKT;
             rect = myRec;
             pChart = PChart;
-            printArt = CIRCLEOBJEKT;
+            printArt = CHARTOBJEKCT;
         }
 
         /// <summary>
@@ -290,6 +290,10 @@ namespace ReportProgram
                 e.Graphics.FillEllipse(br, centerX - radius, centerY - radius, radius + radius, radius + radius);
 
 
+            }
+            else if (printArt == CHARTOBJEKCT)
+            {
+                pChart.Printing.PrintPaint(e.Graphics, rect);
             }
 
         }
@@ -352,6 +356,10 @@ namespace ReportProgram
                 e.Graphics.FillEllipse(br, centerX - radius, centerY - radius, radius + radius, radius + radius);
 
 
+            }
+            else if (printArt == CHARTOBJEKCT)
+            {
+                pChart.Printing.PrintPaint(e.Graphics, rect);
             }
         }
 
