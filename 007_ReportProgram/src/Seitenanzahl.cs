@@ -85,8 +85,12 @@ namespace ReportProgram
             if (RbSeiten.Checked)
             {
                 seitenDrucken = true;
-                vonSeite = Int32.Parse(TbVonSeite.Text);
-                bisSeite = Int32.Parse(TbBisSeite.Text);
+                if (!Int32.TryParse(TbVonSeite.Text, out vonSeite) || !Int32.TryParse(TbBisSeite.Text, out bisSeite))
+                {
+                    MessageBox.Show("Bitte gültige Seitenzahlen eintragen", "Überprüfung Eingabe");
+                    this.TbVonSeite.Focus();
+                    return;
+                }
 
                 // Equal values are allowed: 3 to 3 prints one page. Returning keeps the dialog
                 // open with okPressed still false.
