@@ -28,6 +28,7 @@ namespace Lohn
         /// auslöst.
         /// </summary>
         private bool mblnAktion;
+        private bool mblnDruckAbgebrochen;
         private int mintMandNr;
         private int mintCount;
         private int mintAnzSeiten;
@@ -220,7 +221,8 @@ namespace Lohn
                 drSetting.SetPrinterDialogDefaultValue(printDialog1);
             }
 
-            if (printDialog1.ShowDialog() == DialogResult.Cancel)
+            mblnDruckAbgebrochen = printDialog1.ShowDialog() == DialogResult.Cancel;
+            if (mblnDruckAbgebrochen)
             {
                 MessageBox.Show("Sie haben die Routine für die Druckervoreinstellung abgebrochen" + OwnFunctions.ClsFunktionen.VbCrLf() + "So kann kein Druck erfolgen. Die Kennzeichnung wird zurückgenommen", "Validierung", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -393,6 +395,8 @@ namespace Lohn
         {
             ListBox1.Items.Clear();
             ShowPrintDialog();
+            if (mblnDruckAbgebrochen)
+                return;
 
             if (this.ElstamMockSenden(false) == true)
             {
