@@ -444,11 +444,11 @@ namespace DatenManager
 
             if (GlobalParam.gblnSQLServer)
             {
-                iMaxSupplierRef = Convert.ToInt32(new SqlCommand(b, OpenDataBase.gConnSQL).ExecuteScalar());
+                iMaxSupplierRef = Data.ToIntOrZero(new SqlCommand(b, OpenDataBase.gConnSQL).ExecuteScalar());
             }
             else
             {
-                iMaxSupplierRef = Convert.ToInt32(new OleDbCommand(b, OpenDataBase.gConn).ExecuteScalar());
+                iMaxSupplierRef = Data.ToIntOrZero(new OleDbCommand(b, OpenDataBase.gConn).ExecuteScalar());
             }
 
             return iMaxSupplierRef;
