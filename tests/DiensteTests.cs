@@ -63,6 +63,20 @@ namespace Lohn.Tests
         }
 
         [Fact]
+        public void Anmeldung_DruckerauswahlAbgebrochen_WirdNichtGesendet()
+        {
+            LayerTests.Sql("INSERT INTO LoPersAllgemein (MandNr, PersonalNr, Name, Vorname, GeburtsDatum, ArbEintritt, ArbAustritt) VALUES (101, 1, 'Muster', 'Max', '1980/01/01', '2026/12/01', '');" +
+                "UPDATE LoPersVerarbDaten SET Steuerklasse = 100, AbrechnungsArt = 1;");
+            using (ElstamAnAbmeldung frm = new ElstamAnAbmeldung { MandNr = 101, Dienst = 3 })
+            using (new JobsTests.Dialoge(DialogResult.Cancel))
+            {
+                Aufruf(frm, "OpenCls");
+                Aufruf(frm, "BtVersenden_Click", null, EventArgs.Empty);
+            }
+            Assert.Equal(0, LayerTests.Lies("SELECT * FROM LoPersElstam").DataRecordCount());
+        }
+
+        [Fact]
         public void Abmeldung_Dienst4_MeldetDenAusgetretenenAbUndSchreibtElstamAb()
         {
             LayerTests.Sql("INSERT INTO LoPersAllgemein (MandNr, PersonalNr, Name, Vorname, GeburtsDatum, ArbEintritt, ArbAustritt) VALUES (101, 1, 'Muster', 'Max', '1980/01/01', '2026/12/01', '2026/12/10');" +
@@ -113,6 +127,21 @@ namespace Lohn.Tests
             string strEingang = Eingang(ds.GetDataFieldValue("TransferTicket", 0));
             Assert.Contains("refDatumAG=\"20261201\" stnrAG=\"" + LayerTests.STNR_AG + "\">", strEingang);
             Assert.Contains("<ArbeitnehmerUm gebdat=\"19800101\"  idnr=\"" + LayerTests.IDNR + "\" />", strEingang);
+        }
+
+        [Fact]
+        public void Ummeldung_OhneRecht15_GibtDiePruefungNachDemBereitstellenNichtFrei()
+        {
+            LayerTests.Sql("INSERT INTO LoPersAllgemein (MandNr, PersonalNr, Name, Vorname, GeburtsDatum, ArbEintritt, ArbAustritt) VALUES (101, 1, 'Muster', 'Max', '1980/01/01', '2020/03/15', '');" +
+                "UPDATE LoPersVerarbDaten SET Steuerklasse = 100, AbrechnungsArt = 1; DELETE FROM LoAdminUser;");
+            using (ElstamAnAbmeldung frm = new ElstamAnAbmeldung { MandNr = 101, Dienst = 2, ElstamUmmeldungArt = 0 })
+            using (new JobsTests.Dialoge(DialogResult.OK))
+            {
+                Aufruf(frm, "LeseBerechtigungen");
+                Aufruf(frm, "OpenCls");
+                Aufruf(frm, "BtBereitstellen_Click", null, EventArgs.Empty);
+                Assert.False(JobsTests.Knopf(frm, "BtPlausi").Enabled);
+            }
         }
 
         [Fact]
