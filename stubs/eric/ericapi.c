@@ -1,5 +1,5 @@
 /* Stand-in for the native ERiC library (ericapi) and the ELSTER servers behind it, which can't be
- * had here. Written from the calls of LorleLor.Eric (004_LorleLor/src/Eric.cs); it exports only
+ * had here. Written from the calls of LorleLor.Eric (LorleLor/Eric.cs); it exports only
  * those functions and does their work on this machine: return buffers, certificate handles on
  * the named file, key files, transfer header, record check, PDF print, and a server that keeps
  * its state in a folder ($ELSTER_SERVER_DIR, else ElsterServer next to this library; shared with

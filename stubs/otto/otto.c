@@ -1,5 +1,5 @@
 /* Stand-in for the native OTTO download library (otto) and the ELSTER object store behind it,
- * which can't be had here. Written from the calls of LorleLor.csOtto (004_LorleLor/src/csOtto.cs):
+ * which can't be had here. Written from the calls of LorleLor.csOtto (LorleLor/csOtto.cs):
  * it hands out the content of a mailbox object by its id from the state folder of the ERiC
  * stand-in ($ELSTER_SERVER_DIR, else ElsterServer next to this library; objekte/<id>.txt). */
 #define _GNU_SOURCE
