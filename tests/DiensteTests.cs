@@ -10,7 +10,7 @@ using Xunit;
 namespace Lohn.Tests
 {
     /// <summary>
-    /// Abmeldung (J3), Ummeldung (J4) and Monats-/Bruttoliste (J7) through their dialogs' own
+    /// Abmeldung, Ummeldung and Monats-/Bruttoliste through their dialogs' own
     /// methods (the forms created, not shown) against the ERiC/OTTO stand-ins, on LayerTests' setup.
     /// </summary>
     [Collection("Datenbank")]

@@ -10,7 +10,7 @@ using Xunit;
 namespace Lohn.Tests
 {
     /// <summary>
-    /// The dialogs of issue 7: Datenverzeichnis (Start's database-failure path), ElstamManuelleErg
+    /// The dialogs Datenverzeichnis (Start's database-failure path), ElstamManuelleErg
     /// (ElstamAnAbmeldung's "Sonderfall: manuelle Aufnahme") and ElstamMock (ELSTERMOCK).
     /// </summary>
     [Collection("Lohn.ini")]

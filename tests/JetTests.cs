@@ -11,7 +11,7 @@ using Xunit;
 namespace Lohn.Tests
 {
     /// <summary>
-    /// The database path of issue 4 on an SQLite file made from DatenManager/Lohn.sql (copied next
+    /// The database path on an SQLite file made from DatenManager/Lohn.sql (copied next
     /// to the tests by build/jet.targets), through the Jet stand-in in stubs/OleDb. The tests share
     /// OpenDataBase.gConn, so they run in one collection.
     /// </summary>

@@ -15,7 +15,7 @@ using Xunit;
 namespace Lohn.Tests
 {
     /// <summary>
-    /// The public parts that nothing in the program calls yet (issue 9), each through its own entry
+    /// The public parts that nothing in the program calls yet, each through its own entry
     /// points as a caller would use them.
     /// </summary>
     [Collection("Datenbank")]

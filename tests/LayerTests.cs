@@ -10,7 +10,7 @@ using Xunit;
 namespace Lohn.Tests
 {
     /// <summary>
-    /// Issue 6: ClsElstam's send, answer readers and writers, on a database made from Lohn.sql and
+    /// ClsElstam's send, answer readers and writers, on a database made from Lohn.sql and
     /// against the ERiC/OTTO stand-ins, as the ELSTAM dialogs drive them.
     /// </summary>
     [Collection("Datenbank")]

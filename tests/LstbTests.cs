@@ -9,7 +9,7 @@ using Xunit;
 namespace Lohn.Tests
 {
     /// <summary>
-    /// J1 LSTBPROT: the protocol of an LStB batch through ClsElstam and the ERiC/OTTO stand-ins,
+    /// LSTBPROT: the protocol of an LStB batch through ClsElstam and the ERiC/OTTO stand-ins,
     /// as ElsterLstbProt asks for it and acts on it.
     /// </summary>
     [Collection("Datenbank")]
