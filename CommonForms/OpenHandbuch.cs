@@ -317,7 +317,7 @@ namespace CommonForms
         /// </summary>
         private void DruckenKopf(ref float T)
         {
-            Font F8Font = Fart;
+            Font fntGemerkt = Fart;
             Fart = new Font("Arial", (float)10);
             F = new System.Drawing.Font(Fart, System.Drawing.FontStyle.Regular);
             seitenNummer = seitenNummer + 1;
@@ -326,7 +326,7 @@ namespace CommonForms
             drCol.AddTextObjekt(F, System.Drawing.Brushes.Black, "Seite: ", mdblRechterRand - 3.9f, T, "L");
             drCol.AddTextObjekt(F, System.Drawing.Brushes.Black, seitenNummer.ToString(), mdblRechterRand - 0.5f, T, "R");
             T = T + 0.4F;
-            Fart = F8Font;
+            Fart = fntGemerkt;
             F = new System.Drawing.Font(Fart, System.Drawing.FontStyle.Regular);
             T = T + 0.4F;
             drCol.AddLineObjekt(System.Drawing.Brushes.Black, 0.2f, 0.5f, T, mdblRechterRand - 0.5f, T);

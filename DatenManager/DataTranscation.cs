@@ -439,19 +439,19 @@ namespace DatenManager
 
         public int GetMaxIntId(string Tabelle, string Bezeichner, string WhereBed)
         {
-            var b = "SELECT Max(" + Bezeichner + ") FROM " + Tabelle + " " + WhereBed;
-            var iMaxSupplierRef = 0;
+            var strSql = "SELECT Max(" + Bezeichner + ") FROM " + Tabelle + " " + WhereBed;
+            var intMaxId = 0;
 
             if (GlobalParam.gblnSQLServer)
             {
-                iMaxSupplierRef = Data.ToIntOrZero(new SqlCommand(b, OpenDataBase.gConnSQL).ExecuteScalar());
+                intMaxId = Data.ToIntOrZero(new SqlCommand(strSql, OpenDataBase.gConnSQL).ExecuteScalar());
             }
             else
             {
-                iMaxSupplierRef = Data.ToIntOrZero(new OleDbCommand(b, OpenDataBase.gConn).ExecuteScalar());
+                intMaxId = Data.ToIntOrZero(new OleDbCommand(strSql, OpenDataBase.gConn).ExecuteScalar());
             }
 
-            return iMaxSupplierRef;
+            return intMaxId;
         }
 
         public bool UpdateDaTable(DataTable dt, bool withoutMessage = false)

@@ -65,16 +65,16 @@ namespace Layer
 			// inserted unescaped into the name attribute and restricts the answer to that kind of
 			// provision.
 			string strValue = "";
-			string strErrorcode = "";
+			string strEmpfaenger = "";
 
 			strValue = "<DatenTeil>";
 			strValue = strValue + "<Nutzdatenblock>";
 			strValue = strValue + "<NutzdatenHeader version=" + ClsFunktionen.Chr(34) + "11" + ClsFunktionen.Chr(34) + ">" ;
 			strValue = strValue + "<NutzdatenTicket>NDT1</NutzdatenTicket>";
-			strErrorcode = "CS";
+			strEmpfaenger = "CS";
 
 			strValue = strValue + "<Empfaenger id=" + ClsFunktionen.Chr(34) + "L" + ClsFunktionen.Chr(34) + ">";
-			strValue = strValue + strErrorcode + "</Empfaenger>";
+			strValue = strValue + strEmpfaenger + "</Empfaenger>";
 			strValue = strValue + "<Hersteller>";
 			strValue = strValue + "<ProduktName>" + mstrProduceName + "</ProduktName>";
 			strValue = strValue + "<ProduktVersion>" + OwnFunctions.GlobalParam.ProducerVersion + "</ProduktVersion>"; ;
@@ -122,16 +122,16 @@ namespace Layer
 			// MakeDatenTeilBereitstellung only in that element. strId must not contain double
 			// quotes or markup.
 			string strValue = "";
-			string strErrorcode = "";
+			string strEmpfaenger = "";
 
 			strValue = "<DatenTeil>";
 			strValue = strValue + "<Nutzdatenblock>";
 			strValue = strValue + "<NutzdatenHeader version=" + ClsFunktionen.Chr(34) + "11" + ClsFunktionen.Chr(34) + ">";
 			strValue = strValue + "<NutzdatenTicket>NDT1</NutzdatenTicket>";
-			strErrorcode = "CS";
+			strEmpfaenger = "CS";
 
 			strValue = strValue + "<Empfaenger id=" + ClsFunktionen.Chr(34) + "L" + ClsFunktionen.Chr(34) + ">";
-			strValue = strValue + strErrorcode + "</Empfaenger>";
+			strValue = strValue + strEmpfaenger + "</Empfaenger>";
 			strValue = strValue + "<Hersteller>";
 			strValue = strValue + "<ProduktName>" + mstrProduceName + "</ProduktName>";
 			strValue = strValue + "<ProduktVersion>" + OwnFunctions.GlobalParam.ProducerVersion + "</ProduktVersion>";
@@ -167,16 +167,16 @@ namespace Layer
 			// Requests one provision by id inside PostfachAnfrage; otherwise the same block as
 			// MakeDatenTeilBestaetigung.
 			string strValue = "";
-			string strErrorcode = "";
+			string strEmpfaenger = "";
 
 			strValue = "<DatenTeil>";
 			strValue = strValue + "<Nutzdatenblock>";
 			strValue = strValue + "<NutzdatenHeader version=" + ClsFunktionen.Chr(34) + "11" + ClsFunktionen.Chr(34) + ">";
 			strValue = strValue + "<NutzdatenTicket>NDT1</NutzdatenTicket>";
-			strErrorcode = "CS";
+			strEmpfaenger = "CS";
 
 			strValue = strValue + "<Empfaenger id=" + ClsFunktionen.Chr(34) + "L" + ClsFunktionen.Chr(34) + ">";
-			strValue = strValue + strErrorcode + "</Empfaenger>";
+			strValue = strValue + strEmpfaenger + "</Empfaenger>";
 			strValue = strValue + "<Hersteller>";
 			strValue = strValue + "<ProduktName>" + mstrProduceName + "</ProduktName>";
 			strValue = strValue + "<ProduktVersion>" + OwnFunctions.GlobalParam.ProducerVersion + "</ProduktVersion>";

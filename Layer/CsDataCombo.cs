@@ -67,20 +67,20 @@ namespace Layer
             // becomes 'it''s'. A null search text counts as empty, which under ">=" matches every
             // row.
             string suchWert = (suchText ?? "").Replace("'", "''");
-            string tmpBetrag;
+            string strFilter;
             // isLike wins over exact. With neither flag the filter is ">=", a range start rather
             // than an equality, so it also succeeds for text that no row holds.
             if (isLike)
             {
-                tmpBetrag = string.Format(strSearchField + " LIKE '%" + suchWert + "%'");
+                strFilter = string.Format(strSearchField + " LIKE '%" + suchWert + "%'");
             }
             else if (exact)
             {
-                tmpBetrag = string.Format(strSearchField + " = '" + suchWert + "'");
+                strFilter = string.Format(strSearchField + " = '" + suchWert + "'");
             }
             else
             {
-                tmpBetrag = string.Format(strSearchField + " >= '" + suchWert + "'");
+                strFilter = string.Format(strSearchField + " >= '" + suchWert + "'");
             }
             int intCurrentRow = 0;
             try
@@ -89,7 +89,7 @@ namespace Layer
                 // Ordering the matches by strSearchField makes element 0 the smallest qualifying
                 // value. A ">=" search for "La" therefore lands on "Lager" ahead of "Lohn", the
                 // first entry at or after the typed text.
-                drFoundRows = dt.Select(tmpBetrag, strSearchField);
+                drFoundRows = dt.Select(strFilter, strSearchField);
                 // When nothing matches, Select gives an empty array rather than null, so [0]
                 // throws and the catch returns 0. That result is indistinguishable from a hit on
                 // the first row.

@@ -1042,7 +1042,7 @@ namespace Layer
             return dm.SQL_ExecuteScalarBoolValue(SQL, false);
         }
 
-        public int SQL_ExecuteScalarÎntValue(string SQL)
+        public int SQL_ExecuteScalarIntValue(string SQL)
         {
             return dm.SQL_ExecuteScalarIntValue(SQL, false);
         }

@@ -115,7 +115,7 @@ namespace Layer
                     OpenBvBetriebsNummern();
                     OpenRechtsForm();
                     OpenNegativListe();
-                    OpenArgAgenturen();
+                    OpenArbAgenturen();
                     OpenBeitrSatzSv();
                     OpenRechenGroessen();
                     OpenStaaten();
@@ -252,7 +252,7 @@ namespace Layer
             }
         }
 
-        private static Boolean OpenArgAgenturen()
+        private static Boolean OpenArbAgenturen()
         {
             dsArbAgenturen.SetDmData = dmTmp;
             dsArbAgenturen.SetTmpDatabase = tmpDM;

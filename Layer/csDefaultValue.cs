@@ -320,7 +320,7 @@ namespace Layer
         {
             for (int c = 0; c < dtv.Table.Columns.Count; c++)
             {
-                System.Type dtT111 = dtv.Table.Columns[c].DataType;
+                System.Type colType = dtv.Table.Columns[c].DataType;
 
                 string strCol = dtv.Table.Columns[c].ColumnName.ToLower();
                 if (strCol.ToLower()=="unid") // Prüfe, ob es sich um ein  GUID-Feld handelt
@@ -328,7 +328,7 @@ namespace Layer
                     // An Int64 key is left untouched because the server assigns it on insert. With
                     // genericUnId set, the key is also left alone, so it has to come from
                     // elsewhere. Only the remaining case gets a new GUID here.
-                    if (!dtT111.Equals(typeof(System.Int64)) && !genericUnId) // Prüfe, ob der Datentyp ≠ SERIAL ist
+                    if (!colType.Equals(typeof(System.Int64)) && !genericUnId) // Prüfe, ob der Datentyp ≠ SERIAL ist
                     {
                         dtv[currentRow][c] = ClsFunktionen.GuidNew();
                     }
@@ -342,43 +342,43 @@ namespace Layer
                 {
                     dtv[currentRow][c] = "{ 00000000 - 0000 - 0000 - 0000 - 000000000000}";
                 }
-                else if (dtT111 == System.Type.GetType("System.Byte"))
+                else if (colType == System.Type.GetType("System.Byte"))
                 {
                     // The int 0 is converted by the column to its own numeric type, so one literal
                     // serves Byte through Decimal.
                     dtv[currentRow][c] = 0;
                 }
-                else if (dtT111 == System.Type.GetType("System.SByte"))
+                else if (colType == System.Type.GetType("System.SByte"))
                 {
                     dtv[currentRow][c] = 0;
                 }
-                else if (dtT111 == System.Type.GetType("System.Int16"))
+                else if (colType == System.Type.GetType("System.Int16"))
                 {
                     dtv[currentRow][c] = 0;
                 }
-                else if (dtT111 == System.Type.GetType("System.Int32"))
+                else if (colType == System.Type.GetType("System.Int32"))
                 {
                     dtv[currentRow][c] = 0;
                 }
-                else if (dtT111 == System.Type.GetType("System.Int64"))
+                else if (colType == System.Type.GetType("System.Int64"))
                 {
                     dtv[currentRow][c] = 0;
                 }
-                else if (dtT111 == System.Type.GetType("System.Double"))
+                else if (colType == System.Type.GetType("System.Double"))
                 {
                     dtv[currentRow][c] = 0;
                 }
-                else if (dtT111 == System.Type.GetType("System.Decimal"))
+                else if (colType == System.Type.GetType("System.Decimal"))
                 {
                     dtv[currentRow][c] = 0;
                 }
-                else if (dtT111 == System.Type.GetType("System.String"))
+                else if (colType == System.Type.GetType("System.String"))
                 {
                    
                         // Text columns get "" instead of DBNull.
                         dtv[currentRow][c] = "";
                 }
-                else if (dtT111 == System.Type.GetType("System.Boolean"))
+                else if (colType == System.Type.GetType("System.Boolean"))
                 {
                     // The column converts the int 0 to false.
                     dtv[currentRow][c] = 0;
@@ -418,7 +418,7 @@ namespace Layer
         {
             for (int c = 0; c < dtv.Table.Columns.Count; c++)
             {
-                System.Type dtT111 = dtv.Table.Columns[c].DataType;
+                System.Type colType = dtv.Table.Columns[c].DataType;
 
                 string strCol = dtv.Table.Columns[c].ColumnName.ToLower();
                 // A column named "text" is skipped and keeps the column's own default value.
@@ -428,45 +428,45 @@ namespace Layer
                 }
                 else if (strCol.ToLower() == "unid") // Prüfe, ob es sich um ein  GUID-Feld handelt
                 {
-                    if (!dtT111.Equals(typeof(System.Int64))) // Prüfe, ob der Datentyp ≠ SERIAL ist
+                    if (!colType.Equals(typeof(System.Int64))) // Prüfe, ob der Datentyp ≠ SERIAL ist
                     {
                         drv[c] = OwnFunctions.ClsFunktionen.GuidNew();
                     }
                 }
-                else if (dtT111 == System.Type.GetType("System.Byte"))
+                else if (colType == System.Type.GetType("System.Byte"))
                 {
                     drv[c] = 0;
                 }
-                else if (dtT111 == System.Type.GetType("System.SByte"))
+                else if (colType == System.Type.GetType("System.SByte"))
                 {
                     drv[c] = 0;
                 }
-                else if (dtT111 == System.Type.GetType("System.Int16"))
+                else if (colType == System.Type.GetType("System.Int16"))
                 {
                     drv[c] = 0;
                 }
-                else if (dtT111 == System.Type.GetType("System.Int32"))
+                else if (colType == System.Type.GetType("System.Int32"))
                 {
                     drv[c] = 0;
                 }
-                else if (dtT111 == System.Type.GetType("System.Int64"))
+                else if (colType == System.Type.GetType("System.Int64"))
                 {
                     drv[c] = 0;
                 }
-                else if (dtT111 == System.Type.GetType("System.Double"))
+                else if (colType == System.Type.GetType("System.Double"))
                 {
                     drv[c] = 0;
                 }
-                else if (dtT111 == System.Type.GetType("System.Decimal"))
+                else if (colType == System.Type.GetType("System.Decimal"))
                 {
                     drv[c] = 0;
                 }
-                else if (dtT111 == System.Type.GetType("System.String"))
+                else if (colType == System.Type.GetType("System.String"))
                 {
 
                     drv[c] = "";
                 }
-                else if (dtT111 == System.Type.GetType("System.Boolean"))
+                else if (colType == System.Type.GetType("System.Boolean"))
                 {
                     drv[c] = 0;
                 }
@@ -500,9 +500,9 @@ namespace Layer
         /// </summary>
         public void MakeInsertAbfrage(string tableName, bool genericUnId, int mandNr = 1)
         {
-            string ichBins = ",";
-            string test = "";
-            string test2 = "";
+            string strTrenner = ",";
+            string strFeldPrefix = "";
+            string strWertPrefix = "";
             bool neueListe = true;
             bool Zahlenfolge = false;
             bool Boolean = false;
@@ -523,7 +523,7 @@ namespace Layer
                 // lists.
                 if (i == sm.Table.Columns.Count - 1)
                 {
-                    ichBins = ")";
+                    strTrenner = ")";
                     last = true;
                 }
                     System.Type type = sm.Table.Columns[i].DataType;
@@ -533,15 +533,15 @@ namespace Layer
                     // appends with "+=".
                     if (neueListe)
                     {
-                        test = "strFieldsAuflistung = " + c + "(";
-                        test2 = "strSqlValue = " + c + "(";
+                        strFeldPrefix = "strFieldsAuflistung = " + c + "(";
+                        strWertPrefix = "strSqlValue = " + c + "(";
                         neueListe = false;
 
                     }
                     else
                     {
-                        test = "strFieldsAuflistung += " + c;
-                        test2 = "strSqlValue += " + c;
+                        strFeldPrefix = "strFieldsAuflistung += " + c;
+                        strWertPrefix = "strSqlValue += " + c;
                     }
                     if (colname.ToLower() == "unid")  // Wird vom Server beim Insert verwaltet
                     {
@@ -550,19 +550,19 @@ namespace Layer
                         if (type.Equals(typeof(System.Int64)) && !genericUnId)  // SERIAL Nummer, wird aber nicht in der Tabelle 
                         {
                             {
-                                fieldList = test + dataCol.ColumnName + ichBins + c;
-                                sqlValueList = test2 + "0," + c;
+                                fieldList = strFeldPrefix + dataCol.ColumnName + strTrenner + c;
+                                sqlValueList = strWertPrefix + "0," + c;
                             }
                         }
                         else
                         {
                             if (!genericUnId)
                             {
-                                    fieldList = test + dataCol.ColumnName + ichBins + c;
+                                    fieldList = strFeldPrefix + dataCol.ColumnName + strTrenner + c;
                                     // The GUID is created once, while the template is built, so
                                     // every statement made from this template carries the same
                                     // value.
-                                    sqlValueList = test2 + "'" + ClsFunktionen.GuidNew() + "'" + ichBins + c;
+                                    sqlValueList = strWertPrefix + "'" + ClsFunktionen.GuidNew() + "'" + strTrenner + c;
                             }
                             else
                             {
@@ -577,7 +577,7 @@ namespace Layer
                         // branches below counts as text and gets ''.
                         Zahlenfolge = false;
                         Boolean = false;
-                        fieldList = test + dataCol.ColumnName + ichBins + c;
+                        fieldList = strFeldPrefix + dataCol.ColumnName + strTrenner + c;
                         if (dataCol.DataType == System.Type.GetType("System.Byte"))
                         {
                             Zahlenfolge = true;
@@ -621,28 +621,28 @@ namespace Layer
                         {
                             if (!Zahlenfolge && !Boolean)
                             {
-                                sqlValueList = test2 + "'')" + c;
+                                sqlValueList = strWertPrefix + "'')" + c;
                             }
                             else if (Boolean)
                             {
-                                sqlValueList = test2 + "0)" + c;
+                                sqlValueList = strWertPrefix + "0)" + c;
 
                             }
                             else
-                                sqlValueList = test2 + "0)" + c;
+                                sqlValueList = strWertPrefix + "0)" + c;
                         }
                         else
                         {
                             if (!Zahlenfolge && !Boolean)
                             {
-                                sqlValueList = test2 + "''," + c;
+                                sqlValueList = strWertPrefix + "''," + c;
                             }
                             else if(Boolean)
                             {
-                                sqlValueList = test2 + "0," + c;
+                                sqlValueList = strWertPrefix + "0," + c;
                             }
                             else
-                               sqlValueList = test2 + "0," + c;
+                               sqlValueList = strWertPrefix + "0," + c;
                         }
 
                     }
@@ -668,9 +668,9 @@ namespace Layer
         /// </summary>
         public string MakeInsertSQL(string tableName, bool genericUnId, int mandNr = 1)
         {
-            string ichBins = ",";
-            string test = "";
-            string test2 = "";
+            string strTrenner = ",";
+            string strFeldPrefix = "";
+            string strWertPrefix = "";
             bool neueListe = true;
             bool Zahlenfolge = false;
             bool Boolean = false;
@@ -686,7 +686,7 @@ namespace Layer
             {
                 if (i == sm.Table.Columns.Count - 1)
                 {
-                    ichBins = ")";
+                    strTrenner = ")";
                     last = true;
                 }
                 System.Type type = sm.Table.Columns[i].DataType;
@@ -694,15 +694,15 @@ namespace Layer
                 string colname = dataCol.ColumnName;
                 if (neueListe)
                 {
-                    test = "strFieldsAuflistung = " + c + "(";
-                    test2 = "strSqlValue = " + c + "(";
+                    strFeldPrefix = "strFieldsAuflistung = " + c + "(";
+                    strWertPrefix = "strSqlValue = " + c + "(";
                     neueListe = false;
 
                 }
                 else
                 {
-                    test = "strFieldsAuflistung += " + c;
-                    test2 = "strSqlValue += " + c;
+                    strFeldPrefix = "strFieldsAuflistung += " + c;
+                    strWertPrefix = "strSqlValue += " + c;
                 }
                 if (colname.ToLower() == "unid")  // Wird vom Server beim Insert verwaltet
                 {
@@ -711,16 +711,16 @@ namespace Layer
                     if (type.Equals(typeof(System.Int64)) && !genericUnId)  // SERIAL Nummer, wird aber nicht in der Tabelle 
                     {
                         {
-                            fieldList = test + dataCol.ColumnName + ichBins + c;
-                            sqlValueList = test2 + "0," + c;
+                            fieldList = strFeldPrefix + dataCol.ColumnName + strTrenner + c;
+                            sqlValueList = strWertPrefix + "0," + c;
                         }
                     }
                     else
                     {
                         if (!genericUnId)
                         {
-                            fieldList = test + dataCol.ColumnName + ichBins + c;
-                            sqlValueList = test2 + "'" + ClsFunktionen.GuidNew() + "'" + ichBins + c;
+                            fieldList = strFeldPrefix + dataCol.ColumnName + strTrenner + c;
+                            sqlValueList = strWertPrefix + "'" + ClsFunktionen.GuidNew() + "'" + strTrenner + c;
                         }
                         else
                         {
@@ -734,7 +734,7 @@ namespace Layer
                 {
                     Zahlenfolge = false;
                     Boolean = false;
-                    fieldList = test + dataCol.ColumnName + ichBins + c;
+                    fieldList = strFeldPrefix + dataCol.ColumnName + strTrenner + c;
                     if (dataCol.DataType == System.Type.GetType("System.Byte"))
                     {
                         Zahlenfolge = true;
@@ -777,28 +777,28 @@ namespace Layer
                     {
                         if (!Zahlenfolge && !Boolean)
                         {
-                            sqlValueList = test2 + "'')" + c;
+                            sqlValueList = strWertPrefix + "'')" + c;
                         }
                         else if (Boolean)
                         {
-                            sqlValueList = test2 + "0)" + c;
+                            sqlValueList = strWertPrefix + "0)" + c;
 
                         }
                         else
-                            sqlValueList = test2 + "0)" + c;
+                            sqlValueList = strWertPrefix + "0)" + c;
                     }
                     else
                     {
                         if (!Zahlenfolge && !Boolean)
                         {
-                            sqlValueList = test2 + "''," + c;
+                            sqlValueList = strWertPrefix + "''," + c;
                         }
                         else if (Boolean)
                         {
-                            sqlValueList = test2 + "0," + c;
+                            sqlValueList = strWertPrefix + "0," + c;
                         }
                         else
-                            sqlValueList = test2 + "0," + c;
+                            sqlValueList = strWertPrefix + "0," + c;
                     }
                     
                 }

@@ -216,24 +216,24 @@ namespace Lohn
 
 			if (e.KeyCode == Keys.F1)
 			{
-				CommonForms.OpenHandbuch fom = new OpenHandbuch();
+				CommonForms.OpenHandbuch frm = new OpenHandbuch();
 				switch (mintDienst)
 				{
 					case 4: // Abmeldung
-						fom.UnId = "{8B7EF011-50D4-475A-9FC1-4D277F19DD4A}";
+						frm.UnId = "{8B7EF011-50D4-475A-9FC1-4D277F19DD4A}";
 						break;
 					case 3: // Anmeldung
-						fom.UnId = "{B7E34F6E-1812-415E-9E98-ED3B18A6E00F}";
+						frm.UnId = "{B7E34F6E-1812-415E-9E98-ED3B18A6E00F}";
 						break;
 					case 1: // Erstanmeldung
-						fom.UnId = "{373D7641-016A-4D11-93D8-CFFB7D4D6D5F}";
+						frm.UnId = "{373D7641-016A-4D11-93D8-CFFB7D4D6D5F}";
 						break;
 					case 2: // Ummeldung
-						fom.UnId = "{976D04A3-6A6C-4D12-A760-E3EA2F7A6DBB}";
+						frm.UnId = "{976D04A3-6A6C-4D12-A760-E3EA2F7A6DBB}";
 						break;
 				}
 
-				fom.ShowDialog();
+				frm.ShowDialog();
 				return;
 			}
 

@@ -757,7 +757,7 @@ namespace Lohn
         private bool ElsterDatenabholung(bool blnPlausi)
         {
             // Receives a text from Elstam that is shown in ListBox1 only when the call fails.
-            string Time = "";
+            string strFehler = "";
 
             // The print collection is emptied and given the page size before each run, so the
             // returned protocol is built fresh. For a plausibility run before any printer dialog
@@ -789,14 +789,14 @@ namespace Lohn
 
             // Returns true only when Elstam succeeds; on failure the hint is kept in
             // mstrElstamHinweis.
-            if (mclsElstam.Elstam(ref Time) == true)
+            if (mclsElstam.Elstam(ref strFehler) == true)
             {
                 return true;
             }
             else
             {
                 mstrElstamHinweis = mclsElstam.ElstamHinweis;
-                this.ListBox1.Items.Add(Time);
+                this.ListBox1.Items.Add(strFehler);
                 return false;
             }
 

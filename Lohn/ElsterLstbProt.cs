@@ -303,7 +303,7 @@ namespace Lohn
         private void OpenCls()
         {
             int intI = 0;
-            string strWert = "";
+            string strFehler = "";
             // Only the rows with Jahr = 0 and Monat = 0 are loaded. These are the rows whose
             // LstBeschDatum is set after a successful transfer.
             clsPers.Open("SELECT MandNr, PersonalNr, Sperre, Jahr, Monat, LstBeschDatum  " +
@@ -327,26 +327,26 @@ namespace Lohn
             {
                 mblnTest = false;
             }
-            // A non-empty strWert carries the validation error text. The user is warned, but
+            // A non-empty strFehler carries the validation error text. The user is warned, but
             // loading continues.
-            mstrDatenLieferant = Layer.ClsAllgLohnFunktionen.ModDatenLieferant(mintMandNr, ref strWert);
-            if (strWert != "")
+            mstrDatenLieferant = Layer.ClsAllgLohnFunktionen.ModDatenLieferant(mintMandNr, ref strFehler);
+            if (strFehler != "")
             {
                 MessageBox.Show("Achtung:" + OwnFunctions.ClsFunktionen.VbCrLf(1) +
                     "Das Finanzamt verlangt ab 2008 die E-Mail-Adresse des Datenlieferanten." + OwnFunctions.ClsFunktionen.VbCrLf(1) +
                     "Die Mail-Adresse muss zuvor angelegt werden." + OwnFunctions.ClsFunktionen.VbCrLf(1) +
                     "Folgender Fehler wurde festgestellt:" + OwnFunctions.ClsFunktionen.VbCrLf(1) +
-                    strWert, "Validierung", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    strFehler, "Validierung", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             mstrZertPin = Layer.ClsAllgLohnFunktionen.ModZertPin(clsPrimary.GetDataFieldValue("ZertPin", intI));
             mstrZertPfad = clsPrimary.GetDataFieldValue("ZertPath", intI);
             mstrStNrAG = clsPrimary.GetDataFieldValue("SteuerNr", intI);
             // mstrFiAmtNr takes the first four characters of the Ordnungsnummer only when the
-            // check succeeds. Otherwise it keeps its previous value. strWert is reused here after
+            // check succeeds. Otherwise it keeps its previous value. strFehler is reused here after
             // the data supplier check.
             if (OwnFunctions.CsElsterOrdnungsNr.OrdnungsNummerOk(clsPrimary.GetDataFieldValue("SteuerNr", intI),
                 Layer.ClsAllgLohnFunktionen.ModFiAmtBundesLand(clsPrimary.GetDataFieldIntValue("Bundesland", intI),
-                clsPrimary.GetDataFieldIntValue("BundeslandFi", intI)), ref mstrONR, ref strWert) == true)
+                clsPrimary.GetDataFieldIntValue("BundeslandFi", intI)), ref mstrONR, ref strFehler) == true)
             {
                 mstrFiAmtNr = OwnFunctions.ClsFunktionen.Left(mstrONR, 4, true);
             }
@@ -771,7 +771,7 @@ namespace Lohn
             int intPnr = 0;
             string strEricRueckgabe = "";
             string strElsterRueckgabe = "";
-            string strEvaField = "";
+            string strNdsFehler = "";
             // Präparatiton
             clsElstam.DrCollectionSet(drCol, pageHeight, pageWidth);
             clsElstam.InitDatenbankenAbholung();
@@ -866,19 +866,19 @@ namespace Lohn
                         while (blnAusfuehren == true)
                         {
                             // A return of -1 means the protocol holds no error block. Otherwise
-                            // strEvaField holds ';'-separated entries. Only entries containing
+                            // strNdsFehler holds ';'-separated entries. Only entries containing
                             // "ordnungsMerkmal" yield a personnel number, and only numbers > 0 are
                             // removed.
-                            if (Layer.clsElstamFunc.ModGetNdtFehlerFromTransferXML(strElsterRueckgabe, ref strEvaField) == -1)
+                            if (Layer.clsElstamFunc.ModGetNdtFehlerFromTransferXML(strElsterRueckgabe, ref strNdsFehler) == -1)
                             {
                                 blnAusfuehren = false;
                             }
                             else
                             {
                                 //String schneiden
-                                if (strEvaField != "")
+                                if (strNdsFehler != "")
                                 {
-                                    string[] arrString = strEvaField.Split(';');
+                                    string[] arrString = strNdsFehler.Split(';');
                                     intI = 0;
                                     for (intI = 0; intI < arrString.Length; intI++)
                                     {
@@ -886,8 +886,8 @@ namespace Lohn
                                         {
                                             if (OwnFunctions.ClsFunktionen.InStr(arrString[intI], "ordnungsMerkmal") > 0)
                                             {
-                                                int irNd1 = 0;
-                                                intPnr = OwnFunctions.ClsFunktionen.Val(Layer.clsElstamFunc.ModGetOrdnungsMerkmal(arrString[intI], ref irNd1));
+                                                int intPos = 0;
+                                                intPnr = OwnFunctions.ClsFunktionen.Val(Layer.clsElstamFunc.ModGetOrdnungsMerkmal(arrString[intI], ref intPos));
                                                 if (intPnr > 0)
                                                 {
                                                     // Rejected employees are removed from the
@@ -927,7 +927,7 @@ namespace Lohn
                     blnAusfuehren = true;
                     while (blnAusfuehren == true)
                     {
-                        if (Layer.clsElstamFunc.ModGetNdtFehlerFromTransferXML(strElsterRueckgabe, ref strEvaField) == -1)
+                        if (Layer.clsElstamFunc.ModGetNdtFehlerFromTransferXML(strElsterRueckgabe, ref strNdsFehler) == -1)
                         {
                             Layer.ClsAllgLohnFunktionen.ModLogDatei("ElsterFehler" + strElsterRueckgabe);
                             blnAusfuehren = false;
@@ -938,7 +938,7 @@ namespace Lohn
                             // the list box mirrors the error field as delivered.
                             ListBox1.Items.Add(intProtocolRv.ToString("0") + " Datenlieferung wurde überhaupt nicht verarbeitet");
                             //String schneiden
-                            string[] arrString = strEvaField.Split(';');
+                            string[] arrString = strNdsFehler.Split(';');
                             intI = 0;
                             for (intI = 0; intI < arrString.Length; intI++)
                             {
@@ -1127,7 +1127,7 @@ namespace Lohn
         /// </summary>   
         private void DruckenKopf(ref float T)
         {
-            string strStartDatum = "";
+            string strTitel = "";
             Font F1;
 
             // The caller's font is saved and restored at the end, so the body keeps its own font
@@ -1151,9 +1151,9 @@ namespace Lohn
             F = new Font(Fart, FontStyle.Bold);
 
             T += 0.4F;
-            strStartDatum = "Protokollanfrage";
+            strTitel = "Protokollanfrage";
             // The title is centered at half the right margin.
-            drCol.AddTextObjekt(F, Brushes.Black, strStartDatum, mdblRechterRand/2, T, "C");
+            drCol.AddTextObjekt(F, Brushes.Black, strTitel, mdblRechterRand/2, T, "C");
 
             Fart = new Font("Arial", 8);
             F = new Font(Fart, FontStyle.Bold);
@@ -1190,11 +1190,11 @@ namespace Lohn
             }
             OwnFunctions.ClsFunktionen.LbVerarbStatusFill(LbVerarbStatus, true, "Beginne Druck der Lohnsteuerbescheinigungen");
             progressBar1.Value = 0;
-            int intRc = clsLst.DataRecordCount();
+            int intAnzahl = clsLst.DataRecordCount();
             // The progress maximum equals the record count, and the bar advances by one per
             // certificate.
-            progressBar1.Maximum = intRc;
-            for (int i = 0; i < intRc; i++)
+            progressBar1.Maximum = intAnzahl;
+            for (int i = 0; i < intAnzahl; i++)
             {
                 DruckenLstBescheinigung(i);
                 // Building the certificate pages already resets Unterbrechungen in LoPersAllgemein
@@ -1256,7 +1256,7 @@ namespace Lohn
         private void DruckenLstBescheinigung(int c)
         {
             string strFreierWert = "";
-            string strTestWertName = "";
+            string strFreierWertName = "";
             string strFreierText = "";
 
             // Every certificate is added to the shared drCol, which DruckenBescheinigungen resets
@@ -1327,19 +1327,19 @@ namespace Lohn
             clsLstBesch.ArbAngKammer = clsLst.GetDataFieldDecValue("ArbAngKammer", c); ;
             // Test mit freiem Wert
             strFreierWert = clsLst.GetDataFieldValue("Wert", c);
-            strTestWertName = clsLst.GetDataFieldValue("WertName", c);
+            strFreierWertName = clsLst.GetDataFieldValue("WertName", c);
             strFreierText = clsLst.GetDataFieldValue("FreierText", c);
             // The free name, value and text are read from the row first and may be replaced
             // through the ref parameters before they are set on the certificate.
             Layer.ClsAllgLohnFunktionen.ModErgaenzeFreienText(mintMandNr,
                    clsLst.GetDataFieldIntValue("PersonalNr", c),
                    clsLst.GetDataFieldValue("TransferTicket", c),
-                   ref strTestWertName,
+                   ref strFreierWertName,
                    ref strFreierWert, ref strFreierText, false);
 
             clsLstBesch.FreierText = strFreierText;
             clsLstBesch.FreierWert = strFreierWert;
-            clsLstBesch.FreierWertName = strTestWertName;
+            clsLstBesch.FreierWertName = strFreierWertName;
 
             clsLstBesch.AgZuschussKv = clsLst.GetDataFieldDecValue("AgZuschussKv", c); ;
             clsLstBesch.AgZuschussPKv = clsLst.GetDataFieldDecValue("AgZuschussPKv", c); ;

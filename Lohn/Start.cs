@@ -18,7 +18,7 @@ namespace Lohn
     static void Main(string[] args)
     {
       int intMandant = 0;
-            string commnad = "";
+            string command = "";
             string[] arr_mandant;
            
 
@@ -26,7 +26,7 @@ namespace Lohn
             // entry is the client (Mandant) number; any further entries are ignored here.
             if (args.Count() > 0)
             {
-                commnad = args[0];
+                command = args[0];
                 if (args.Length > 1)
                 {
                     arr_mandant = args[1].Split(';');
@@ -37,7 +37,7 @@ namespace Lohn
             {
                 // With no arguments the program opens the data retrieval dialog for client 1 and
                 // sets the test flag.
-                commnad = "ELSTAM_DATENABH";
+                command = "ELSTAM_DATENABH";
                 intMandant = 1;
                 GlobalParam.DeuvTest = true;
             }
@@ -102,7 +102,7 @@ namespace Lohn
         TextBoxValidation.SetTbBackColor(GlobalParam.ColorTextBoxFocsFarbe);
 
         // An unknown command opens no dialog, and Main then returns, which ends the program.
-        switch (commnad)
+        switch (command)
         {
           case "LSTBPROT":
             ElsterLstbProt frm = new ElsterLstbProt();

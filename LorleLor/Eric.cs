@@ -170,7 +170,7 @@ namespace LorleLor
             }
         }
 
-        public eric_fehlercode Checkl_EricXml(string strXml, string strDatenartVersion, ref string strFehlertext)
+        public eric_fehlercode CheckEricXml(string strXml, string strDatenartVersion, ref string strFehlertext)
         {
             using (EricString xml = new EricString(strXml))
             using (EricString datenartVersion = new EricString(strDatenartVersion))

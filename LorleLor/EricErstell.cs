@@ -275,7 +275,7 @@ namespace LorleLor
                 eric = new Eric(homeDir, logDir, true);
                 // Datenübergabekpomponente
                 vorgang = new EricVorgang(eric);
-                uint hZert = 0;
+                uint transferHandle = 0;
                 EricZertifikat zert = null;
                 if (!string.IsNullOrEmpty(zertifikatPfad))
                 {
@@ -301,10 +301,10 @@ namespace LorleLor
 
                 titelZeile = "Erzeuge Transferheader";
                 Elster_Progress();
-                // An empty string is passed where the header call takes its vorgabe value.
-                string vorgabe = "";
+                // An empty string is passed where the header call takes its versionClient value.
+                string versionClient = "";
                 pruefRueckgabe = vorgang.ErzeugeTransferheader(datensatzDatei, verfahren, datenart, vorgangKz, testMerker,
-                    ELSTER_PRODUCER_ID, datenLieferant, vorgabe, oeffentlicherSchluessel, out xmlDaten);
+                    ELSTER_PRODUCER_ID, datenLieferant, versionClient, oeffentlicherSchluessel, out xmlDaten);
 
                 // Eric-XML lesen und überprüfen
                 titelZeile = "Check Eric-Xml";
@@ -364,7 +364,7 @@ namespace LorleLor
                     // fehlerText is filled from HoleFehlerText even when sending succeeds, so a
                     // non-empty text does not mean failure here; check the return code instead.
                     ericRueckgabe = vorgang.Sende(datenartVersion, zert, out xmlDaten, out serverantwort, true,
-                        ref hZert, true);
+                        ref transferHandle, true);
                     fehlerText = eric.HoleFehlerText(ericRueckgabe);
                     elsterRueckgabeXml = xmlDaten;
                     elsterServerAntwortXml = serverantwort;
@@ -376,7 +376,7 @@ namespace LorleLor
                     Elster_Progress();
                     string serverantwort;
                     ericRueckgabe = vorgang.Validiere(datenartVersion, zert, out xmlDaten, out serverantwort, validieren,
-                        ref hZert, true);
+                        ref transferHandle, true);
                     // On success the error text is forced empty, unlike the send branch.
                     if (ericRueckgabe == eric_fehlercode.ERIC_GLOBAL_NO_ERROR)
                         fehlerText = "";

@@ -162,7 +162,7 @@ namespace LorleLor {
 		/// Liefert vorhandene Pflichtfelder (Felder die leer sind, die aber belegt werden müssen, z.B. BIC/IBAN)
 		/// </summary>
 		public eric_fehlercode CheckEricXml(string xmlDaten, string datenart, ref string fehlertext) {
-			return this.eric.Checkl_EricXml(xmlDaten, datenart, ref fehlertext);
+			return this.eric.CheckEricXml(xmlDaten, datenart, ref fehlertext);
 		}
 
 		private eric_fehlercode Bearbeite(string datenartVersion, EricZertifikat zertifikat, out string rueckgabeXml, out string serverAntwortXml, bool sende, bool drucken, ref uint transferHandle, bool setzeTransferHandle) {

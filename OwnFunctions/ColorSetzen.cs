@@ -152,54 +152,53 @@ namespace OwnFunctions
 
         private void ButtonUebernahme_Click(object sender, EventArgs e)
         {
-            // Each colour is stored as "R;G;B" in that order, whatever the variable names say.
-            // Alpha is not stored. Example: Color.FromArgb(192, 192, 255) is written as
+            // Each colour is stored as "R;G;B" in that order. Alpha is not stored. Example: Color.FromArgb(192, 192, 255) is written as
             // "192;192;255".
-            string nrBlue;
-            string nrGreen;
             string nrRed;
+            string nrGreen;
+            string nrBlue;
             //
             // Farben übernehmen
             //
             //
-            nrBlue = this.BackColor.R.ToString();
+            nrRed = this.BackColor.R.ToString();
             nrGreen = this.BackColor.G.ToString();
-            nrRed = this.BackColor.B.ToString();
-            OwnFunctions.IniFiles.Write("FarbenSettings", "FormBackColor", nrBlue + ";" + nrGreen + ";" + nrRed);
+            nrBlue = this.BackColor.B.ToString();
+            OwnFunctions.IniFiles.Write("FarbenSettings", "FormBackColor", nrRed + ";" + nrGreen + ";" + nrBlue);
             // Each value goes both to the settings file and to GlobalParam, so forms opened later
             // use it without rereading the file.
             GlobalParam.ColorForm = this.BackColor;
             //
-            nrBlue = groupBox1.BackColor.R.ToString();
+            nrRed = groupBox1.BackColor.R.ToString();
             nrGreen = groupBox1.BackColor.G.ToString();
-            nrRed = groupBox1.BackColor.B.ToString();
-            OwnFunctions.IniFiles.Write("FarbenSettings", "GroupBoxBackColor", nrBlue + ";" + nrGreen + ";" + nrRed);
+            nrBlue = groupBox1.BackColor.B.ToString();
+            OwnFunctions.IniFiles.Write("FarbenSettings", "GroupBoxBackColor", nrRed + ";" + nrGreen + ";" + nrBlue);
             GlobalParam.ColorGroup = groupBox1.BackColor;
             //
-            nrBlue = label2.ForeColor.R.ToString();
+            nrRed = label2.ForeColor.R.ToString();
             nrGreen = label2.ForeColor.G.ToString();
-            nrRed = label2.ForeColor.B.ToString();
-            OwnFunctions.IniFiles.Write("FarbenSettings", "LabelForeColor", nrBlue + ";" + nrGreen + ";" + nrRed);
+            nrBlue = label2.ForeColor.B.ToString();
+            OwnFunctions.IniFiles.Write("FarbenSettings", "LabelForeColor", nrRed + ";" + nrGreen + ";" + nrBlue);
             GlobalParam.ColorLabelForeColor = label2.ForeColor;
             //
-            nrBlue = label1.ForeColor.R.ToString();
+            nrRed = label1.ForeColor.R.ToString();
             nrGreen = label1.ForeColor.G.ToString();
-            nrRed = label1.ForeColor.B.ToString();
-            OwnFunctions.IniFiles.Write("FarbenSettings", "UeberschriftForeColor", nrBlue + ";" + nrGreen + ";" + nrRed);
+            nrBlue = label1.ForeColor.B.ToString();
+            OwnFunctions.IniFiles.Write("FarbenSettings", "UeberschriftForeColor", nrRed + ";" + nrGreen + ";" + nrBlue);
             GlobalParam.ColorTextBoxUeberschriftForeColor = label1.ForeColor;
             //
-            nrBlue = label1.BackColor.R.ToString();
+            nrRed = label1.BackColor.R.ToString();
             nrGreen = label1.BackColor.G.ToString();
-            nrRed = label1.BackColor.B.ToString();
-            OwnFunctions.IniFiles.Write("FarbenSettings", "UeberschriftBackColor", nrBlue + ";" + nrGreen + ";" + nrRed);
+            nrBlue = label1.BackColor.B.ToString();
+            OwnFunctions.IniFiles.Write("FarbenSettings", "UeberschriftBackColor", nrRed + ";" + nrGreen + ";" + nrBlue);
             GlobalParam.ColorTextBoxUeberschriftBackColor = label1.BackColor;
             //
-            nrBlue = label1.BackColor.R.ToString();
+            nrRed = label1.BackColor.R.ToString();
             nrGreen = label1.BackColor.G.ToString();
-            nrRed = label1.BackColor.B.ToString();
+            nrBlue = label1.BackColor.B.ToString();
             // LabelBackColor gets label1's back colour, the same value stored as
             // UeberschriftBackColor just above.
-            OwnFunctions.IniFiles.Write("FarbenSettings", "LabelBackColor", nrBlue + ";" + nrGreen + ";" + nrRed);
+            OwnFunctions.IniFiles.Write("FarbenSettings", "LabelBackColor", nrRed + ";" + nrGreen + ";" + nrBlue);
             GlobalParam.ColorLabelBackColor = label1.BackColor;
             //
             if (checkBox1.Checked)
@@ -216,62 +215,62 @@ namespace OwnFunctions
             }
             // Stripfarben
 
-            nrBlue = toolStrip1.BackColor.R.ToString();
+            nrRed = toolStrip1.BackColor.R.ToString();
             nrGreen = toolStrip1.BackColor.G.ToString();
-            nrRed = toolStrip1.BackColor.B.ToString();
-            OwnFunctions.IniFiles.Write("FarbenSettings", "ToolbarBackColor", nrBlue + ";" + nrGreen + ";" + nrRed);
+            nrBlue = toolStrip1.BackColor.B.ToString();
+            OwnFunctions.IniFiles.Write("FarbenSettings", "ToolbarBackColor", nrRed + ";" + nrGreen + ";" + nrBlue);
             GlobalParam.ColorToolbarBackColor = toolStrip1.BackColor;
 
             // Focus
-            nrBlue = textBox1.BackColor.R.ToString();
+            nrRed = textBox1.BackColor.R.ToString();
             nrGreen = textBox1.BackColor.G.ToString();
-            nrRed = textBox1.BackColor.B.ToString();
-            OwnFunctions.IniFiles.Write("FarbenSettings", "TextBoxFocusBackColor", nrBlue + ";" + nrGreen + ";" + nrRed);
+            nrBlue = textBox1.BackColor.B.ToString();
+            OwnFunctions.IniFiles.Write("FarbenSettings", "TextBoxFocusBackColor", nrRed + ";" + nrGreen + ";" + nrBlue);
             GlobalParam.ColorTextBoxFocsFarbe = textBox1.BackColor;
             // Buttonfarben
             
-            nrBlue = ButtonBtBackColor.BackColor.R.ToString();
+            nrRed = ButtonBtBackColor.BackColor.R.ToString();
             nrGreen = ButtonBtBackColor.BackColor.G.ToString();
-            nrRed = ButtonBtBackColor.BackColor.B.ToString();
-            OwnFunctions.IniFiles.Write("FarbenSettings", "ButtonBackColor", nrBlue + ";" + nrGreen + ";" + nrRed);
+            nrBlue = ButtonBtBackColor.BackColor.B.ToString();
+            OwnFunctions.IniFiles.Write("FarbenSettings", "ButtonBackColor", nrRed + ";" + nrGreen + ";" + nrBlue);
             GlobalParam.ColorButtonBackColorFarbe = ButtonBtBackColor.BackColor;
             //
-            nrBlue = ButtonBtForeColor.ForeColor.R.ToString();
+            nrRed = ButtonBtForeColor.ForeColor.R.ToString();
             nrGreen = ButtonBtForeColor.ForeColor.G.ToString();
-            nrRed = ButtonBtForeColor.ForeColor.B.ToString();
-            OwnFunctions.IniFiles.Write("FarbenSettings", "ButtonForeColor", nrBlue + ";" + nrGreen + ";" + nrRed);
+            nrBlue = ButtonBtForeColor.ForeColor.B.ToString();
+            OwnFunctions.IniFiles.Write("FarbenSettings", "ButtonForeColor", nrRed + ";" + nrGreen + ";" + nrBlue);
             GlobalParam.ColorButtonForeColorFarbe = ButtonBtForeColor.ForeColor;
             //
-            nrBlue = PanelAuswahl.BackColor.R.ToString();
+            nrRed = PanelAuswahl.BackColor.R.ToString();
             nrGreen = PanelAuswahl.BackColor.G.ToString();
-            nrRed = PanelAuswahl.BackColor.B.ToString();
-            OwnFunctions.IniFiles.Write("FarbenSettings", "AuswahlBackColor", nrBlue + ";" + nrGreen + ";" + nrRed);
+            nrBlue = PanelAuswahl.BackColor.B.ToString();
+            OwnFunctions.IniFiles.Write("FarbenSettings", "AuswahlBackColor", nrRed + ";" + nrGreen + ";" + nrBlue);
             GlobalParam.ColorAuswahlBackColorFarbe = PanelAuswahl.BackColor;
             //
             // Hintergrundbild
             //
             OwnFunctions.IniFiles.Write("HintergrundBild", "PfadName", TbHintergrundBild.Text);
             // Info-Farben Neu
-            nrBlue = PanelInfo.BackColor.R.ToString();
+            nrRed = PanelInfo.BackColor.R.ToString();
             nrGreen = PanelInfo.BackColor.G.ToString();
-            nrRed = PanelInfo.BackColor.B.ToString();
-            OwnFunctions.IniFiles.Write("FarbenSettings", "PanelInfoBackColor", nrBlue + ";" + nrGreen + ";" + nrRed);
+            nrBlue = PanelInfo.BackColor.B.ToString();
+            OwnFunctions.IniFiles.Write("FarbenSettings", "PanelInfoBackColor", nrRed + ";" + nrGreen + ";" + nrBlue);
             GlobalParam.ColorInfoPanelBackColor = PanelInfo.BackColor;
             // The info label's back colour is forced to Transparent before it is read.
             // Color.Transparent has R, G and B of 255 and alpha 0, so "255;255;255" is written and
             // the alpha is lost.
             LbInfoText.BackColor = Color.Transparent;
-            nrBlue = LbInfoText.BackColor.R.ToString();
+            nrRed = LbInfoText.BackColor.R.ToString();
             nrGreen = LbInfoText.BackColor.G.ToString();
-            nrRed = LbInfoText.BackColor.B.ToString();
-            OwnFunctions.IniFiles.Write("FarbenSettings", "LabelInfoBackColor", nrBlue + ";" + nrGreen + ";" + nrRed);
+            nrBlue = LbInfoText.BackColor.B.ToString();
+            OwnFunctions.IniFiles.Write("FarbenSettings", "LabelInfoBackColor", nrRed + ";" + nrGreen + ";" + nrBlue);
             // GlobalParam keeps the transparent value itself, not the stored white.
             GlobalParam.ColorInfoLabelBackColor = Color.Transparent;
             //
-            nrBlue = LbInfoText.ForeColor.R.ToString();
+            nrRed = LbInfoText.ForeColor.R.ToString();
             nrGreen = LbInfoText.ForeColor.G.ToString();
-            nrRed = LbInfoText.ForeColor.B.ToString();
-            OwnFunctions.IniFiles.Write("FarbenSettings", "LabelInfoForeColor", nrBlue + ";" + nrGreen + ";" + nrRed);
+            nrBlue = LbInfoText.ForeColor.B.ToString();
+            OwnFunctions.IniFiles.Write("FarbenSettings", "LabelInfoForeColor", nrRed + ";" + nrGreen + ";" + nrBlue);
             GlobalParam.ColorInfoLabelForeColor = LbInfoText.ForeColor;
             
         }

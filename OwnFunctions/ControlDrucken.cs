@@ -46,17 +46,17 @@ namespace OwnFunctions
             Image img = CaptureControl(m_ControlToPrint);
             // This is the height the image needs at full margin width. For example, a 400x200
             // image in a 700-wide box gives 350.
-            int imgWidth = img.Height * e.MarginBounds.Width / img.Width;
+            int imgHeight = img.Height * e.MarginBounds.Width / img.Width;
             Rectangle rect;
 
             // If that height does not fit, the image is fitted to the margin height instead and
             // its width shrinks in proportion.
-            if (imgWidth > e.MarginBounds.Height)
+            if (imgHeight > e.MarginBounds.Height)
             {
                 rect = new Rectangle(e.MarginBounds.X, e.MarginBounds.Y, img.Width * e.MarginBounds.Height / img.Height, e.MarginBounds.Height);
             }
             else
-                rect = new Rectangle(e.MarginBounds.X, e.MarginBounds.Y, e.MarginBounds.Width, imgWidth);
+                rect = new Rectangle(e.MarginBounds.X, e.MarginBounds.Y, e.MarginBounds.Width, imgHeight);
 
             e.Graphics.DrawImage(img, rect);
         }

@@ -419,13 +419,13 @@ namespace OwnFunctions
             if (e.KeyChar != (char)8)
             {
                 List<KeyPressEventArgs> lstE = new List<KeyPressEventArgs>();
-                int iDecimal = -1;
+                int iDP = -1;
 
-                iDecimal = selected.IndexOf(':');
+                iDP = selected.IndexOf(':');
                 // A colon is accepted only as the third character, after two characters and with
                 // none present yet. Digits are not limited here; ZeitKomplettieren shapes the
                 // result on Leave.
-                if (e.KeyChar == ':' && iDecimal == -1 && txtLength == 2 && iDecimal == -1 && selected.Length >= 1)
+                if (e.KeyChar == ':' && iDP == -1 && txtLength == 2 && iDP == -1 && selected.Length >= 1)
                 {
                     lstE.Add(e);
                 }

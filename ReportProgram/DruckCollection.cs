@@ -15,7 +15,7 @@ namespace ReportProgram
 
         //Bereich für den PrintDocumet
         private ArrayList pageCol;
-        private PrintElement oText;
+        private PrintElement oElement;
 
         /// <summary>
         /// col stays null here, so PageCollectionAddAndNewArrayList must run before the first Add
@@ -69,31 +69,31 @@ namespace ReportProgram
         public void AddTextObjekt(Font F, Brush B, string text, float l, float t, string align = "L")
         {
             if (F == null) F = new Font("Arial", 10);
-            oText = new PrintElement();
-            oText.AddTextObjekt(F, B, text, l, t, align);
-            col.Add(oText);
+            oElement = new PrintElement();
+            oElement.AddTextObjekt(F, B, text, l, t, align);
+            col.Add(oElement);
         }
 
         public void AddImageObjekt(Image im, Rectangle rec, float x1, float y1, float width, float height)
         {
-            oText = new PrintElement();
-            oText.AddImageObjekt(im, rec, x1, y1, width, height);
-            col.Add(oText);
+            oElement = new PrintElement();
+            oElement.AddImageObjekt(im, rec, x1, y1, width, height);
+            col.Add(oElement);
         }
 
         public void AddImageScaleObjekt(Image im, float x1, float y1, float width, float height)
         {
-            oText = new PrintElement();
-            oText.AddImageSacleObjekt(im, x1, y1, width, height);
-            col.Add(oText);
+            oElement = new PrintElement();
+            oElement.AddImageSacleObjekt(im, x1, y1, width, height);
+            col.Add(oElement);
         }
 
         public void AddLineObjekt(Brush B, float dicke, float x1, float y1, float x2, float y2)
         {
             Pen pen = new Pen(B, dicke);
-            oText = new PrintElement();
-            oText.AddLineObjekt(pen, x1, y1, x2, y2);
-            col.Add(oText);
+            oElement = new PrintElement();
+            oElement.AddLineObjekt(pen, x1, y1, x2, y2);
+            col.Add(oElement);
         }
 
         /// <summary>
@@ -118,9 +118,9 @@ namespace ReportProgram
             {
                 pen = new Pen(B, dicke);
             }
-            oText = new PrintElement();
-            oText.AddRectangleObjekt(pen, x1, y1, x2, y2);
-            col.Add(oText);
+            oElement = new PrintElement();
+            oElement.AddRectangleObjekt(pen, x1, y1, x2, y2);
+            col.Add(oElement);
         }
 
         /// <summary>
@@ -132,37 +132,37 @@ namespace ReportProgram
             x2 = x2 - x1;
             y2 = y2 - y1;
             Pen pen = new Pen(B, dicke);
-            oText = new PrintElement();
-            oText.AddRectangleObjekt(pen, x1, y1, x2, y2);
-            col.Add(oText);
+            oElement = new PrintElement();
+            oElement.AddRectangleObjekt(pen, x1, y1, x2, y2);
+            col.Add(oElement);
         }
 
         public void AddFillRectangleObjekt(Brush b, float x1, float y1, float x2, float y2)
         {
-            oText = new PrintElement();
-            oText.AddFillRectangleObjekt(b, x1, y1, x2, y2);
-            col.Add(oText);
+            oElement = new PrintElement();
+            oElement.AddFillRectangleObjekt(b, x1, y1, x2, y2);
+            col.Add(oElement);
         }
 
         public void AddFillPolygonObjekt(Brush b, PointF[] p)
         {
-            oText = new PrintElement();
-            oText.AddFillPolygonObjekt(b, p);
-            col.Add(oText);
+            oElement = new PrintElement();
+            oElement.AddFillPolygonObjekt(b, p);
+            col.Add(oElement);
         }
 
         public void AddDrawCircle(Pen p, float centerX, float centerY, float radius)
         {
-            oText = new PrintElement();
-            oText.AddDrawCircle(p, centerX, centerY, radius);
-            col.Add(oText);
+            oElement = new PrintElement();
+            oElement.AddDrawCircle(p, centerX, centerY, radius);
+            col.Add(oElement);
         }
 
         public void AddFillCircle(Brush b, float centerX, float centerY, float radius)
         {
-            oText = new PrintElement();
-            oText.AddFillCircle(b, centerX, centerY, radius);
-            col.Add(oText);
+            oElement = new PrintElement();
+            oElement.AddFillCircle(b, centerX, centerY, radius);
+            col.Add(oElement);
         }
 
         public void PagePrint(int pageColIndex, System.Drawing.Printing.PrintPageEventArgs e)

@@ -75,7 +75,7 @@ namespace ReportProgram
         /// Zero-based index of the page shown. The page box shows it plus one, and StartPage takes
         /// it as is. Load resets it to 0 when there are pages.
         /// </summary>
-        private int mintCount = 1;
+        private int mintSeitenIndex = 1;
         //------------------------------------------------------------
         public DruckVorschau()
         {
@@ -114,7 +114,7 @@ namespace ReportProgram
             {
                 toolStripTBFirst.Text = "1";
                 toolStripTBLast.Text = pageCol.Count.ToString();
-                mintCount = 0;
+                mintSeitenIndex = 0;
                 this.maxPage = pageCol.Count;
                 printPreviewControl1.StartPage = 0;
             }
@@ -144,19 +144,19 @@ namespace ReportProgram
         #region Toolstrip-Event Handlers
         private void TbMoveFirst_Click(object sender, EventArgs e)
         {
-            this.mintCount = 0;
-            this.toolStripTBFirst.Text = string.Format("{0:d}", this.mintCount + 1);
-            printPreviewControl1.StartPage = this.mintCount;
+            this.mintSeitenIndex = 0;
+            this.toolStripTBFirst.Text = string.Format("{0:d}", this.mintSeitenIndex + 1);
+            printPreviewControl1.StartPage = this.mintSeitenIndex;
         }
 
         private void TbMoveNext_Click(object sender, EventArgs e)
         {
             // Stops at the last zero-based index, maxPage - 1.
-            if (this.mintCount < maxPage - 1)
+            if (this.mintSeitenIndex < maxPage - 1)
             {
-                this.mintCount++;
-                this.toolStripTBFirst.Text = string.Format("{0:d}", this.mintCount + 1);
-                printPreviewControl1.StartPage = this.mintCount;
+                this.mintSeitenIndex++;
+                this.toolStripTBFirst.Text = string.Format("{0:d}", this.mintSeitenIndex + 1);
+                printPreviewControl1.StartPage = this.mintSeitenIndex;
             }
         }
         private void TbMoveLast_Click(object sender, EventArgs e)
@@ -166,18 +166,18 @@ namespace ReportProgram
             {
                 return;
             }
-            this.mintCount = maxPage - 1;
-            this.toolStripTBFirst.Text = string.Format("{0:d}", this.mintCount + 1);
-            printPreviewControl1.StartPage = this.mintCount;
+            this.mintSeitenIndex = maxPage - 1;
+            this.toolStripTBFirst.Text = string.Format("{0:d}", this.mintSeitenIndex + 1);
+            printPreviewControl1.StartPage = this.mintSeitenIndex;
         }
 
         private void TbMovePrevious_Click(object sender, EventArgs e)
         {
-            if (this.mintCount > 0)
+            if (this.mintSeitenIndex > 0)
             {
-                this.mintCount--;
-                this.toolStripTBFirst.Text = string.Format("{0:d}", this.mintCount + 1);
-                printPreviewControl1.StartPage = this.mintCount;
+                this.mintSeitenIndex--;
+                this.toolStripTBFirst.Text = string.Format("{0:d}", this.mintSeitenIndex + 1);
+                printPreviewControl1.StartPage = this.mintSeitenIndex;
             }
         }
 
@@ -250,9 +250,9 @@ namespace ReportProgram
                 }
                 else if (Seite.AktuelleSeiteDrucken == true)
                 {
-                    // One-based current page, e.g. mintCount 2 gives pages 3 to 3.
-                    FromPage = mintCount + 1;
-                    BisPage = mintCount + 1;
+                    // One-based current page, e.g. mintSeitenIndex 2 gives pages 3 to 3.
+                    FromPage = mintSeitenIndex + 1;
+                    BisPage = mintSeitenIndex + 1;
                 }
                 else
                 {

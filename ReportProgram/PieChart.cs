@@ -64,14 +64,14 @@ namespace ReportProgram
             Bitmap bmp = new Bitmap(size, size);
             Graphics g = Graphics.FromImage((Image)bmp);
 
-            float temp = 0;
+            float fSumme = 0;
             for (int i = 0; i < data.Count; i++)
-                temp += data[i].Item2;
+                fSumme += data[i].Item2;
 
             for (int i = 0; i < data.Count; i++)
             {
-                g.FillPie(new SolidBrush(DetermineColor(degree)), new Rectangle(0, 0, size, size), degree, ((data[i].Item2 / temp) * 360));
-                degree += ((data[i].Item2 / temp) * 360);
+                g.FillPie(new SolidBrush(DetermineColor(degree)), new Rectangle(0, 0, size, size), degree, ((data[i].Item2 / fSumme) * 360));
+                degree += ((data[i].Item2 / fSumme) * 360);
             }
 
             return bmp;
