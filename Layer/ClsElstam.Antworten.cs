@@ -207,7 +207,7 @@ namespace Layer
 			// Cuts the reply after the closing Elster tag so data appended behind it is dropped;
 			// without that tag the text is returned unchanged.
 			int intE = 0;
-			intE = (int)ClsFunktionen.InStr(strValue, "</Elster>", 0, true);
+			intE = ClsFunktionen.InStr(strValue, "</Elster>", 0, true);
 			if (intE > 0)
 			{
 				return ClsFunktionen.Left(strValue, intE + 8, true);
@@ -236,26 +236,26 @@ namespace Layer
 			// Each key is looked up first without and then with a blank before the equals sign;
 			// the spelling that was found is kept so it can be stripped from the value later.
 			typePart = "type=";
-			int intType = (int)ClsFunktionen.InStr(strAgCode, typePart, 0, true);
+			int intType = ClsFunktionen.InStr(strAgCode, typePart, 0, true);
 			if (intType == 0)
 			{
 				typePart = "type =";
-				intType = (int)ClsFunktionen.InStr(strAgCode, typePart, 0, true);
+				intType = ClsFunktionen.InStr(strAgCode, typePart, 0, true);
 			}
 
 			codePart = "code=";
-			int intCode = (int)ClsFunktionen.InStr(strAgCode, codePart, 0, true);
+			int intCode = ClsFunktionen.InStr(strAgCode, codePart, 0, true);
 			if (intCode == 0)
 			{
 				codePart = "code =";
-				intCode = (int)ClsFunktionen.InStr(strAgCode, codePart, 0, true);
+				intCode = ClsFunktionen.InStr(strAgCode, codePart, 0, true);
 			}
 			messagePart = "message=";
-			int intMessage = (int)ClsFunktionen.InStr(strAgCode, messagePart, 0, true);
+			int intMessage = ClsFunktionen.InStr(strAgCode, messagePart, 0, true);
 			if (intMessage == 0)
 			{
 				messagePart = "message =";
-				intMessage = (int)ClsFunktionen.InStr(strAgCode, messagePart, 0, true);
+				intMessage = ClsFunktionen.InStr(strAgCode, messagePart, 0, true);
 			}
 			// The three keys are ordered by where they occur, so that each value is read from its
 			// own key up to the key that follows it. A key that is absent has position 0 and
@@ -364,11 +364,11 @@ namespace Layer
 			int intE;
 			string strR = "";
 			int intN = 0;
-			intN = (int)ClsFunktionen.InStr(strValue, strNextValue, 0, true);
-			intM = (int)ClsFunktionen.InStr(strValue, strArt, 0, true);
+			intN = ClsFunktionen.InStr(strValue, strNextValue, 0, true);
+			intM = ClsFunktionen.InStr(strValue, strArt, 0, true);
 			if (intM > 0 && strValue.Length > strArt.Length)
 			{
-				intE = (int)ClsFunktionen.InStr(strValue, "</", intM, true);
+				intE = ClsFunktionen.InStr(strValue, "</", intM, true);
 				if (intE > 0)
 				{
 					strR = ClsFunktionen.Mid(strValue, intM, intE - intM - 1);
@@ -387,7 +387,7 @@ namespace Layer
 					{
 						intM = 1;
 					}
-					intM = (int)ClsFunktionen.InStr(strR, strNextValue, intM, true);
+					intM = ClsFunktionen.InStr(strR, strNextValue, intM, true);
 					if (intM > 0 && intM > 2)
 					{
 						strR = ClsFunktionen.Left(strR, intM - 1, true);
@@ -410,7 +410,7 @@ namespace Layer
 			// starts the text; requiring a position above 1 keeps the length passed to Left
 			// positive.
 			int intM = 0;
-			intM = (int)ClsFunktionen.InStr(strVar, "code", 0, true);
+			intM = ClsFunktionen.InStr(strVar, "code", 0, true);
 			if (intM > 1)
 			{
 				return ClsFunktionen.Left(strVar, intM - 1, true);
@@ -449,7 +449,7 @@ namespace Layer
 			string strReturn = "";
 			int intLen = 0;
 
-			intM = (int)ClsFunktionen.InStr(strBlock, strTagValue, 0, true);
+			intM = ClsFunktionen.InStr(strBlock, strTagValue, 0, true);
 			if (intM > 0)
 			{
 				intLen = strBlock.Length;
@@ -514,7 +514,7 @@ namespace Layer
 			int intCounter = 0;
 			string strChar;
 			string strReturn = "";
-			intCounter = (int)ClsFunktionen.InStr(strVar, "code=", 0, true);
+			intCounter = ClsFunktionen.InStr(strVar, "code=", 0, true);
 			if (intCounter > 0)
 			{
 				intCounter = intCounter + 5;

@@ -36,13 +36,13 @@ namespace Layer
             clsPersElstam.SetDataViewFieldValue("ArbAustritt", b, mrsDatenteil.GetDataFieldValue("ArbAustritt", c2));
             clsPersElstam.SetDataViewFieldBoolValue("HauptArbGeber", b, mrsDatenteil.GetDataFieldBoolValue("HauptArbGeber", c2));
             clsPersElstam.SetDataViewFieldIntValue("Steuerklasse", b, 0);
-            clsPersElstam.SetDataViewFieldDecValue("KinderFaktor", b, 0 * 1m);
+            clsPersElstam.SetDataViewFieldDecValue("KinderFaktor", b, 0m);
             clsPersElstam.SetDataViewFieldValue("ReligionAn", b, "");
             clsPersElstam.SetDataViewFieldValue("ReligionEheg", b, "");
-            clsPersElstam.SetDataViewFieldDecValue("FreiBetragJahr", b, 0 * 1m);
-            clsPersElstam.SetDataViewFieldDecValue("FreiBetragMonat", b, 0 * 1m);
-            clsPersElstam.SetDataViewFieldDecValue("HinzuBetragJahr", b, 0 * 1m);
-            clsPersElstam.SetDataViewFieldDecValue("HinzuBetragMonat", b, 0 * 1m);
+            clsPersElstam.SetDataViewFieldDecValue("FreiBetragJahr", b, 0m);
+            clsPersElstam.SetDataViewFieldDecValue("FreiBetragMonat", b, 0m);
+            clsPersElstam.SetDataViewFieldDecValue("HinzuBetragJahr", b, 0m);
+            clsPersElstam.SetDataViewFieldDecValue("HinzuBetragMonat", b, 0m);
             clsPersElstam.SetDataViewFieldBoolValue("Storno", b, blnStorno);
             clsPersElstam.SetDataViewFieldValue("TransferTicket", b, mstrTransferTicket);
             clsPersElstam.SetDataViewFieldValue("AnCodeUndMessage", b, "");

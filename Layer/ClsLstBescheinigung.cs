@@ -774,7 +774,7 @@ namespace Layer
                 else
                 {
                     drCol.AddTextObjekt(F, Brushes.Black, "Lohnsteuerbescheinigung für das ", dblLinksSpalte1, T, "L");
-                    T = T + (float)0.5f;
+                    T = T + 0.5f;
                     drCol.AddTextObjekt(F, Brushes.Black, "Kalenderjahr " + mintJahr.ToString("0"), dblLinksSpalte1, T, "L");
                 }
             }
@@ -964,7 +964,7 @@ namespace Layer
             T = T + (float)0.35;
             drCol.AddLineObjekt(Brushes.Black, 0.2F, mdblPosLinks - 0.2F, T, mdblPosRechts, T);
 
-            T = T + (float)0.1f;
+            T = T + 0.1f;
             Fart = new Font("Arial", 7);
             F = new Font(Fart, FontStyle.Regular);
 
@@ -983,10 +983,10 @@ namespace Layer
             F = new Font(Fart, FontStyle.Regular);
 
             drCol.AddTextObjekt(F, Brushes.Black, "auf Arbeitslohn ", mdblPosLinks + (float)0.5, T, "L");
-            T = T + (float)0.3f;
+            T = T + 0.3f;
             drCol.AddLineObjekt(Brushes.Black, 0.2F, mdblPosLinks - 0.2f, T, mdblPosRechts, T);
 
-            T = T + (float)0.1f;
+            T = T + 0.1f;
             Fart = new Font("Arial", 7);
             F = new Font(Fart, FontStyle.Regular);
             // The list of allowed capital letters depends on the year. Only 2022 includes E.
@@ -1094,7 +1094,7 @@ namespace Layer
             // sub-rows. Row 16 has no amount field.
             drCol.AddLineObjekt(Brushes.Black, 0.2F, mdblPosLinks + (float)3.8, T, mdblPosLinks + (float)3.8, T + (float)1.25);
             // einmal kleine Zeile
-            T = T + (float)0.3f;
+            T = T + 0.3f;
 
             Fart = new Font("Arial", 7);
             F = new Font(Fart, FontStyle.Regular);
@@ -1146,7 +1146,7 @@ namespace Layer
             drCol.AddLineObjekt(Brushes.Black, 0.2F, mdblPosLinks + (float)3.8, T, mdblPosLinks + (float)3.8, T + (float)1.3);
 
             // einmal kleine Zeile
-            T = T + (float)0.3f;
+            T = T + 0.3f;
 
             Fart = new Font("Arial", 7);
             F = new Font(Fart, FontStyle.Regular);
@@ -1184,7 +1184,7 @@ namespace Layer
             drCol.AddLineObjekt(Brushes.Black, 0.2F, mdblPosLinks + (float)3.8, T, mdblPosLinks + (float)3.8, T + (float)1.3);
 
             // einmal kleine Zeile
-            T = T + (float)0.3f;
+            T = T + 0.3f;
 
             Fart = new Font("Arial", 7);
             F = new Font(Fart, FontStyle.Regular);
@@ -1224,7 +1224,7 @@ namespace Layer
             drCol.AddLineObjekt(Brushes.Black, 0.2F, mdblPosLinks + (float)3.8, T + (float)1.2, mdblPosRechts, T + (float)1.2);
 
             // einmal kleine Zeile
-            T = T + (float)0.3f;
+            T = T + 0.3f;
             Fart = new Font("Arial", 7);
             F = new Font(Fart, FontStyle.Regular);
 

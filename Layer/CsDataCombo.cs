@@ -226,7 +226,7 @@ namespace Layer
                 dr = dt.NewRow();
                 // i.ToString("0") writes no leading zero, giving "1 - " through "12 - ". Monat is
                 // a string column, so "10" to "12" would sort between "1" and "2".
-                cboListField = Convert.ToString(i.ToString("0") + " - " + ModMonat(i, false));
+                cboListField = i.ToString("0") + " - " + ModMonat(i, false);
                 dr["Monat"] = i;
                 dr["cboListField"] = cboListField;
                 dt.Rows.Add(dr);
@@ -257,7 +257,7 @@ namespace Layer
             for (int i = firstJahr; i <= lastJahr; i++)
             {
                 dr = dt.NewRow();
-                cboListField = Convert.ToString(i.ToString("0"));
+                cboListField = i.ToString("0");
                 dr["Jahr"] = i;
                 dr["cboListField"] = cboListField;
                 dt.Rows.Add(dr);
@@ -410,7 +410,7 @@ namespace Layer
             {
                 dr = dt.NewRow();
                 dr["cboBoundColumn"] = i;
-                dr["cboListField"] = Convert.ToString(i.ToString("0"));
+                dr["cboListField"] = i.ToString("0");
                 dt.Rows.Add(dr);
                 dr = null;
             }

@@ -394,7 +394,7 @@ namespace Layer
         {            
             KkBnrDataSet.DataViewFilter(strFilter);
 
-            if(Convert.ToInt32(KkBnrDataSet.DataRecordCount()) > 0)
+            if(KkBnrDataSet.DataRecordCount() > 0)
             {
                 strKassenArt = KkBnrDataSet.GetDataFieldValue("KassenArt", 0);
                 strRzBnr = KkBnrDataSet.GetDataFieldValue("WTL_BNR", 0);

@@ -96,8 +96,7 @@ namespace Lohn
 		{
 			try
 			{
-				string strStatus = mclsElstam.mstrDescribeStatus;
-				ListBox2.Items.Add(strStatus);
+				ListBox2.Items.Add(mclsElstam.mstrDescribeStatus);
 			}
 			catch
 			{
@@ -106,8 +105,7 @@ namespace Lohn
 		}
 		private void Elstam_DescribeProgress(object objSender, EventArgs e)
 		{
-			string strProg = mclsElstam.mstrDescribeProgress;
-			OwnFunctions.ClsFunktionen.LbVerarbStatusFill(LbVerarbStatus, true, strProg);
+			OwnFunctions.ClsFunktionen.LbVerarbStatusFill(LbVerarbStatus, true, mclsElstam.mstrDescribeProgress);
 		}
 		private void DruckPositionenBelegen()
 		{
@@ -116,7 +114,6 @@ namespace Lohn
 		{
 			if (landScape)
 			{
-				float dblDifferenz = mdblRechterRand;
 
 			}
 		}
@@ -512,7 +509,7 @@ namespace Lohn
 		{
 			string strDrSetting = IniFiles.GetSetting("DruckSettings", mstrSettingName, this.drSetting.SetDruckSettings());
 			this.drSetting.GetDruckSettings(strDrSetting, "");
-			fontSize = (float)this.drSetting.FontSize;
+			fontSize = this.drSetting.FontSize;
 			fontName = this.drSetting.FontName;
 			if (this.drSetting.LandScape == true)
 				toolStripPrinterName.Text = this.drSetting.PrinterName + ClsFunktionen.VbCrLf() + "Querformat";
@@ -530,9 +527,7 @@ namespace Lohn
 		/// </summary>
 		private void ShowPrintDialog()
 		{
-			string strUeberschrift;
-			strUeberschrift = "Druckerauswahl";
-			OwnFunctions.ClsFunktionen.LbVerarbStatusFill(LbVerarbStatus, true, strUeberschrift);
+			OwnFunctions.ClsFunktionen.LbVerarbStatusFill(LbVerarbStatus, true, "Druckerauswahl");
 			DialogResult result;
 
 			if (!String.IsNullOrEmpty(this.drSetting.PrinterName))
@@ -1046,16 +1041,14 @@ namespace Lohn
 
 		private bool ValidateRefDatum(string strDatum)
 		{
-			bool bVal = false;
-
 			if (ClsFunktionen.StringCompareKleiner(strDatum, "2013/01/01"))
 			{
-				return bVal;
+				return false;
 			}
 
 			if (ClsFunktionen.StringCompareGroesser(strDatum, ClsFunktionen.DtosToday(false)))
 			{
-				return bVal;
+				return false;
 			}
 
 			return true;

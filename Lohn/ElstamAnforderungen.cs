@@ -109,8 +109,7 @@ namespace Lohn
         /// <remarks></remarks>
         private void Elstam_DescribeStatus(object objSender, System.EventArgs e)
         {
-            string strText = mclsElstam.mstrDescribeStatus;
-            this.ListBox1.Items.Add(strText);
+            this.ListBox1.Items.Add(mclsElstam.mstrDescribeStatus);
         }
 
 
@@ -146,7 +145,6 @@ namespace Lohn
         {
             if (landScape == true)
             {
-                double dblBreite = mdblRechterRand;
             }
         }
 
@@ -491,7 +489,6 @@ namespace Lohn
 
         private void ToolStripComboBox1_KeyDown(object eventSender, System.Windows.Forms.KeyEventArgs eventArgs)
         {
-            System.Windows.Forms.Keys KeyCode = eventArgs.KeyCode;
         }
 
         /// <summary>
@@ -570,10 +567,7 @@ namespace Lohn
         /// <remarks></remarks>
         private void WritePrinterSettings()
         {
-            string strDaten = "";
-            strDaten = drSetting.SetDruckSettings();
-
-            OwnFunctions.IniFiles.Write("DruckSettings", mstrSettingName, strDaten);
+            OwnFunctions.IniFiles.Write("DruckSettings", mstrSettingName, drSetting.SetDruckSettings());
         }
 
 
@@ -654,7 +648,7 @@ namespace Lohn
                     string clip = "";
                     clip = OwnFunctions.ClsFunktionen.ModGetPdfClipBordtext("ElstamDatenabholung", mstrMandantenName);
 
-                    System.Windows.Forms.Clipboard.SetText((string)clip);
+                    System.Windows.Forms.Clipboard.SetText(clip);
 
                     this.printDocument1.DocumentName = clip;
                 }

@@ -68,12 +68,10 @@ namespace Lohn
 		private void Elstam_DescribeStatus(object objSender, System.EventArgs e)
 		{
 			try {
-				string strAusgabe = mclsElstam.mstrDescribeStatus;
-				ListBox1.Items.Add(strAusgabe);
+				ListBox1.Items.Add(mclsElstam.mstrDescribeStatus);
 			}
 			catch {
-				string strAusgabe2 = "Abbruch bei ELSTAM";
-				ListBox1.Items.Add(strAusgabe2);
+				ListBox1.Items.Add("Abbruch bei ELSTAM");
 			}
 		}
 		private void Elstam_DescribeProgress(object objSender, System.EventArgs e)
@@ -725,7 +723,7 @@ namespace Lohn
 					TbTransferTicket.Text = ClsFunktionen.Left(strSelText, intPos1 - 1);
 				}
 				else {
-					TbTransferTicket.Text = strSelText as string;
+					TbTransferTicket.Text = strSelText;
 				}
 			}
 		}

@@ -143,7 +143,6 @@ namespace Lohn
         {
             if (landScape)
             {
-                float rechterRand = mdblRechterRand;
             }
         }
         /// <summary>
@@ -204,10 +203,9 @@ namespace Lohn
         /// </summary>
         private void ToolStripButton1_Click(object sender, EventArgs e)
         {
-            DialogResult result1 = (MessageBox.Show("Wirklich den Bildschrimdruck auslösen?", 
+            if (MessageBox.Show("Wirklich den Bildschrimdruck auslösen?", 
                                     "Bildschirmdruck", MessageBoxButtons.YesNo, MessageBoxIcon.Question, 
-                                    MessageBoxDefaultButton.Button1));
-            if (result1 == DialogResult.Yes)
+                                    MessageBoxDefaultButton.Button1) == DialogResult.Yes)
             {
                 OwnFunctions.ControlDrucken.PrintControl(this, new System.Drawing.Printing.PrinterSettings());
             }
@@ -692,9 +690,8 @@ namespace Lohn
 
         private void TStripScreenShot_Click(object sender, EventArgs e)
         {
-            DialogResult result1 = (MessageBox.Show("Wirklich den Bildschrimdruck auslösen?", "Bildschirmdruck", MessageBoxButtons.YesNo, MessageBoxIcon.Question,
-                                    MessageBoxDefaultButton.Button1));
-            if (result1 == DialogResult.Yes)
+            if (MessageBox.Show("Wirklich den Bildschrimdruck auslösen?", "Bildschirmdruck", MessageBoxButtons.YesNo, MessageBoxIcon.Question,
+                                    MessageBoxDefaultButton.Button1) == DialogResult.Yes)
             {
                 OwnFunctions.ControlDrucken.PrintControl(this, new System.Drawing.Printing.PrinterSettings());
             }
@@ -741,8 +738,7 @@ namespace Lohn
             {
                 return;
             }
-            string strHeader = ("Verweis");
-            strListe.Add(strHeader);
+            strListe.Add("Verweis");
 
             progressBar1.Value = 0;
 

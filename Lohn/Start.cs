@@ -51,7 +51,7 @@ namespace Lohn
       string Dbprovider = IniFiles.GetSetting("DBPROVIDER", "DatenProvider", null);
       GlobalParam.ApplicationPath = Application.StartupPath;
       GlobalParam.Dealer = 0;
-      GlobalParam.UserName = SystemInformation.ComputerName.ToString();
+      GlobalParam.UserName = SystemInformation.ComputerName;
 
             // Hier prüfen ob der Rechner DUIFKO.DAT vorhanden ist
             if (File.Exists(Application.StartupPath + "\\DUIFKO.DAT"))

@@ -288,9 +288,8 @@ namespace LorleLor
                 // The certificate object is created even when zertifikatPfad is empty, because its
                 // encryption parameters are needed to fetch the public key.
                 zert = new EricZertifikat(eric, zertifikatPin, zertifikatPfad);
-                eric_verschluesselungs_parameter secParam = zert.VerschluesselungsParameter;
                 // Öffentlichen Schlüssel holen
-                eric_fehlercode pruefRueckgabe = eric.GetPublicKey(secParam, out oeffentlicherSchluessel);
+                eric_fehlercode pruefRueckgabe = eric.GetPublicKey(zert.VerschluesselungsParameter, out oeffentlicherSchluessel);
                 if (pruefRueckgabe != eric_fehlercode.ERIC_GLOBAL_NO_ERROR)
                 {
                     fehlerText = pruefRueckgabe.ToString();
@@ -459,7 +458,7 @@ namespace LorleLor
             int rc = ENDE_KEIN_FEHLER;
             // Every value is reset to empty first, so options from an earlier parse do not carry
             // over; defaults are applied only after all arguments are read.
-            string temp1 = datenartVersion = datensatzDatei = zertifikatPin = zertifikatPfad = logDir = homeDir = "";
+            datenartVersion = datensatzDatei = zertifikatPin = zertifikatPfad = logDir = homeDir = "";
             sendeDaten = true;
 
             // Alle erforderlichen Optionen müssen angegeben sein. Für das Zertifikat-PSE und die zugehörige PIN

@@ -502,7 +502,7 @@ namespace OwnFunctions
         public static int modScaleValue(int iFaktor, int wert)
         {
             double a = 0;
-            double i = double.Parse(iFaktor.ToString());
+            double i = iFaktor;
             double v = wert;
             if (iFaktor == 0) return wert;
             a = 1 + (Math.Abs(i) / 10);

@@ -77,10 +77,7 @@ namespace OwnFunctions
             // outside the try block.
             SmtpClient mailClient = new SmtpClient(Servername, int.Parse(Port));
             mailClient.EnableSsl = true;
-            var username = Username;
-            var pass = Passwort;
-            NetworkCredential credentials = new NetworkCredential(username, pass);
-            mailClient.Credentials = credentials;
+            mailClient.Credentials = new NetworkCredential(Username, Passwort);
             // Only send failures are caught; they are shown to the user and reported as false.
             try
             {
@@ -185,7 +182,7 @@ namespace OwnFunctions
                 Microsoft.Office.Interop.Outlook.Application olApp = new Microsoft.Office.Interop.Outlook.Application();
                 // The item is created in the Sent Items folder rather than as a plain new mail
                 // item.
-                Microsoft.Office.Interop.Outlook.MAPIFolder folder = (Microsoft.Office.Interop.Outlook.MAPIFolder)olApp.GetNamespace("MAPI").GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderSentMail);
+                Microsoft.Office.Interop.Outlook.MAPIFolder folder = olApp.GetNamespace("MAPI").GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderSentMail);
                 Microsoft.Office.Interop.Outlook.MailItem oMsg = (Microsoft.Office.Interop.Outlook.MailItem)folder.Items.Add(Microsoft.Office.Interop.Outlook.OlItemType.olMailItem);
 
                 // Add a recipient.

@@ -53,7 +53,7 @@ namespace ReportProgram
         {
             // Adds the same list reference, so adding to col after this call also changes the
             // stored page.
-            if (col != null) pageCol.Add((ArrayList)col);
+            if (col != null) pageCol.Add(col);
         }
 
         public int PageColCount()

@@ -95,13 +95,12 @@ namespace ReportProgram
         {
             // Values holding ';' would shift the fields on reading back, and fontSize.ToString
             // uses the current culture as Parse does.
-            string dat = printerName + ";" +
+            return printerName + ";" +
                          fontName + ";" +
                          fontSize.ToString() + ";" +
                          landScape.ToString() + ";" +
                          paperSource + ";" +
                          paperSize;
-            return dat;
         }
 
         /// <summary>

@@ -276,9 +276,8 @@ namespace ReportProgram
         }
         private void ToolStripButton3_Click(object sender, EventArgs e)
         {
-            // Kap is the item count, 8, so zooming out stops at index 7, 50 %.
-            int Kap = tbZoomComboBox.Items.Count;
-            if (tbZoomComboBox.SelectedIndex < Kap - 1)
+            // The list holds 8 items, so zooming out stops at index 7, 50 %.
+            if (tbZoomComboBox.SelectedIndex < tbZoomComboBox.Items.Count - 1)
             {
                 tbZoomComboBox.SelectedIndex = tbZoomComboBox.SelectedIndex + 1;
             }

@@ -62,7 +62,7 @@ namespace ReportProgram
             int size = 400;
             float degree = 0f;
             Bitmap bmp = new Bitmap(size, size);
-            Graphics g = Graphics.FromImage((Image)bmp);
+            Graphics g = Graphics.FromImage(bmp);
 
             float fSumme = 0;
             for (int i = 0; i < data.Count; i++)
