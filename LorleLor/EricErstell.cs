@@ -327,7 +327,7 @@ namespace LorleLor
                 vorgang.LeseDatensatz(xmlDaten);
 
                 // Wenn nur Validierung vorliegt
-                if (sendFlag == 2)
+                if (sendFlag == ERIC_VALIDIERE)
                 {
                     sendeDaten = false;
                     validieren = false;

@@ -590,7 +590,7 @@ namespace LorleLor
         private void BtSendenUndDrucken_Click(object sender, EventArgs e)
         {
             // Unlike the other two steps, sending is judged by a non-zero return code.
-            if ( BearbeiteVorgang( 2 ) != 0)
+            if ( BearbeiteVorgang( 2 ) != ELSTER_OK)
             {
                 TbPlausiErgebnis.Text = ericErstell.FehlerText;
                 if (!string.IsNullOrEmpty(ericErstell.ElsterServerantwort))

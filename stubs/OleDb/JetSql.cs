@@ -18,7 +18,7 @@ namespace System.Data.OleDb
         private static readonly Regex rxCStr = new Regex(@"\bcStr\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex rxWhere = new Regex(@"\bWHERE\b", RegexOptions.IgnoreCase);
         private static readonly Regex rxYesTrue = new Regex(@"(?<![<>!=])=\s*-1\b");
-        private static readonly Regex rxConcat = new Regex(@"(?<=[\w)\]\u0002]\s*)\+");
+        private static readonly Regex rxConcat = new Regex(@"(?<=[\w)\]" + LITERAL_END + @"]\s*)\+");
 
         /// <summary>
         /// SELECT TOP n becomes LIMIT n at the end; a binary + joins strings (||); cStr(x) becomes
