@@ -1204,8 +1204,15 @@ namespace Lohn
 			mclsElstam.MockSystem = false;
 			mclsElstam.Plausi = blnPlausi;
 
-			// The whole mRs table is passed, not the list of checked items.
-			mclsElstam.RsDatenteilSet = mRs;
+			// Only the ticked employees are passed; item i of the list stands for row i of mRs.
+			string strAuswahl = "";
+			foreach (int i in CheckedListBox1.CheckedIndices)
+			{
+				strAuswahl += (strAuswahl == "" ? "" : ",") + mRs.GetDataFieldIntValue("PersonalNr", i).ToString("0");
+			}
+			Layer.DataSimple rsAuswahl = new Layer.DataSimple();
+			rsAuswahl.SetDataView(new System.Data.DataView(mRs.DataTable(), "PersonalNr IN (" + strAuswahl + ")", "", System.Data.DataViewRowState.CurrentRows));
+			mclsElstam.RsDatenteilSet = rsAuswahl;
 
 			if (mclsElstam.Elstam(ref strMsg) == false)
 			{

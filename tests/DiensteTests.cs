@@ -77,6 +77,27 @@ namespace Lohn.Tests
         }
 
         [Fact]
+        public void Anmeldung_AbgehakterMitarbeiter_WirdNichtGemeldet()
+        {
+            LayerTests.Sql("INSERT INTO LoPersAllgemein (MandNr, PersonalNr, Name, Vorname, GeburtsDatum, ArbEintritt, ArbAustritt) VALUES (101, 1, 'Muster', 'Max', '1980/01/01', '2026/12/01', ''), (101, 2, 'Beispiel', 'Erika', '1985/05/05', '2026/12/01', '');" +
+                "INSERT INTO LoPersVerarbDaten (MandNr, PersonalNr, Jahr, Monat, IdNr, Steuerklasse, ElstamAn, ElstamAb) VALUES (101, 2, 0, 0, '03456278311', 0, '', '');" +
+                "UPDATE LoPersVerarbDaten SET Steuerklasse = 100, AbrechnungsArt = 1;");
+            using (ElstamAnAbmeldung frm = new ElstamAnAbmeldung { MandNr = 101, Dienst = 3 })
+            using (new JobsTests.Dialoge(DialogResult.OK))
+            {
+                Aufruf(frm, "OpenCls");
+                CheckedListBox liste = (CheckedListBox)frm.Controls.Find("CheckedListBox1", true)[0];
+                Assert.Equal(2, liste.CheckedItems.Count);
+                liste.SetItemChecked(1, false);
+                Assert.True((bool)Aufruf(frm, "Elstam", false));
+            }
+            DataSimple ds = LayerTests.Lies("SELECT * FROM LoPersElstam");
+            Assert.Equal(1, ds.DataRecordCount());
+            Assert.Equal(1, ds.GetDataFieldIntValue("PersonalNr", 0));
+            Assert.DoesNotContain("03456278311", Eingang(ds.GetDataFieldValue("TransferTicket", 0)));
+        }
+
+        [Fact]
         public void Abmeldung_Dienst4_MeldetDenAusgetretenenAbUndSchreibtElstamAb()
         {
             LayerTests.Sql("INSERT INTO LoPersAllgemein (MandNr, PersonalNr, Name, Vorname, GeburtsDatum, ArbEintritt, ArbAustritt) VALUES (101, 1, 'Muster', 'Max', '1980/01/01', '2026/12/01', '2026/12/10');" +
