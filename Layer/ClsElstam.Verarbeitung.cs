@@ -324,7 +324,8 @@ namespace Layer
                         mstrDescribeStatus = "Keine Rückgabdatei für die UnId gefunden: " + ListPostfachAnfrage[i].ReferenzId;
                         Describe_Status();
                         // A missing result file ends the whole loop, so later entries are not
-                        // processed in this call.
+                        // processed in this call, and the call fails.
+                        isOk = false;
                         break;
                     }
                     mstrDescribeProgress = mstrDescribeStatus;
@@ -432,6 +433,10 @@ namespace Layer
                                 Describe_Progress();
                                 isOk = false;
                             }
+                        }
+                        else
+                        {
+                            isOk = false;
                         }
                     }
                     else
@@ -587,7 +592,8 @@ namespace Layer
                         mstrDescribeStatus = "Keine Rückgabdatei für die UnId gefunden: " + ListPostfachAnfrage[i].ReferenzId;
                         Describe_Status();
                         // As in VerarbeiteID, a missing result file ends the loop for all
-                        // remaining entries.
+                        // remaining entries, and the call fails.
+                        isOk = false;
                         break;
                     }
                     mstrDescribeProgress = mstrDescribeStatus;
@@ -682,6 +688,10 @@ namespace Layer
                                 Describe_Progress();
                                 isOk = false;
                             }
+                        }
+                        else
+                        {
+                            isOk = false;
                         }
                     }
                     else

@@ -185,6 +185,20 @@ namespace Lohn.Tests
             Assert.Equal(OwnFunctions.ClsFunktionen.DtosToday(false), LayerTests.Lies("SELECT * FROM LoFirmenAllgemein WHERE MandNr = 101").GetDataFieldValue("ElstamMonatsliste", 0));
         }
 
+        [Fact]
+        public void Bruttoliste_OhneRueckgabedateiVonOtto_LaesstDieAnmeldungUnverarbeitet()
+        {
+            LayerTests.Sql("UPDATE LoFirmenAllgemein SET ElstamErstAnmeldung = '2026/12/01';");
+            string strTicket = mLayer.Anmelden();
+            foreach (string strObjekt in Directory.GetFiles(Path.Combine(Environment.GetEnvironmentVariable("ELSTER_SERVER_DIR"), "objekte")))
+            {
+                File.Delete(strObjekt);
+            }
+
+            Assert.Contains("ELSTAM-Versand", Anfordern(6));
+            Assert.False(LayerTests.Lies("SELECT * FROM LoElstam WHERE TransferTicket = '" + strTicket + "'").GetDataFieldBoolValue("Verarbeitet", 0));
+        }
+
         /// <summary>
         /// ElstamAnforderungen's "Versenden" for Dienst 5 or 6; returns the titles of the dialogs seen.
         /// </summary>

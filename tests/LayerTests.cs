@@ -85,19 +85,7 @@ namespace Lohn.Tests
             string strErstes = Anmelden();
             string strTicket = Anmelden();
             string strFehler = "";
-            ClsElstam elstam = new ClsElstam();
-            elstam.DrCollectionSet(drCol, 27f, 19f);
-            // wie ElstamDatenabholung.ElsterDatenabholung (Dienst 8)
-            elstam.InitDatenbankenAbholung();
-            elstam.Test = true;
-            elstam.InitDatenbanken(101);
-            elstam.verfahren = "ElsterDatenabholung";
-            elstam.Datenart = "ElsterLohn2Daten";
-            elstam.Plausi = false;
-            elstam.MockSystem = false;
-            elstam.DatenAbholungTransferTicket = "";
-            elstam.ElsterDatenAbholungsArt = "AnmeldeBestaetigungsListe";
-            elstam.Dienst = 8;
+            ClsElstam elstam = Abholung("AnmeldeBestaetigungsListe", 8);
             using (JobsTests.Dialoge dialoge = new JobsTests.Dialoge(DialogResult.OK))
             {
                 Assert.True(elstam.Elstam(ref strFehler));
@@ -125,6 +113,22 @@ namespace Lohn.Tests
             }
             // the entry was confirmed: the mailbox has nothing new for it any more
             Assert.Contains(";abgeholt", File.ReadAllText(Path.Combine(mstrTemp, "server", "postfach.txt")));
+        }
+
+        [Fact]
+        public void Datenabholung_OhneRueckgabedateiVonOtto_SchlaegtFehlUndLaesstDieAnfrageOffen()
+        {
+            string strTicket = Anmelden();
+            foreach (string strObjekt in Directory.GetFiles(Path.Combine(mstrTemp, "server", "objekte")))
+            {
+                File.Delete(strObjekt);
+            }
+            string strFehler = "";
+            using (new JobsTests.Dialoge(DialogResult.OK))
+            {
+                Assert.False(Abholung("AnmeldeBestaetigungsListe", 8).Elstam(ref strFehler));
+            }
+            Assert.False(Lies("SELECT * FROM LoElstam WHERE TransferTicket = '" + strTicket + "'").GetDataFieldBoolValue("Verarbeitet", 0));
         }
 
         [Fact]
@@ -230,6 +234,26 @@ namespace Lohn.Tests
                 Assert.Empty(dialoge.Titel);
             }
             return elstam.TransferTicket;
+        }
+
+        /// <summary>
+        /// A retrieval as ElstamDatenabholung.ElsterDatenabholung sets it up for Dienst 8 to 10.
+        /// </summary>
+        private ClsElstam Abholung(string strArt, int intDienst)
+        {
+            ClsElstam elstam = new ClsElstam();
+            elstam.DrCollectionSet(drCol, 27f, 19f);
+            elstam.InitDatenbankenAbholung();
+            elstam.Test = true;
+            elstam.InitDatenbanken(101);
+            elstam.verfahren = "ElsterDatenabholung";
+            elstam.Datenart = "ElsterLohn2Daten";
+            elstam.Plausi = false;
+            elstam.MockSystem = false;
+            elstam.DatenAbholungTransferTicket = "";
+            elstam.ElsterDatenAbholungsArt = strArt;
+            elstam.Dienst = intDienst;
+            return elstam;
         }
 
         internal static void Sql(string strSql)
