@@ -859,10 +859,8 @@ namespace Layer
                                     strFehler = "";
                                     strEricRueck = "";
                                     strDatenTeil = MakeDatenTeilBestätigungErhalt(mstrElsterDatenAbholungID);
-                                    // Clearing the fetch type before sending means the switch
-                                    // after sending sees an empty value and takes its default
-                                    // branch for this request, not the VersandBestaetigung branch.
-                                    mstrElsterDatenAbholungsArt = "";
+                                    // The fetch type is cleared only after sending, in the
+                                    // VersandBestaetigung branch that evaluates the reply.
                                     mstrDescribeStatus = "Senden Bestätigung der Verarbeitung gestartet";
                                     break;
                             }
@@ -967,6 +965,7 @@ namespace Layer
                         }
                     case "VersandBestaetigung":
                         {
+                            mstrElsterDatenAbholungsArt = "";
                             // Same acceptance rule as in the download branch: an empty strFehler
                             // after reading the reply counts as confirmed.
                             strFehler = "";

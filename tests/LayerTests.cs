@@ -132,6 +132,21 @@ namespace Lohn.Tests
         }
 
         [Fact]
+        public void Versandbestaetigung_Dienst10_SchliesstDieAnfrageDesTickets()
+        {
+            string strTicket = Anmelden();
+            string strFehler = "";
+            ClsElstam elstam = Abholung("VersandBestaetigung", 10);
+            elstam.ElsterDatenAbholungID = strTicket;
+            using (new JobsTests.Dialoge(DialogResult.OK))
+            {
+                Assert.True(elstam.Elstam(ref strFehler), strFehler);
+            }
+            Assert.True(Lies("SELECT * FROM LoElstam WHERE TransferTicket = '" + strTicket + "'").GetDataFieldBoolValue("Verarbeitet", 0));
+            Assert.Contains(";" + strTicket + ";" + STNR_AG + ";AenderungslisteDUe;AenderungslisteDUe;abgeholt", File.ReadAllText(Path.Combine(mstrTemp, "server", "postfach.txt")));
+        }
+
+        [Fact]
         public void Aenderungsliste_VerwerfenCodeAnDenArbeitgeber_VerwirftDieGanzeMeldung()
         {
             // a registration under ticket T1 as SchreibeInLoPersElstam leaves it, with its LoElstamId row

@@ -1,7 +1,8 @@
 /* Stand-in for the ELSTER servers behind ERiC (part of stubs/eric/ericapi.c, included there).
  * State folder: $ELSTER_SERVER_DIR, else ElsterServer next to this library. It holds
  * zaehler.txt, postfach.txt (Id;ReferenzId;LieferTicket;Anforderungsticket;AgSteuerNr;KmArt;
- * Bereitstellungsart;Status), objekte/<ReferenzId>.txt (what OTTO downloads), eingang/<ticket>.xml
+ * Bereitstellungsart;Status; a received Empfangsbestaetigung marks the entries of its ticket
+ * "abgeholt"), objekte/<ReferenzId>.txt (what OTTO downloads), eingang/<ticket>.xml
  * and arbeitnehmer.txt (stnrAG;idnr;steuerklasse). */
 
 typedef struct {
@@ -13,6 +14,7 @@ typedef struct {
     int bloecke, bloeckeFehler;
     char ordnung[64], ndt[64], blockIdnr[64];
     puffer_t prot;
+    char empfang[64];
 } anfrage_t;
 
 static void ordner(char *o)
@@ -135,6 +137,7 @@ static void serverBesuch(void *ctx, int art, const char *el, const char *n, cons
         if (!strcmp(el, "PostfachAnfrage") && !strcmp(n, "max")) a->max = atoi(w);
         if (!strcmp(el, "DatenartBereitstellung") && !strcmp(n, "name")) kopiere(a->bereitstellung, w);
         if (a->bestaetigung && !strcmp(el, "Bereitstellung") && !strcmp(n, "id")) anh(&a->ids, "%s;", w);
+        if (!strcmp(el, "Empfangsbestaetigung") && !strcmp(n, "id")) kopiere(a->empfang, w);
         if (lstb && !strcasecmp(n, "idnr")) kopiere(a->blockIdnr, w);
         if (lstb && !strcasecmp(n, "ordnungsMerkmal")) kopiere(a->ordnung, w);
     }
@@ -199,6 +202,26 @@ static void postfach(anfrage_t *a, puffer_t *teil)
     free(neu.s); free(eintraege.s);
 }
 
+/* ---- receipt of a retrieval by its ticket (Empfangsbestaetigung) ---- */
+static void empfangsbestaetigung(anfrage_t *a, puffer_t *teil)
+{
+    char d[1100], zeile[1024], *f[8]; puffer_t neu = {0}; int gefunden = 0;
+    snprintf(d, sizeof d, "%s/postfach.txt", a->ordner);
+    FILE *fp = fopen(d, "r");
+    while (fp && fgets(zeile, sizeof zeile, fp)) {
+        char kopie[1024]; strcpy(kopie, zeile);
+        if (felder(kopie, f) < 8) continue;
+        int treffer = !strcmp(f[2], a->empfang) || !strcmp(f[3], a->empfang);
+        gefunden |= treffer;
+        anh(&neu, "%s;%s;%s;%s;%s;%s;%s;%s\n", f[0], f[1], f[2], f[3], f[4], f[5], f[6], treffer ? "abgeholt" : f[7]);
+    }
+    if (fp) { fclose(fp); schreibe(d, neu.s ? neu.s : ""); }
+    anh(teil, "<Nutzdatenblock><NutzdatenHeader version=\"11\"><NutzdatenTicket>1</NutzdatenTicket></NutzdatenHeader><Nutzdaten><Datenabholung version=\"17\">"
+        "<Empfangsbestaetigung id=\"%s\" code=\"%d\" text=\"%s\"/></Datenabholung></Nutzdaten></Nutzdatenblock>",
+        a->empfang, gefunden ? 0 : 1, gefunden ? "Bestaetigt" : "Ticket unbekannt");
+    free(neu.s);
+}
+
 /* ---- receiving a sent record ---- */
 static int empfange(const char *xml, uint32_t *transferHandle, puffer_t *rueckgabe, puffer_t *antwort)
 {
@@ -228,6 +251,7 @@ static int empfange(const char *xml, uint32_t *transferHandle, puffer_t *rueckga
         neuerEintrag(&a, ticket, "", a.datenart, "Protokoll", inhalt.s);
     }
     else if (a.anfrage || a.bestaetigung) postfach(&a, &teil);
+    else if (*a.empfang) empfangsbestaetigung(&a, &teil);
 
     anh(rueckgabe, "<EricRueckgabe><Erfolg><TransferTicket>%s</TransferTicket></Erfolg></EricRueckgabe>", ticket);
     anh(antwort, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<Elster><TransferHeader version=\"11\"><Verfahren>%s</Verfahren><DatenArt>%s</DatenArt>"
