@@ -990,30 +990,22 @@ namespace OwnFunctions
                 case 14:
                 case 15:
                 case 16:
-                    // When the office has only one digit, it becomes "00x", and the district and
-                    // case are then left unpadded.
+                    // The office becomes 3 digits ("00x" or "0xx"), the district 3 and the case 5.
                     if (strFinamt.Length == 1) strFinamt = "00" + strFinamt;                   // Finanzamterweiterung auf 3-stellig
-                    else
-                    {
-                        if (strFinamt.Length == 2) strFinamt = "0" + strFinamt;
-                        if (strBezirk.Length == 1) strBezirk = "00" + strBezirk;                 // Bezirk auf 3-stellig bringen
-                        else if (strBezirk.Length == 2) strBezirk = "0" + strBezirk;      // Bezirk auf 3-stellig bringen
-                        if (strUntersuchung.Length == 2) strUntersuchung = "000" + strUntersuchung;   // Untersuchung auf 5-stellig bringen
-                        else if (strUntersuchung.Length == 3) strUntersuchung = "00" + strUntersuchung; // Untersuchung auf 5-stellig bringen
-                        else if (strUntersuchung.Length == 4) strUntersuchung = "0" + strUntersuchung;  // Untersuchung auf 5-stellig bringen
-                    }
+                    else if (strFinamt.Length == 2) strFinamt = "0" + strFinamt;
+                    if (strBezirk.Length == 1) strBezirk = "00" + strBezirk;                 // Bezirk auf 3-stellig bringen
+                    else if (strBezirk.Length == 2) strBezirk = "0" + strBezirk;      // Bezirk auf 3-stellig bringen
+                    if (strUntersuchung.Length == 2) strUntersuchung = "000" + strUntersuchung;   // Untersuchung auf 5-stellig bringen
+                    else if (strUntersuchung.Length == 3) strUntersuchung = "00" + strUntersuchung; // Untersuchung auf 5-stellig bringen
+                    else if (strUntersuchung.Length == 4) strUntersuchung = "0" + strUntersuchung;  // Untersuchung auf 5-stellig bringen
                     break;
                 case 11: // Saarland
-                    // In state 11, a one-digit district is padded to three and the case is then
-                    // left unpadded.
+                    // In state 11, the district is padded to three digits and the case to five.
                     if (strBezirk.Length == 1) strBezirk = "00" + strBezirk;                 // Bezirk auf 3-stellig bringen
-                    else
-                    {
-                        if (strBezirk.Length == 2) strBezirk = "0" + strBezirk;      // Bezirk auf 3-stellig bringen
-                        if (strUntersuchung.Length == 2) strUntersuchung = "000" + strUntersuchung;   // Untersuchung auf 5-stellig bringen
-                        else if (strUntersuchung.Length == 3) strUntersuchung = "00" + strUntersuchung; // Untersuchung auf 5-stellig bringen
-                        else if (strUntersuchung.Length == 4) strUntersuchung = "0" + strUntersuchung;  // Untersuchung auf 5-stellig bringen
-                    }
+                    else if (strBezirk.Length == 2) strBezirk = "0" + strBezirk;      // Bezirk auf 3-stellig bringen
+                    if (strUntersuchung.Length == 2) strUntersuchung = "000" + strUntersuchung;   // Untersuchung auf 5-stellig bringen
+                    else if (strUntersuchung.Length == 3) strUntersuchung = "00" + strUntersuchung; // Untersuchung auf 5-stellig bringen
+                    else if (strUntersuchung.Length == 4) strUntersuchung = "0" + strUntersuchung;  // Untersuchung auf 5-stellig bringen
                     break;
                 // In state 7, the office has 3 digits, the district 4 and the case 4. With the
                 // prefix 5 and one 0, that is 1 + 3 + 4 + 1 + 4 = 13.
@@ -1204,12 +1196,9 @@ namespace OwnFunctions
                     if (strFiNummer.Length == 1) strFiNummer = "00" + strFiNummer;
                     else if (strFiNummer.Length == 2) strFiNummer = "0" + strFiNummer;
 
-                    // A one-digit district in state 7 returns at once after padding, so the office
-                    // is padded but the case is left unpadded.
                     if (strBezNummer.Length == 1)
                     {
                         strBezNummer = "000" + strBezNummer;
-                        return;
                     }
                     else if (strBezNummer.Length == 2) strBezNummer = "00" + strBezNummer;
                     else if (strBezNummer.Length == 3) strBezNummer = "0" + strBezNummer;

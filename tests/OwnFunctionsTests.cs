@@ -130,6 +130,19 @@ namespace Lohn.Tests
         }
 
         [Fact]
+        public void OrdnungsNummerOk_KurzeBloeckeWerdenAufgefuellt()
+        {
+            string strONr = "";
+            string strFehler = "";
+            // Bavaria with a one-digit office: district and case are padded as well
+            Assert.True(CsElsterOrdnungsNr.OrdnungsNummerOk("9/15/8155", 2, ref strONr, ref strFehler), strFehler);
+            Assert.Equal("9009001508155", strONr);
+            // Saarland with a one-digit district: the case is padded as well
+            Assert.True(CsElsterOrdnungsNr.OrdnungsNummerOk("5 123", 11, ref strONr, ref strFehler), strFehler);
+            Assert.Equal("1100000500123", strONr);
+        }
+
+        [Fact]
         public void LogDatei_LiegtImDatenbankVerzeichnis()
         {
             GlobalParam.DataBasePfad = Path.Combine(mstrVerzeichnis, "Lohn.mdb");
