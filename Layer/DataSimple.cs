@@ -1149,12 +1149,13 @@ namespace Layer
 
         /// <summary>
         /// The connection is opened before BeginTransaction, and dmTrans gets tmpDb only after the
-        /// transaction exists. Each call creates new tmpDb and dmTrans objects and replaces the old
-        /// references. Setting mblnTransactionBegin keeps BeginTansaction from starting a second
-        /// transaction.
+        /// transaction exists. Each call first closes the previous connection, which drops its
+        /// uncommitted transaction, and then creates new tmpDb and dmTrans objects. Setting
+        /// mblnTransactionBegin keeps BeginTansaction from starting a second transaction.
         /// </summary>
         private void SetTmpDataBase(string connString = "")
         {
+            SetTmpDataBaseNull();
             tmpDb = new OpenTmpDataBase();
             dmTrans = new DataTranscation();
             tmpDb.OpenConnectionForTransaction(connString);

@@ -146,6 +146,15 @@ namespace Lohn.Tests
                 dsLesen.SetTmpDataBaseNull();
                 dsSchreiben.SetTmpDataBaseNull();
                 Assert.Equal(0, new Data().RecordCount("SELECT COUNT(*) FROM LoDsbdRechtsForm"));
+
+                // opened again, a set drops its first transaction and the write lock it holds
+                dsSchreiben.Open("SELECT * FROM LoDsbdRechtsForm", "", true, false, ConnString(strDb));
+                Assert.True(dsSchreiben.SQL_Command("INSERT INTO LoDsbdRechtsForm (Pruefstring1) VALUES ('AG')", true));
+                dsSchreiben.Open("SELECT * FROM LoDsbdRechtsForm", "", true, false, ConnString(strDb));
+                Assert.True(dsSchreiben.SQL_Command("INSERT INTO LoDsbdRechtsForm (Pruefstring1) VALUES ('KG')", true));
+                dsSchreiben.CommitTransaktion();
+                dsSchreiben.SetTmpDataBaseNull();
+                Assert.Equal("KG", new Data().SQL_ExecuteGetStringValue("SELECT Pruefstring1 FROM LoDsbdRechtsForm"));
             });
         }
     }
