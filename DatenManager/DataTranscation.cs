@@ -221,8 +221,11 @@ namespace DatenManager
                     msSQLCmd = new SqlCommand(SQL, otmpDb.tmpConnSQL, otmpDb.GetSqlTransaction());
                     daSQL = new SqlDataAdapter(msSQLCmd);
                     var dtSQL = new DataTable();
-                    daSQL.Fill(ds);
-                    result = ds.Tables[0];
+                    // Each query fills its own table of ds, as in the OleDb branch below; a table read
+                    // again is refilled, not appended to.
+                    if (ds.Tables.Contains(TableName)) ds.Tables[TableName].Clear();
+                    daSQL.Fill(ds, TableName);
+                    result = ds.Tables[TableName];
 
                     #endregion
                 }
@@ -251,11 +254,10 @@ namespace DatenManager
                     da = new OleDbDataAdapter(cmd);
                     var table = new DataTable();
                     table.TableName = TableName;
+                    if (ds.Tables.Contains(TableName)) ds.Tables[TableName].Clear();
                     da.Fill(ds, TableName);
 
-                    var d = ds.Tables.Count;
-
-                    result = ds.Tables[d - 1];
+                    result = ds.Tables[TableName];
 
                 }
                 catch (Exception e)
@@ -419,10 +421,7 @@ namespace DatenManager
                     return tabNew;
                 }
 
-                if (ds == null)
-                {
-                    ds = new DataSet();
-                }
+                ds = new DataSet();
                 cmd = new OleDbCommand(SQL, OpenDataBase.gConn);
                 da = new OleDbDataAdapter(cmd);
                 var dt = new DataTable();
