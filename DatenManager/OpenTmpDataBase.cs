@@ -268,12 +268,13 @@ public class OpenTmpDataBase
 	public bool OpenOledbConnection(string strDbPathname)
 	{
 		string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;User ID=Admin;Data Source=" + strDbPathname + ";Mode=Share Deny None;Extended Properties= '';Jet OLEDB:System database='';Jet OLEDB:Registry Path='';Jet OLEDB:Database Password='';Jet OLEDB:Engine Type=5;Jet OLEDB:Database Locking Mode=1;Jet OLEDB:Global Partial Bulk Ops=2;Jet OLEDB:Global Bulk Transactions=1;Jet OLEDB:New Database Password='';Jet OLEDB:Create System Database=False;Jet OLEDB:Encrypt Database=False;Jet OLEDB:Don't Copy Locale on Compact=False;Jet OLEDB:Compact Without Replica Repair=False;Jet OLEDB:SFP=False;";
-		// Passes the Jet string to SqlConnection when SQL Server is active and accesMdb is false.
+		// Passes the Jet string to SqlConnection when SQL Server is active and accesMdb is false;
+		// the SqlConnection rejects it, and the open fails.
 		if (GlobalParam.gblnSQLServer && !accesMdb)
 		{
-			tmpConnSQL.ConnectionString = connectionString;
 			try
 			{
+				tmpConnSQL.ConnectionString = connectionString;
 				if (tmpConnSQL.State != ConnectionState.Open)
 				{
 					tmpConnSQL.Open();

@@ -10,7 +10,7 @@ namespace Layer
     /// </summary>
     public class CsHandbuch
     {
-        OpenTmpDataBase tmpDM = new OpenTmpDataBase();
+        OpenTmpDataBase tmpDM = new OpenTmpDataBase() { AccessMdb = true };
         System.Data.DataTable dt;
         System.Data.DataView dv;
 
