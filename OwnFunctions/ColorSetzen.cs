@@ -133,14 +133,14 @@ namespace OwnFunctions
         /// </summary>
         private void ButtonStandard_Click(object sender, EventArgs e)
         {
+            // If the box was checked, unchecking raises CheckedChanged, which reruns GetFarben;
+            // it runs first, so the assignments below are not overwritten.
+            checkBox1.Checked = false;
             this.BackColor = System.Drawing.SystemColors.Control;
             groupBox1.BackColor = System.Drawing.SystemColors.Control;
             label1.BackColor = System.Drawing.SystemColors.Control;
             label1.ForeColor = System.Drawing.SystemColors.WindowText;
             label2.ForeColor = System.Drawing.SystemColors.WindowText;
-            // If the box was checked, unchecking raises CheckedChanged, which reruns GetFarben
-            // after the assignments above.
-            checkBox1.Checked = false;
             ButtonBtBackColor.BackColor = System.Drawing.SystemColors.Control;
             ButtonBtSchaltfläche.BackColor = System.Drawing.SystemColors.Control;
             ButtonBtForeColor.BackColor = System.Drawing.SystemColors.Control;
@@ -430,6 +430,9 @@ namespace OwnFunctions
         /// </summary>
         private void button2_Click(object sender, EventArgs e)
         {
+            // As in ButtonStandard_Click, unchecking can trigger GetFarben, so it comes before
+            // the preset colours are set.
+            checkBox1.Checked = false;
             // Fomularfarbe
 
             this.BackColor = Color.FromArgb(248, 248, 248);
@@ -437,9 +440,6 @@ namespace OwnFunctions
             label1.BackColor= Color.FromArgb(255, 255, 255);
             label1.ForeColor= Color.FromArgb(64, 0, 64);
             label2.ForeColor= Color.FromArgb(64, 0, 64);
-            // As in ButtonStandard_Click, unchecking can trigger GetFarben after the preset
-            // colours have been set.
-            checkBox1.Checked = false;
             ButtonBtBackColor.BackColor= Color.FromArgb(185, 185, 255);
             ButtonBtSchaltfläche.BackColor= Color.FromArgb(185, 185, 255);
             ButtonBtForeColor.BackColor= Color.FromArgb(185, 185, 255);

@@ -273,6 +273,38 @@ namespace Lohn.Tests
         }
 
         [Fact]
+        public void ColorSetzen_VorgabeBeiFarbverlauf_WirdNichtVonDenGespeichertenFarbenUeberschrieben()
+        {
+            string strIniVorher = IniFiles.IniPath;
+            string strIni = Path.Combine(Path.GetTempPath(), "jobs-" + Guid.NewGuid().ToString("N") + ".ini");
+            IniFiles.IniPath = strIni;
+            try
+            {
+                IniFiles.Write("FarbenSettings", "FarbVerlauf", "1");
+                OwnFunctions.GlobalParam.ColorForm = Color.FromArgb(10, 20, 30);
+                using (ColorSetzen frm = new ColorSetzen())
+                {
+                    frm.Show();
+                    JobsTests.Knopf(frm, "ButtonStandard").PerformClick();    // "Windows-Standard"
+                    JobsTests.Knopf(frm, "ButtonUebernahme").PerformClick();
+                    Color c = SystemColors.Control;
+                    Assert.Equal(c.R + ";" + c.G + ";" + c.B, IniFiles.GetSetting("FarbenSettings", "FormBackColor", ""));
+
+                    ((CheckBox)frm.Controls.Find("checkBox1", true)[0]).Checked = true;
+                    JobsTests.Knopf(frm, "button2").PerformClick();           // "Standardwerte 1"
+                    JobsTests.Knopf(frm, "ButtonUebernahme").PerformClick();
+                }
+                Assert.Equal("248;248;248", IniFiles.GetSetting("FarbenSettings", "FormBackColor", ""));
+                Assert.Equal("230;230;230", IniFiles.GetSetting("FarbenSettings", "GroupBoxBackColor", ""));
+            }
+            finally
+            {
+                IniFiles.IniPath = strIniVorher;
+                File.Delete(strIni);
+            }
+        }
+
+        [Fact]
         public void PieChart_Draw_FaerbtJedenAnteilNachSeinemWinkel()
         {
             // 1 of 4 sweeps 0..90 degrees (lower right), the rest 90..360 degrees.
